@@ -1,0 +1,79 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+class LevelSymbolItem : MonoBehaviour {
+    public SpriteRenderer[] stars;
+    public TextMesh num;
+
+    public SkinnedMeshRenderer body;
+    public Sprite lightSprite;
+    public Sprite darkSprite;
+    public Material lightBody;
+    public Material darkBody;
+
+    public GameObject guidParticle;
+
+    private ModelLevelSimpleMessage message;
+
+    public void bindMessage(ModelLevelSimpleMessage msg)
+    {
+        this.message = msg;
+        Flush();
+    }
+
+    public void Flush()
+    {
+        num.text = message.id + "";
+        // The loop assigns into the array returned by body.materials, so the open state only
+        // changes the renderer through body.material in the closed branch.
+        for (int i = 0; i < body.materials.Length; i++)
+        {
+            if(message.isOpen)
+            {
+                body.materials[i] = lightBody;
+            }
+            else
+            {
+                body.materials[i] = darkBody;
+                body.material = darkBody;
+            }
+            
+        }
+        
+        // Stars are hidden entirely when none are earned. Otherwise all are shown, with the first
+        // starNumber lit.
+        if (message.starNumber>0)
+        {
+            for (int i = 0; i < stars.Length; i++)
+            {
+                stars[i].gameObject.SetActive(true);
+                if(i < message.starNumber)
+                {
+                    stars[i].sprite = lightSprite;
+                }
+                else
+                {
+                    stars[i].sprite = darkSprite;
+                }
+                
+            }
+        }
+        else
+        {
+            for (int i = 0; i < stars.Length; i++)
+            {
+                stars[i].gameObject.SetActive(false);
+            }
+        }
+
+        // The guide particle marks only the level returned as the next challenge.
+        if(message.id == ModelLevelCompleteManager.instance.NextChallengeLevel())
+        {
+            guidParticle.SetActive(true);
+        }
+        else
+        {
+            guidParticle.SetActive(false);
+        }
+    }
+}

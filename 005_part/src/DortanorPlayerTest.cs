@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DortanorPlayerTest : MonoBehaviour
+{
+    public float timeCurr;
+    public Animator anim;
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PickupData
+{
+    public int num = 0;
+    public PickUpType type = PickUpType.积分;
+
+    public PickupData()
+    {
+
+    }
+    public PickupData(PlebDataPickupVO pickupVO)
+    {
+        type = PickUpType.积分;
+        type = pickupVO.type;
+        num = pickupVO.num;
+
+    }
+}
