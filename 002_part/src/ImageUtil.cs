@@ -94,7 +94,7 @@ public static class ImageUtil
             AtlasMap[] atlasMaps = Resources.LoadAll<AtlasMap>("UIPrefabs/Atals/");
             if (atlasMaps == null || atlasMaps.Length == 0)
             {
-                DortanorLog.Error("没有找到图片资源");
+                HowinLog.Error("没有找到图片资源");
             }
             else
             {
@@ -127,7 +127,7 @@ public static class ImageUtil
 
                 var endTime = Time.realtimeSinceStartup;
                 // The load time is logged through the error channel.
-                DortanorLog.Error("加载图片资源，使用了 " + (endTime - startTime) + "s");
+                HowinLog.Error("加载图片资源，使用了 " + (endTime - startTime) + "s");
                 HasLoaded = true;
             }
         }
@@ -145,7 +145,7 @@ public static class ImageUtil
             yield return 1;
             if (atlasMaps == null || atlasMaps.Length == 0)
             {
-                DortanorLog.Error("没有找到图片资源");
+                HowinLog.Error("没有找到图片资源");
             }
             else
             {
@@ -174,7 +174,7 @@ public static class ImageUtil
                 }
 
                 var endTime = Time.realtimeSinceStartup;
-                DortanorLog.Error("加载图片资源，使用了 " + (endTime - startTime) + "s");
+                HowinLog.Error("加载图片资源，使用了 " + (endTime - startTime) + "s");
                 HasLoaded = true;
                 yield return 1;
             }
@@ -197,7 +197,7 @@ public static class ImageUtil
 
         if (cache == null)
         {
-            DortanorLog.Error("没有找到:" + spriteName + "的图片资源,尝试更新图片资源或者检查是否资源丢失");
+            HowinLog.Error("没有找到:" + spriteName + "的图片资源,尝试更新图片资源或者检查是否资源丢失");
             // A missing name clears the image instead of leaving its previous sprite.
             image.sprite = null;
         }

@@ -1,6 +1,5 @@
 using Data;
 using UnityEngine;
-using UTools;
 
 /// <summary>
 /// Parse does nothing, so item is never filled from itemId here.

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UTools;
 using GameHelper;
 using Data;
 using DG.Tweening;

@@ -3,7 +3,6 @@ using Data;
 using GameHelper;
 using UnityEngine;
 using UnityEngine.UI;
-using UTools;
 using LevelConfig = Data.TableMoveSystem.WorldMapInfo;
 
 /// <summary>

@@ -6,7 +6,6 @@ using Data;
 using DG.Tweening;
 using Common;
 using USDKUtils;
-using UTools;
 using GameHelper;
 using com.mojing.gmencryptsdk;
 using Howin.TencentSDK;

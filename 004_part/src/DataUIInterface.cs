@@ -3,7 +3,6 @@ using FSA.ZRTS;
 using FSA;
 using UnityEngine;
 using UnityEngine.UI;
-using UTools;
 using DG.Tweening;
 using UnityEngine.EventSystems;
 using MyPanelSetting;

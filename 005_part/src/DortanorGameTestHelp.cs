@@ -11,7 +11,7 @@ public class DortanorGameTestHelp : MonoBehaviour
     [Range(0, 1)]
     public float me;
 
-    [DortanorInspectorButton("查看", "ShowTemp", order = 1)]
+    [HowinInspectorButton("查看", "ShowTemp", order = 1)]
     public float meqq;
 
     void ShowTemp()

@@ -1,12 +1,11 @@
 using UnityEngine;
-using UTools;
 
 public class GoldRot : MonoBehaviour {
 	
 	private Transform Self;
 	
 	public int Speed = 200;
-	[DortanorInspectorLabel("旋转轴向")]
+	[HowinInspectorLabel("旋转轴向")]
 	public Vector3 axis = Vector3.forward;
 	
 	// Use this for initialization

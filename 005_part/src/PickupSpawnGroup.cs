@@ -122,7 +122,7 @@ public class PickupSpawnGroup : MonoBehaviour
             }
             else
             {
-                DortanorLog.Log(new object[] { "Init Pickup == null 2" });
+                HowinLog.Log(new object[] { "Init Pickup == null 2" });
             }
 
             PickupSpawn ps = obj != null ? obj.GetComponent<PickupSpawn>() : null;
@@ -206,7 +206,7 @@ public class PickupSpawnGroup : MonoBehaviour
             return;
         if (this.transform.GetChild(0).name.Substring(0, 5) == "point")
         {
-            DortanorLog.Log(new object[] { "CreatePickUp" });
+            HowinLog.Log(new object[] { "CreatePickUp" });
             this.gameObject.SendMessage("CreateGolds");
             this.gameObject.SendMessage("HideSplineController");
             childCount = this.transform.childCount;

@@ -80,7 +80,7 @@ public class PlayerDate
     {
         buffInfo = prop;
         buffInfo.buffCatser = character;
-        DortanorLog.Log(character.gameObject.name+" got this buff:" + prop.type);
+        HowinLog.Log(character.gameObject.name+" got this buff:" + prop.type);
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UTools;
 using System.Collections.Generic;
 using System.Collections;
 

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class PropSpawn : MonoBehaviour
 {
-    [DortanorInspectorLabel("道具类型")]
+    [HowinInspectorLabel("道具类型")]
     public TypeProp propType;
-    [DortanorInspectorLabel("道具ID")]
+    [HowinInspectorLabel("道具ID")]
     public int spawnID;
-    [DortanorInspectorLabel("出现几率")]
+    [HowinInspectorLabel("出现几率")]
     public float showRate;
     
     private bool isTriggered;

@@ -25,18 +25,18 @@ public class SkillControl : MonoBehaviour
     public float growUpCameraDistanceMulti=1.0f;//成长时镜头距离倍数
     #endregion
     #region 加速
-    [DortanorInspectorLabel("护盾预制体")]
+    [HowinInspectorLabel("护盾预制体")]
     public GameObject ShieldPrefab;
-    [DortanorInspectorLabel("清除障碍预制体")]
+    [HowinInspectorLabel("清除障碍预制体")]
     public GameObject CleanObstaclePrefab;//清除障碍预制体
 
-    [DortanorInspectorLabel("吸金币特效预制体")]
+    [HowinInspectorLabel("吸金币特效预制体")]
     public GameObject MagnetEffectPrefab;
-    [DortanorInspectorLabel("加速特效预制体")]
+    [HowinInspectorLabel("加速特效预制体")]
     public GameObject SpeedUpEffectPrefab;
     private GameObject shieldParticle;
 
-    [DortanorInspectorLabel("开局加速主角速度的倍数")]
+    [HowinInspectorLabel("开局加速主角速度的倍数")]
     public float playerSpeedMultiple = 2f;//开局加速主角速度的倍数
     #endregion
     #region 加速
@@ -53,13 +53,13 @@ public class SkillControl : MonoBehaviour
     float shieldDuration = 10f;
     #endregion
     #region  障碍变金币
-    [DortanorInspectorLabel("障碍物变金币预制体")]
+    [HowinInspectorLabel("障碍物变金币预制体")]
     public GameObject obToGoldEffectPrefab;
 
     [HideInInspector]
     public float targetFlyHeight;
 
-    [DortanorInspectorLabel("飞行时上升速度")]
+    [HowinInspectorLabel("飞行时上升速度")]
     public float flyUpSpeed;
     [HideInInspector]
     public bool isFlyUp = false;

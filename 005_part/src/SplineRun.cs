@@ -27,7 +27,7 @@ public class SplineRun : CharacterState
     Vector3 shiftPoint;
     float curBalanceX = 0;
 
-	[DortanorInspectorLabel("人物移动时方向变化速率")]
+	[HowinInspectorLabel("人物移动时方向变化速率")]
 	public float rotSpeed = 10f;
 
 	[HideInInspector]
@@ -69,7 +69,7 @@ public class SplineRun : CharacterState
         {
             playerCtrl.shipsContrl.driverModelCtrl.transform.localRotation = Quaternion.identity;
         }
-		DortanorLog.Log(new object[]{"height:" + height +
+		HowinLog.Log(new object[]{"height:" + height +
 			" jumpTime:" + character.jumpTime
 		});
     }

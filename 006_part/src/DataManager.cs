@@ -1,4 +1,3 @@
-using UTools;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
