@@ -44,6 +44,13 @@ public class FoundationTests
         Assert.Equal(string.Empty, ULanguageManager.GetString("TipText1"));
         ULanguageManager.SetLanguage("zh_Hans");
         Assert.Equal("获得", ULanguageManager.GetString("TipText1"));
+
+        // a label names its key and shows the text when it starts
+        var label = new GameObject("label");
+        label.AddComponent<UnityEngine.UI.Text>();
+        label.AddComponent<ULanguageItem>().key = "TipText2";
+        EngineHost.Frame();
+        Assert.Equal("金币不足", label.GetComponent<UnityEngine.UI.Text>().text);
     }
 
     [Fact]
