@@ -43,3 +43,34 @@ public enum TypeProp
     护盾,
     死亡复活
 }
+
+/// <summary>
+/// Game-wide helpers: whether a run is in progress, sprites set by name, and server parameters.
+/// </summary>
+public static class GameHelper
+{
+    /// <summary>
+    /// True while a run is being played.
+    /// </summary>
+    public static bool isGame = false;
+
+    public static void SetSpriteCustom(UnityEngine.UI.Image image, UnityEngine.Sprite sprite)
+    {
+        if (image != null)
+            image.sprite = sprite;
+    }
+
+    /// <summary>
+    /// A null or empty name leaves the image as it is.
+    /// </summary>
+    public static void SetSpriteCustom(UnityEngine.UI.Image image, string spriteName)
+    {
+        if (image != null && !string.IsNullOrEmpty(spriteName))
+            ImageUtil.SetSprite(image, spriteName);
+    }
+
+    public static int GetIntParamNet(string key, int defaultValue)
+    {
+        return USDKUtils.UServerData.GetServerParamI(key, defaultValue);
+    }
+}

@@ -148,7 +148,7 @@ public class PayButtonConfig : MonoBehaviour
 	/// Must run before Refresh does anything, because Refresh returns early while no predicate is
 	/// set. The first call also records the money label sizes.
 	/// </summary>
-	public void init(UPayItem payItem, CallBack_Bool_V callbackPrice, string stringPrice, string stringPriceNot, TypeButtonPay type = TypeButtonPay.None, int Level = 0)
+	public void init(UPayItem payItem, CallBack_Bool_V callbackPrice, string stringPrice = "购买", string stringPriceNot = "", TypeButtonPay type = TypeButtonPay.None, int Level = 0)
 	{
 		m_payConfig = payItem;
 		m_callback = callbackPrice;

@@ -1,5 +1,5 @@
 using System;
-using GameHelper;
+using static GameHelper;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GameHelper;
+using static GameHelper;
 using Data;
 using DG.Tweening;
 using UnityEngine.UI;

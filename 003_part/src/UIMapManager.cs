@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Data;
-using GameHelper;
+using static GameHelper;
 using UnityEngine;
 using UnityEngine.UI;
 using LevelConfig = Data.TableMoveSystem.WorldMapInfo;

@@ -2,13 +2,9 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Data;
 using DG.Tweening;
-using Common;
-using USDKUtils;
-using GameHelper;
-using com.mojing.gmencryptsdk;
-using Howin.TencentSDK;
+using static USDKUtils;
+using static GameHelper;
 public class BRAREDORInterface :MonoBehaviour
 {
     public static BRAREDORInterface instance;

@@ -37,4 +37,5 @@ public enum RoleAudioClip
     选人=1,
     死亡=2,
     复活=3,
+    ResurrectedBtn = 复活,
 }

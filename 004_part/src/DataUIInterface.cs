@@ -1,11 +1,7 @@
-using FSA.Base;
-using FSA.ZRTS;
-using FSA;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using MyPanelSetting;
 
 /// <summary>
 /// Passes free-build, advert tip and selected-character queries through to DataController and

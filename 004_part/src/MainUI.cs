@@ -1,8 +1,8 @@
 using DG.Tweening;
-using GMGSDK;
+using static GMGSDK;
 using UnityEngine;
 using UnityEngine.UI;
-using USDKUtils;
+using static USDKUtils;
 using HowinPlugins;
 using System.Collections;
 

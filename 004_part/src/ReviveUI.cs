@@ -1,8 +1,8 @@
 using DG.Tweening;
-using GMGSDK;
+using static GMGSDK;
 using UnityEngine;
 using UnityEngine.UI;
-using USDKUtils;
+using static USDKUtils;
 using System.Collections;
 
 /// <summary>
@@ -93,7 +93,7 @@ public class ReviveUI : UPanelBase<ReviveUI>
         // An owned item 4 is spent first, and a video ad is offered only when the count is zero.
         if (DataManager.getCount(4) > 0)
         {
-            GMGSDK.GMGSDK.SendConsumeLog(true, 1, 1, 100, 2);
+            GMGSDK.SendConsumeLog(true, 1, 1, 100, 2);
             DataManager.addCount(4, -1);
             HidePanelSelf(true);
             BRAREDORInterface.instance.PlayerResurrection();

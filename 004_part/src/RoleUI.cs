@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using GMGSDK;
+using static GMGSDK;
 
 /// <summary>
 /// Role picker panel: browses roles by button or swipe, buys them, shows a banner and starts the
@@ -69,7 +69,7 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
     public override void _OnDisable()
     {
         base._OnDisable();
-        GMGSDK.GMGSDK.HideBanner();
+        GMGSDK.HideBanner();
 
     }
 
@@ -135,19 +135,19 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
         System.Action<bool> callback = null;
         while(tryTimes>0)
         {
-            hasBanner = GMGSDK.GMGSDK.HasBannerShow();
+            hasBanner = GMGSDK.HasBannerShow();
             UnityEngine.Debug.LogError("HasBanner :" + hasBanner);
             if (!hasBanner)
             {
                 int id = (int)BannerADPosition.选人界面;
                 if (callback == null)
                     callback = ShowBannerCallBack;
-                GMGSDK.GMGSDK.ShowBanner(id, callback);
+                GMGSDK.ShowBanner(id, callback);
                 yield return new WaitForSeconds(3);
             }
             else
             {
-                GMGSDK.GMGSDK.ResumeBanner();
+                GMGSDK.ResumeBanner();
                 top.transform.localPosition = topPos - new Vector3(0, downDistance);
                 break;
             }
@@ -319,7 +319,7 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
         if (DataManager.isGet(curRoleData))
         {
             //游戏开始数据打点
-            GMGSDK.GMGSDK.SendStartGameLog();
+            GMGSDK.SendStartGameLog();
 
             specialBackFunction = () => { };
             DataController.instance.SaveGameData(isNeedUpdate: false);

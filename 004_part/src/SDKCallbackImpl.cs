@@ -1,7 +1,7 @@
-using GMGSDK;
+using static GMGSDK;
 using System.Collections.Generic;
 using UnityEngine;
-using USDKUtils;
+using static USDKUtils;
 
 /// <summary>
 /// Platform callback that applies server rewards and reports local player data.

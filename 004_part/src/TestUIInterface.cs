@@ -276,4 +276,17 @@ public class TestUIInterface : UIInterface
     public void StartGame()
     {
     }
+
+    public float getCurNum() { return 0; }
+    public bool isShoot(int levelType) { return false; }
+    public bool isRun() { return true; }
+    public bool IsShowMountButton() { return false; }
+    public void OnClickStartGame() { HowinLog.Log(" call local OnClickStartGame"); }
+    public void InitAllRoles(int defaultID) { }
+    /// <summary>
+    /// No animation here: handleFinished runs at once.
+    /// </summary>
+    public void ShowRoleAnim(bool reverse, System.Action handleFinished) { if (handleFinished != null) handleFinished(); }
+    public void SwitchRole(int playerId, System.Action handleFinish) { if (handleFinish != null) handleFinish(); }
+    public void RestartGame() { }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
-using USDKUtils;
-using com.mojing.gmencryptsdk;
+using static USDKUtils;
 using UnityEngine.UI;
 
 public class UIInputCode : UPanelBase<UIInputCode>

@@ -8,7 +8,7 @@
  * other method.
  */
 using Data;
-using GameHelper;
+using static GameHelper;
 using Howin;
 using MapRandom;
 using RoadChunkGenerator;
@@ -370,7 +370,7 @@ public class StartRoad : MonoBehaviour
         // curve movement.
         StopCoroutine("UpdateBezierLogic");
 
-        if (GameHelper.GameHelper.isGame) {
+        if (GameHelper.isGame) {
             GameUI.Show (true);
             if (TutorialManager.instance.isTutorial) {
                 TutorialUI.Show ();
@@ -442,7 +442,7 @@ public class StartRoad : MonoBehaviour
     private void CreatePlayer(int playerId)
     {
         GameModelHelper tempGameModelHelper = null;
-        if (GameHelper.GameHelper.isGame)
+        if (GameHelper.isGame)
         {
             // If the helper is missing or isGame is false, the role is built from the shared
             // prefab plus the numbered model. Otherwise the helper loads it with id + 100.

@@ -895,9 +895,8 @@ public static class DataManagerRole
             for (int i = 0; i < roles.Count; i++)
             {
                 DataRole dp = new DataRole(roles[i]);
-                // The split is computed here, but equips stays empty, so the equipment helpers see
-                // an empty list.
                 string[] equips = roles[i].equipment.Split(new char[]{'/'});
+                foreach (string equip in equips) dp.equips.Add(UDataManager.GetValueById<UDataEquip>(int.Parse(equip)));
                 dp.mount = UDataManager.GetValueById<UDataMountConfig>(roles[i].mount);
                 dp.wing = UDataManager.GetValueById<UDataWingsConfig>(roles[i].wings);
                 list.Add(dp);
@@ -1139,5 +1138,158 @@ public static class DataManagerSkill {
     {
         init ();
         return list[0].id;
+    }
+}
+
+/// <summary>
+/// Ownership, counts and levels per item id, kept in the save; prices and payment for table rows.
+/// An id's count starts at its item table value, its level at 1.
+/// </summary>
+public static class DataManager
+{
+    public const string c_keyCount = "DataManagerCount";
+    public const string c_keyLevel = "DataManagerLevel";
+
+    public static bool isGet(UDataBase data)
+    {
+        return data != null && getCount(data.id) > 0;
+    }
+    public static int getCount(UDataBase data)
+    {
+        return data == null ? 0 : getCount(data.id);
+    }
+    public static int getCount(int itemId)
+    {
+        UDataItem item = DataManagerItem.getDataByID(itemId);
+        return UPlayerUtils.GetInt(c_keyCount + itemId, item != null ? item.value : 0);
+    }
+    public static void addCount(UDataItem item, int add)
+    {
+        addCount(item.id, add);
+    }
+    public static void addCount(int itemId, int add)
+    {
+        UPlayerUtils.Save(c_keyCount + itemId, getCount(itemId) + add);
+    }
+    public static int getLevel(UDataBase data)
+    {
+        return data == null ? 0 : getLevel(data.id);
+    }
+    public static int getLevel(int itemId)
+    {
+        return UPlayerUtils.GetInt(c_keyLevel + itemId, 1);
+    }
+    /// <summary>
+    /// Levels never pass the row's levelMax: adding 99 to a level 2 row with levelMax 5 gives 5.
+    /// </summary>
+    public static void addLevel(int itemId, int add)
+    {
+        UPlayerUtils.Save(c_keyLevel + itemId, UnityEngine.Mathf.Min(getLevel(itemId) + add, getLevelMax(itemId)));
+    }
+    /// <summary>
+    /// A missing row (null) counts as at its top level, so nothing offers to upgrade it.
+    /// </summary>
+    public static bool isMaxLevel(UDataBase data)
+    {
+        return data == null || getLevel(data.id) >= getLevelMax(data.id);
+    }
+    private static int getLevelMax(int itemId)
+    {
+        switch (getTypeByID(itemId))
+        {
+            case UDataType.ROLE: return DataManagerRole.getDataByID(itemId).levelMax;
+            case UDataType.pet: return DataManagerPetConfig.getDataByID(itemId).levelMax;
+            case UDataType.Equip: return DataManagerEquip.getDataByID(itemId).levelMax;
+            case UDataType.Wing: return DataManagerWing.getDataByID(itemId).levelMax;
+            case UDataType.Mount: return DataManagerMount.getDataByID(itemId).levelMax;
+            default: return 1;
+        }
+    }
+
+    public static UPayItem getPayItem(UDataBase data, UDealPayReason reason, int count = 1)
+    {
+        return data == null ? null : UPaymentConfigManager.GetPayConfigItem(data.id, count, reason, false);
+    }
+
+    /// <summary>
+    /// A price in coins or diamonds is paid from the save and the row granted at once; with too few
+    /// the game tips "...不足" and answers false. A price in money asks the payment service, and the
+    /// row is granted only when it answers paid.
+    /// </summary>
+    public static void dealPay(UDataBase data, UDealPayReason reason, System.Action<bool> callback, int pageId)
+    {
+        UPayItem payItem = getPayItem(data, reason);
+        if (payItem == null)
+        {
+            HowinLog.Error("没有价格配置", data == null ? -1 : data.id, reason);
+            callback(false);
+            return;
+        }
+        ULogData logData = ULogData.Get(UPayReason.购买物品, data.id, payItem.count, pageId);
+        if (payItem.priceInCoin > 0 || payItem.priceInDiamond > 0)
+        {
+            int costId = payItem.priceInCoin > 0 ? (int)EItemID.Coin : (int)EItemID.Diamond;
+            int cost = payItem.priceInCoin > 0 ? payItem.priceInCoin : payItem.priceInDiamond;
+            if (getCount(costId) < cost)
+            {
+                USingletonMono<UPanelManager>.Instance.ShowTips(UInnerDataManager.GetItemName(costId) + "不足");
+                callback(false);
+                return;
+            }
+            addCount(costId, -cost);
+            if (USDKUtils.ULogSender != null)
+                USDKUtils.ULogSender.sendConsumeLog(cost, costId, logData);
+            payItem.GiveReward();
+            callback(true);
+        }
+        else if (payItem.priceInRMB > 0)
+        {
+            UPayment.Instance.StartPayment(data.id, payItem.count, reason, true, (result, chargeId, param) =>
+            {
+                callback(result.code == UPayResultCode.计费成功);
+            }, logData);
+        }
+        else
+        {
+            payItem.GiveReward();
+            callback(true);
+        }
+    }
+
+    /// <summary>
+    /// The chosen role (the save's CUR_ROLE_ID), the first owned pet at its current evolution, or
+    /// the first owned mount; -1 when that is not owned.
+    /// </summary>
+    public static int getDataCurrent(UDataType type)
+    {
+        switch (type)
+        {
+            case UDataType.Role:
+            case UDataType.ROLE:
+                int roleId = UPlayerUtils.GetInt("CUR_ROLE_ID", 100);
+                return isGet(DataManagerRole.getDataByID(roleId)) ? roleId : -1;
+            case UDataType.Pet:
+            case UDataType.pet:
+                List<UDataPetConfig> pets = DataManagerPetConfig.getDataByCondition((pet) => isGet(pet) && pet.getPetCurrent() == pet);
+                return pets.Count > 0 ? pets[0].id : -1;
+            case UDataType.Mount:
+                List<UDataMountConfig> mounts = DataManagerMount.getDataByCondition((mount) => isGet(mount));
+                return mounts.Count > 0 ? mounts[0].id : -1;
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// The kind of an item id, by the table that holds it.
+    /// </summary>
+    public static UDataType getTypeByID(int itemId)
+    {
+        if (DataManagerRole.getDataByID(itemId) != null) return UDataType.ROLE;
+        if (DataManagerPetConfig.getDataByID(itemId) != null) return UDataType.pet;
+        if (DataManagerEquip.getDataByID(itemId) != null) return UDataType.Equip;
+        if (DataManagerWing.getDataByID(itemId) != null) return UDataType.Wing;
+        if (DataManagerMount.getDataByID(itemId) != null) return UDataType.Mount;
+        if (DataManagerItem.getDataByID(itemId) != null) return UDataType.UDataItem;
+        return UDataType.未定义;
     }
 }

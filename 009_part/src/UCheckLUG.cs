@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
-using USDKUtils;
+using static USDKUtils;
 using UnityEngine;
 
 class UCheckLUG : MonoBehaviour {

@@ -12,6 +12,8 @@ namespace UnityEngine.UI
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => transform as RectTransform;
         public virtual void SetNativeSize() { }
+        public virtual float preferredWidth => rectTransform != null ? rectTransform.sizeDelta.x : 0f;
+        public virtual float preferredHeight => rectTransform != null ? rectTransform.sizeDelta.y : 0f;
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
     }
 
@@ -25,6 +27,9 @@ namespace UnityEngine.UI
         public int fontSize { get; set; } = 14;
         public TextAnchor alignment { get; set; }
         public bool supportRichText { get; set; } = true;
+        public bool resizeTextForBestFit { get; set; }
+        public int resizeTextMinSize { get; set; } = 10;
+        public int resizeTextMaxSize { get; set; } = 40;
     }
 
     public class Image : MaskableGraphic
@@ -55,6 +60,23 @@ namespace UnityEngine.UI
         string value = "";
         public string text { get => value; set => this.value = value ?? ""; }
         public int characterLimit { get; set; }
+        Text shown;
+        /// <summary>The child Text that shows the input; made when the field has none.</summary>
+        public Text textComponent
+        {
+            get
+            {
+                if (shown == null) shown = GetComponentInChildren<Text>(true);
+                if (shown == null)
+                {
+                    var child = new GameObject("Text");
+                    child.transform.SetParent(transform, false);
+                    shown = child.AddComponent<Text>();
+                }
+                return shown;
+            }
+            set => shown = value;
+        }
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
     }
@@ -104,5 +126,16 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) => calls -= call;
         public void RemoveAllListeners() => calls = null;
         public void Invoke(T0 arg0) => calls?.Invoke(arg0);
+    }
+}
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    /// <summary>A UI root: the screen command lists the active children of a Canvas as panels.</summary>
+    public sealed class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; }
+        public int sortingOrder { get; set; }
     }
 }

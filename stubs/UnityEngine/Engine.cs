@@ -236,6 +236,7 @@ namespace UnityEngine
             StepCoroutines(false);
             RunInvokes();
             ForLive("LateUpdate");
+            AudioSource.TickAll(Time.deltaTime);
             StepCoroutines(true);
             foreach (var p in destroyQueue.ToArray())
                 if (p.Value <= Time.time + 1e-5f) { destroyQueue.Remove(p); DestroyNow(p.Key); }

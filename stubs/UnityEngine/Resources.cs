@@ -37,9 +37,10 @@ namespace UnityEngine
     }
     public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+    /// <summary>A blank clip: it has a length (one second) and no samples.</summary>
     public class AudioClip : Object
     {
-        public float length => 0f;
+        public float length { get; internal set; } = 1f;
     }
     public class AnimationClip : Object
     {

@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// In-run HUD: when the run started, how often the player died, the coins of this run, and the
+/// hand-over to the game over panel.
+/// </summary>
+public class GameUI : UPanelBase<GameUI>
+{
+    public static string c_name = "GameUI";
+
+    public DateTime startTime;
+    public int dieTime;
+    public int coin;
+
+    public static void Show(bool active = true)
+    {
+        USingletonMono<UPanelManager>.Instance.OpenPanel(c_name, active: active);
+    }
+
+    public override void _Awake()
+    {
+        base._Awake();
+        startTime = DateTime.Now;
+    }
+
+    void Update()
+    {
+        coin = BRAREDORInterface.instance.mInf.getSingleRoundCoin();
+    }
+
+    /// <summary>
+    /// The run is over: the HUD hides and the game over panel shows this run's score and coins.
+    /// </summary>
+    public void ShowGameOverUI()
+    {
+        HidePanelSelf(false);
+        GameOverUI.Show();
+    }
+}

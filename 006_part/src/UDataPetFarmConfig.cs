@@ -1,0 +1,6 @@
+/// <summary>
+/// Table row for a pet farm slot.
+/// </summary>
+public class UDataPetFarmConfig : UDataBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Table row for a shop entry.
+/// </summary>
+public class UDataShop : UDataBase
+{
+}

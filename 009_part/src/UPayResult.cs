@@ -1,0 +1,8 @@
+/// <summary>
+/// 付费结果
+/// </summary>
+public class UPayResult
+{
+    public UPayResultCode code;
+    public string message;
+}
