@@ -11,6 +11,7 @@ public static class Program
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
         RegisterScenes();
+        EngineHost.GameState = GameState;
         return EngineHost.Run(Console.In);
     }
 
@@ -20,9 +21,31 @@ public static class Program
         EngineHost.RegisterScene(0, "Boot", BuildBoot);
     }
 
+    /// <summary>The state line of the screen command.</summary>
+    static string GameState()
+    {
+        return "GameState: " + (GameHelper.isGame ? "Running" : "Menu") + "  distance: " + (int)DynamicData.RunDistance
+            + "  score: " + (int)DynamicData.RunScore + "  coins: " + DataManager.getCount((int)EItemID.Coin);
+    }
+
     static void BuildBoot()
     {
         new GameObject("ProjectControl").AddComponent<ProjectControl>();
         new GameObject("UResourcePool").AddComponent<UResourcePool>();
+        new GameObject("SDKSupport").AddComponent<SDKSupport>();
+        new GameObject("DataController").AddComponent<DataController>();
+        new GameObject("ServerDataControl").AddComponent<ServerDataControl>();
+        new GameObject("PushControl").AddComponent<PushControl>();
+        new GameObject("MusicManager").AddComponent<MusicManager>();
+        new GameObject("RoleManager").AddComponent<RoleManager>();
+        new GameObject("BRAREDORInterface").AddComponent<BRAREDORInterface>();
+        new GameObject("ADManager").AddComponent<ADManager>();
+
+        // The operations SDK: payment, its SDK bridge and the Java callback receiver sit on one object.
+        GameObject sdk = new GameObject("UAldenia");
+        GameObject.DontDestroyOnLoad(sdk);
+        sdk.AddComponent<UJavaInterface>();
+        sdk.AddComponent<UPayment>();
+        sdk.AddComponent<UAldenia>().initSDK();
     }
 }

@@ -26,7 +26,7 @@ public class ButtonPayConfig : MonoBehaviour
     public Image m_spriteFragment;
     public Text m_labelFragment;
     private CallBack_Bool_V m_callback;
-    private PayConfigItem m_payConfig;
+    private UPayItem m_payConfig;
     private string m_stringPrice;
     private string m_stringPriceNot;
     private int m_number;
@@ -46,7 +46,7 @@ public class ButtonPayConfig : MonoBehaviour
     public void init(int id, CallBack_Bool_V callbackPrice, string stringPrice, string stringPriceNot, TypeButtonPay type = TypeButtonPay.None, int number = 0)
     {
     }
-    public void init(PayConfigItem payItem, CallBack_Bool_V callbackPrice, string stringPrice, string stringPriceNot, TypeButtonPay type = TypeButtonPay.None, int number = 0)
+    public void init(UPayItem payItem, CallBack_Bool_V callbackPrice, string stringPrice, string stringPriceNot, TypeButtonPay type = TypeButtonPay.None, int number = 0)
     {
     }
     public void init(ButtonPayConfig button)

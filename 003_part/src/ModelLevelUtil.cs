@@ -244,7 +244,7 @@ public interface ModelLevelInterface
 
     Item GetCardVipReward();
 
-    string GetPayItemAnnotate(PayConfigItem payItem);
+    string GetPayItemAnnotate(UPayItem payItem);
 
     void showSecondGame();
 

@@ -304,7 +304,7 @@ public class BRAREDORInterface :MonoBehaviour
                 payId = 180;
             }
             
-            PayConfigItem payConfigItem = new PayConfigItem();
+            UPayItem payConfigItem = new UPayItem();
         }
     }
     

@@ -15,7 +15,7 @@ namespace DG.Tweening
         internal Transform target;
         internal float duration, delay, elapsed;
         internal Ease ease = Ease.OutQuad;
-        internal bool isFrom, started, paused, complete, backwards;
+        internal bool isFrom, started, paused, complete;
         internal Action onStart, onComplete;
         internal Func<Vector3> getter;
         internal Action<Vector3> setter;
@@ -42,8 +42,7 @@ namespace DG.Tweening
             }
             else elapsed += dt;
             float t = duration <= 0f ? 1f : Mathf.Clamp01(elapsed / duration);
-            float p = backwards ? 1f - t : t;
-            setter(shake != null ? start + (t >= 1f ? Vector3.zero : shake(p)) : Vector3.LerpUnclamped(start, end, Evaluate(ease, p)));
+            setter(shake != null ? start + (t >= 1f ? Vector3.zero : shake(t)) : Vector3.LerpUnclamped(start, end, Evaluate(ease, t)));
             if (t >= 1f) { complete = true; onComplete?.Invoke(); }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW and WWWForm: real HTTP (and file://). The request runs to its
 // end when the object is made, so a run repeats. Host names that the code fixes (*.example) are
-// pointed at this machine by the setting file stubs/hosts.txt (GAME_HOSTS_FILE overrides its path).
+// pointed at this machine by the setting file stubs/hosts.txt (GAME_HOSTS_FILE overrides its path);
+// the host that was asked for goes along in the header X-Original-Host.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,7 +43,9 @@ namespace UnityEngine
         {
             var uri = new Uri(url);
             if (uri.IsFile) { bytes = File.ReadAllBytes(uri.LocalPath); return; }
-            var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, Resolve(uri));
+            Uri target = Resolve(uri);
+            var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, target);
+            if (target != uri) request.Headers.TryAddWithoutValidation("X-Original-Host", uri.Authority);
             if (postData != null)
             {
                 request.Content = new ByteArrayContent(postData);

@@ -9,27 +9,28 @@ public class FoundationTests
     public void ConfigTablesLoadAndAnswerQueries()
     {
         List<UDataSoundProp> all = UDataManager.Find<UDataSoundProp>();
-        Assert.Equal(2, all.Count);
+        Assert.Equal(14, all.Count);
 
         List<UDataSoundProp> music = UDataManager.Find<UDataSoundProp>(UDataSoundProp.group_声音组, "Music");
-        UDataSoundProp bgm = Assert.Single(music);
+        Assert.Equal(2, music.Count);
+        UDataSoundProp bgm = music[0];
         Assert.Equal("MenuBGM", bgm.name);
         Assert.True(bgm.loop);
         Assert.Equal(0.8f, bgm.volume);
 
-        Assert.Equal("Effect", UDataManager.GetValueById<UDataSoundGroup>(2).name);
-        Assert.Equal(4, UDataManager.GetValueById<UDataSoundGroup>(2).count);
+        Assert.Equal("Effect", UDataManager.GetValueById<UDataSoundGroup>(10002).name);
+        Assert.Equal(4, UDataManager.GetValueById<UDataSoundGroup>(10002).count);
         Assert.Null(UDataManager.GetValueById<UDataSoundGroup>(999));
-        Assert.Same(bgm, UDataManager.GetValueById(101));
+        Assert.Same(bgm, UDataManager.GetValueById(10101));
     }
 
     [Fact]
     public void FindByFieldComparesTheFieldsTextForm()
     {
         // bool fields are registered through ToString, so "True" finds them and "1" does not
-        Assert.Single(UDataManager.Find<UDataSoundProp>(UDataSoundProp.preload_预加载, "True"));
+        Assert.Equal(2, UDataManager.Find<UDataSoundProp>(UDataSoundProp.preload_预加载, "True").Count);
         Assert.Empty(UDataManager.Find<UDataSoundProp>(UDataSoundProp.preload_预加载, "1"));
-        Assert.Single(UDataManager.Find<UDataSoundGroup>(UDataBase.id_物品ID, "1"));
+        Assert.Single(UDataManager.Find<UDataSoundGroup>(UDataBase.id_物品ID, "10001"));
     }
 
     [Fact]
@@ -124,17 +125,8 @@ public class FoundationTests
     [Fact]
     public void TheStartBootsRunsCommandsAndEnds()
     {
-        Program.RegisterScenes();
-        var output = new StringWriter();
-        TextWriter console = System.Console.Out;
-        System.Console.SetOut(output);
-        int code;
-        try { code = EngineHost.Run(new StringReader("wait 2\nscreen\nquit\n")); }
-        finally { System.Console.SetOut(console); }
-
-        Assert.Equal(0, code);
-        Assert.Contains("ProjectCtrl Start.", output.ToString());
-        Assert.Contains("-- screen --", output.ToString());
-        Assert.NotNull(Object.FindObjectOfType<UResourcePool>());
+        string output = TestSetup.RunStart("wait 2\nscreen\nquit\n");
+        Assert.Contains("ProjectCtrl Start.", output);
+        Assert.Contains("-- screen --", output);
     }
 }

@@ -1,4 +1,70 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using UnityEngine;
 using Xunit;
 
 // The engine stand-in runs one scene on one thread, as Unity does: tests take turns.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test run gets its own save folder and its own server stand-in on a free loopback port,
+/// with the hosts setting pointing the game's hosts at it; the game boots once, as the start does.
+/// </summary>
+static class TestSetup
+{
+    public static string SaveDir;
+    public static string HostsFile;
+    public static GameServer Server;
+    static bool booted;
+
+    [ModuleInitializer]
+    internal static void Init()
+    {
+        SaveDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(SaveDir);
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", SaveDir);
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Server = new GameServer(port, Path.Combine(AppContext.BaseDirectory, "data"));
+        HostsFile = Path.Combine(SaveDir, "hosts.txt");
+        File.WriteAllText(HostsFile, "accounts.example:8100 127.0.0.1:" + port + "\napi.example:8100 127.0.0.1:" + port + "\nres.example 127.0.0.1:" + port + "\n");
+        Environment.SetEnvironmentVariable("GAME_HOSTS_FILE", HostsFile);
+    }
+
+    /// <summary>Loads the boot scene once, as the start does, and lets its first frames run.</summary>
+    public static void Boot()
+    {
+        if (booted) return;
+        booted = true;
+        Program.RegisterScenes();
+        EngineHost.LoadScene(0);
+        EngineHost.Wait(0.5f);
+    }
+
+    /// <summary>Runs the start in its own process with these commands on its standard input.</summary>
+    public static string RunStart(string commands)
+    {
+        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Game.dll") + "\"")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            UseShellExecute = false,
+            WorkingDirectory = SaveDir,
+        };
+        using (Process p = Process.Start(info))
+        {
+            p.StandardInput.Write(commands);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+            return output;
+        }
+    }
+}

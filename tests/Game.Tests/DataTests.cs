@@ -1,0 +1,179 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DataTests
+{
+    public DataTests() { TestSetup.Boot(); }
+
+    static void SetCoins(int coins) => DataManager.addCount(2, coins - DataManager.getCount(2));
+
+    [Fact]
+    public void OwnershipCountsAndLevelsSurviveARestart()
+    {
+        UDataRole second = DataManagerRole.getDataByID(101);
+        Assert.False(DataManager.isGet(second));
+        Assert.True(DataManager.isGet(DataManagerRole.getDataByID(100)));
+
+        DataManager.addCount(101, 1);
+        DataManager.addLevel(100, 2);
+        SetCoins(1234);
+
+        Assert.True(DataManager.isGet(second));
+        Assert.Equal(3, DataManager.getLevel(DataManagerRole.getDataByID(100)));
+        // a new start on the same save folder reads them back
+        Assert.Contains("coins: 1234", TestSetup.RunStart("screen\nquit\n"));
+    }
+
+    [Fact]
+    public void CoinPriceIsPaidFromTheSaveAndTooFewCoinsFailWithTheTip()
+    {
+        UDataMountConfig mount = DataManagerMount.getDataByID(8002);
+        SetCoins(1000);
+        bool? answer = null;
+        DataManager.dealPay(mount, UDealPayReason.IsNotGet, ok => answer = ok, PagesId.人物);
+        Assert.True(answer);
+        Assert.Equal(200, DataManager.getCount(2));
+        Assert.True(DataManager.isGet(mount));
+
+        UDataMountConfig other = DataManagerMount.getDataByID(8003);
+        DataManager.dealPay(other, UDealPayReason.IsNotGet, ok => answer = ok, PagesId.人物);
+        Assert.False(answer);
+        Assert.Equal(200, DataManager.getCount(2));
+        Assert.False(DataManager.isGet(other));
+        Text tips = UPanelManager.Instance.transform.Find("Tips").GetComponent<Text>();
+        Assert.Equal("金币不足", tips.text);
+        Assert.True(tips.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void MoneyPriceAsksThePaymentServiceAndIsGrantedOnlyWhenPaid()
+    {
+        UDataRole third = DataManagerRole.getDataByID(102);
+        var answers = new List<bool>();
+        DataManager.dealPay(third, UDealPayReason.BuyRole, answers.Add, PagesId.人物);
+        EngineHost.Wait(0.2f);
+        Assert.Equal(new[] { false }, answers);
+        Assert.False(DataManager.isGet(third));
+
+        // a test alone may answer paid, the way the SDK calls back on success
+        DataManager.dealPay(third, UDealPayReason.BuyRole, answers.Add, PagesId.人物);
+        GameObject.Find("UAldenia").SendMessage("handleResult", "1");
+        Assert.Equal(new[] { false, true }, answers);
+        Assert.True(DataManager.isGet(third));
+        EngineHost.Wait(0.2f);
+    }
+
+    [Fact]
+    public void LevelsStopAtTheTopAndUnknownItemsHaveNoPrice()
+    {
+        UDataEquip equip = DataManagerEquip.getDataByID(4002);
+        DataManager.addLevel(4002, 99);
+        Assert.Equal(5, DataManager.getLevel(equip));
+        Assert.True(DataManager.isMaxLevel(equip));
+
+        Assert.Null(DataManagerRole.getDataByID(999));
+        Assert.Null(DataManager.getPayItem(DataManagerItem.getDataByID(20), UDealPayReason.IsNotGet));
+        bool? answer = null;
+        DataManager.dealPay(DataManagerItem.getDataByID(20), UDealPayReason.IsNotGet, ok => answer = ok, PagesId.人物);
+        Assert.False(answer);
+    }
+
+    [Fact]
+    public void WingAndMountUpgradesComputeFromTheTables()
+    {
+        UDataWingsConfig wing = DataManagerWing.getDataByID(9003);
+        wing.addAttack(10);
+        Assert.Equal(20, wing.getAttack());
+        Assert.Equal(2, wing.getProperty(DataManagerWing.TypeProperty.AttackLevel));
+        Assert.Same(DataManagerRole.getDataByID(102), wing.getRole());
+
+        // feeding 250 with 100 per level: two levels up and 50 left over
+        UDataMountConfig mount = DataManagerMount.getDataByID(8001);
+        mount.addProperty(DataManagerMount.TypeProperty.MountHPProgress, 250);
+        Assert.Equal(3, mount.getProperty(DataManagerMount.TypeProperty.MountHPLevel));
+        Assert.Equal(50, mount.getProperty(DataManagerMount.TypeProperty.MountHPProgress));
+        Assert.Equal(140, mount.getHPByLevel(3));
+        // at the top level the progress stays full
+        mount.addProperty(DataManagerMount.TypeProperty.MountHPProgress, 1000);
+        Assert.Equal(5, mount.getProperty(DataManagerMount.TypeProperty.MountHPLevel));
+        Assert.Equal(100, mount.getProperty(DataManagerMount.TypeProperty.MountHPProgress));
+    }
+
+    [Fact]
+    public void PetChainsPackagesSpeechAndSkillsReadTheTables()
+    {
+        UDataPetConfig first = DataManagerPetConfig.getDataByID(54);
+        Assert.Same(first, first.getPetCurrent());
+        DataManager.addCount(55, 1);
+        Assert.Same(DataManagerPetConfig.getDataByID(55), first.getPetCurrent());
+        Assert.Same(DataManagerPetConfig.getDataByID(55), first.getPetByEvolution(2));
+        Assert.Same(DataManagerPetConfig.getDataByID(52), first.getPetPre());
+
+        // the first package counts as bought once both of its items are owned
+        UDataPackageConfig package = DataManagerPackage.getDataByID(120);
+        Assert.Equal(2, package.getListItem().Count);
+        Assert.False(DataManagerPackage.isGetPackage(package));
+        DataManager.addCount(4001, 1);
+        Assert.True(DataManagerPackage.isGetPackage(package));
+
+        SpeakContentAttribute[] lines = DataManagerSpeak.getDataByID(500).GetSpeakContents();
+        Assert.Equal(2, lines.Length);
+        Assert.Equal("icon0", lines[0].iconName);
+        Assert.Equal("你好", lines[0].content);
+        Assert.Equal(2, lines[1].posId);
+        Assert.Equal("101", lines[1].roleName);
+
+        UDataSkill skill = DataManagerSkill.getDataByID(300);
+        Assert.Equal(9f, skill.GetCDTimeByLevel(2));
+        Assert.Equal(3, skill.GetSkillCountByLevel(3));
+    }
+
+    [Fact]
+    public void PlayerAttackAddsRoleEquipmentWingAndMount()
+    {
+        UGameDataManager.setVal(GameData.Role_Id, 101);
+        UGameDataManager.setVal(GameData.Driver_Id, 0);
+        // role 60 at level 1, its wing 10, no equipment or mount yet
+        Assert.Equal(70, BRAREDORInterface.instance.GetPlayerMaxAttack());
+        DataManager.addCount(4003, 1);
+        UGameDataManager.setVal(GameData.Driver_Id, 8002);
+        Assert.Equal(70 + 20 + 30, BRAREDORInterface.instance.GetPlayerMaxAttack());
+        Assert.Same(DataManagerEquip.getDataByID(4004), DataManagerEquip.getEquipNext(DataManagerEquip.getDataByID(4003)));
+    }
+
+    [Fact]
+    public void LocalRankingChecksNamesAndSortsByScore()
+    {
+        Assert.False(DataManagerRank.setNameByID(1000, "no spaces"));
+        Assert.False(DataManagerRank.setNameByID(1000, "Alice"));
+        Assert.True(DataManagerRank.setNameByID(1000, "Runner1"));
+        Assert.True(DataManagerRank.PlayerIsNamed());
+
+        Assert.Equal(1, DataManagerRank.setScoreByID(1000, 300000));
+        // a lower score is not saved
+        Assert.Equal(-1, DataManagerRank.setScoreByID(1000, 10));
+        for (int ranking = 1; ranking < DataManagerRank.getCount(); ranking++)
+            Assert.True(DataManagerRank.getDataByRanking(ranking).score >= DataManagerRank.getDataByRanking(ranking + 1).score);
+    }
+
+    [Fact]
+    public void GameDataValuesNotifyTheirListenersAndResetAtTheStart()
+    {
+        var events = new List<string>();
+        System.EventHandler<UGameEvent> listener = (sender, e) => events.Add(e.oldValue + ">" + e.newValue);
+        UGameDataManager.setVal(GameData.Weapon_Id, 1);
+        UGameDataManager.addListener(GameData.Weapon_Id, listener);
+        UGameDataManager.addVal(GameData.Weapon_Id, 2);
+        UGameDataManager.setVal(GameData.Weapon_Id, 3);
+        UGameDataManager.removeListener(GameData.Weapon_Id, listener);
+        UGameDataManager.setVal(GameData.Weapon_Id, 4);
+        Assert.Equal(new[] { "1>3" }, events);
+
+        UGameDataManager.setVal(GameData.PickUp_Id, 7);
+        UGameDataManager.OnStartGame();
+        Assert.Equal(0, UGameDataManager.getVali(GameData.PickUp_Id));
+        Assert.Equal(4, UGameDataManager.getVali(GameData.Weapon_Id));
+    }
+}
