@@ -32,6 +32,22 @@ public class StoreManager
 	{
 		// Each load starts a new list, so a reload drops every earlier entry.
 		m_listShoreItem = new List<StoreItemModel>();
+		UnityEngine.TextAsset text = UnityEngine.Resources.Load<UnityEngine.TextAsset>(m_stringFileName);
+		List<object> items = text == null ? null : MiniJSON.Json.Deserialize(text.text) as List<object>;
+		if (items == null) return;
+		foreach (Dictionary<string, object> item in items)
+		{
+			StoreItemModel model = new StoreItemModel();
+			model.discounts = (bool)item["discounts"];
+			model.desc = (string)item["desc"];
+			model.iconName = (string)item["iconName"];
+			model.price = (string)item["price"];
+			model.count = System.Convert.ToInt32(item["count"]);
+			model.itemId = System.Convert.ToInt32(item["itemId"]);
+			model.fish = (bool)item["fish"];
+			model.isConfirm = (bool)item["isConfirm"];
+			m_listShoreItem.Add(model);
+		}
 	}
 
 	public void OnConfigUpdateResult(string cfgName)

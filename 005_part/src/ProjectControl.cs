@@ -1,5 +1,5 @@
 /*
- * Keeps its GameObject alive across scene loads and logs once on Start.
+ * Keeps its GameObject alive across scene loads; on Start it logs once and opens the main menu.
  */
 using UnityEngine;
 
@@ -14,5 +14,6 @@ public class ProjectControl : MonoBehaviour
 	void Start()
 	{
 		HowinLog.Log("ProjectCtrl Start.");
+		MainUI.Show();
 	}
 }

@@ -115,6 +115,7 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
             var go = new GameObject(source.name, false) { tag = source.tag, layer = source.layer };
+            if (source.transform is RectTransform) go.AddComponent<RectTransform>();
             go.activeSelfValue = source.activeSelf;
             map[source] = go;
             map[source.transform] = go.transform;
@@ -155,7 +156,7 @@ namespace UnityEngine
             {
                 // engine components keep their state in properties: copy them whole
                 foreach (var f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (f.DeclaringType != typeof(Object) && f.DeclaringType != typeof(Component) && !f.IsInitOnly)
+                    if (f.DeclaringType != typeof(Object) && f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(Transform) && !f.IsInitOnly)
                         f.SetValue(to, CopyValue(f.GetValue(from), map));
                 return;
             }
