@@ -46,6 +46,7 @@ public static class Program
         GameObject.DontDestroyOnLoad(sdk);
         sdk.AddComponent<UJavaInterface>();
         sdk.AddComponent<UPayment>();
+        sdk.AddComponent<UCheckLUG>();
         sdk.AddComponent<UAldenia>().initSDK();
     }
 }

@@ -73,6 +73,23 @@ public class PushControl : MonoBehaviour
     {
         instance = this;
         DontDestroyOnLoad(this);
+        UAldenia.OnGotPackageListData += ReadServerData;
+    }
+
+    /// <summary>
+    /// When the server's data arrives, each switch takes the server's value of its name; the
+    /// inspector value stays where the server sends none.
+    /// </summary>
+    void ReadServerData()
+    {
+        openAllSwitch = USDKUtils.UServerData.GetServerParamI("openAllSwitch", openAllSwitch);
+        buttonPayConfig = USDKUtils.UServerData.GetServerParamI("buttonPayConfig", buttonPayConfig);
+        buttonBuyQuickUpgrade = USDKUtils.UServerData.GetServerParamI("buttonBuyQuickUpgrade", buttonBuyQuickUpgrade);
+        buttonBuyWing = USDKUtils.UServerData.GetServerParamI("buttonBuyWing", buttonBuyWing);
+        buttonRMBSmall = USDKUtils.UServerData.GetServerParamI("buttonRMBSmall", buttonRMBSmall);
+        ShowBtUI = USDKUtils.UServerData.GetServerParamI("ShowBtUI", ShowBtUI);
+        PackageBigButton = USDKUtils.UServerData.GetServerParamI("PackageBigButton", PackageBigButton);
+        isShowEndBuy = USDKUtils.UServerData.GetServerParamI("isShowEndBuy", isShowEndBuy);
     }
     /// <summary>
     /// Returns the raw value, because only a value of exactly 1 triggers the overrides.

@@ -35,6 +35,7 @@ public class UITweenHelperClose : MonoBehaviour
 
 	private void invoke_close()
 	{
+		USingletonMono<UPanelManager>.Instance.HidePanel(m_stringName, m_isDestroy);
 	}
 
 	public void OnEnable()

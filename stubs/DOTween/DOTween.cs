@@ -36,8 +36,7 @@ namespace DG.Tweening
             {
                 if ((delay -= dt) > 0f) return;
                 started = true;
-                Vector3 current = getter();
-                if (isFrom) { start = end; end = current; } else start = current;
+                if (!isFrom) start = getter();
                 onStart?.Invoke();
             }
             else elapsed += dt;
@@ -84,8 +83,11 @@ namespace DG.Tweening
         /// <summary>The tween starts at the given value and ends at the target's current one.</summary>
         public static T From<T>(this T t) where T : Tween
         {
+            if (t.shake != null) return t;
             t.isFrom = true;
-            if (t.shake == null) t.setter(t.end);
+            t.start = t.end;
+            t.end = t.getter();
+            t.setter(t.start);
             return t;
         }
     }
