@@ -47,8 +47,16 @@ static class TestSetup
         EngineHost.Wait(0.5f);
     }
 
+    /// <summary>A save folder of its own, for a start from nothing.</summary>
+    public static string NewSaveDir()
+    {
+        string dir = Path.Combine(SaveDir, Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
     /// <summary>Runs the start in its own process with these commands on its standard input.</summary>
-    public static string RunStart(string commands)
+    public static string RunStart(string commands, string saveDir = null)
     {
         var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Game.dll") + "\"")
         {
@@ -57,6 +65,7 @@ static class TestSetup
             UseShellExecute = false,
             WorkingDirectory = SaveDir,
         };
+        info.Environment["GAME_PERSISTENT_DATA_PATH"] = saveDir ?? SaveDir;
         using (Process p = Process.Start(info))
         {
             p.StandardInput.Write(commands);
