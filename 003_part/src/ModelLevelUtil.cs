@@ -448,7 +448,7 @@ public struct Privilege
     public int doubleCoinNum;
 }
 
-internal enum   RewardType
+internal enum   ModelLevelRewardType
 {
     None,
     Weapon,
