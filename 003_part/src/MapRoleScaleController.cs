@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Howin.Common;
 using UnityEngine;
 
 public class MapRoleScaleController:MonoBehaviour {

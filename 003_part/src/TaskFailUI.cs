@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using DataModel;
-using Howin.Data;
-using Howin.Mission.Misc;
-using Howin.Mission.UIManagers;
 using UnityEngine;
 using UnityEngine.UI;
 

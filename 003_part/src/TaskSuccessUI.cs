@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using static GameHelper;
-using Data;
 using DG.Tweening;
 using UnityEngine.UI;
 

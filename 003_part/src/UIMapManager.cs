@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Data;
 using static GameHelper;
 using UnityEngine;
 using UnityEngine.UI;
-using LevelConfig = Data.TableMoveSystem.WorldMapInfo;
 
 /// <summary>
 /// Persists across scene loads and exposes the last awakened instance through the static field.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Howin;
 
 /// <summary>
 /// 三维模糊特效

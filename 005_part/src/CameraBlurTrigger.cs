@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RalreVoGameKit;
 /// <summary>
 /// Fires once per player entry until Init is called; open chooses between switching blur on with
 /// the fields below or off, which ignores them.

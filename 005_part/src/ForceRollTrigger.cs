@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RalreVoGameKit;
 public class ForceRollTrigger: MonoBehaviour
 {
     [HowinInspectorLabel("开启")]

@@ -6,7 +6,6 @@
  * the CharacterControl on the same GameObject that every other method uses.
  */
 using UnityEngine;
-using BELLATIX;
 
 /// <summary>
 /// 主角的技能控制

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Common;
-using Chronos;
 
 public class SplineRun : CharacterState
 {

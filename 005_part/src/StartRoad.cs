@@ -7,9 +7,7 @@
  * interface. The arrays are indexed by the same role id, and Awake and Start must run before any
  * other method.
  */
-using Data;
 using static GameHelper;
-using Howin;
 using MapRandom;
 using RoadChunkGenerator;
 using System.Collections;

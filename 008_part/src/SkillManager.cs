@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZombieProtect;
 using UnityEngine.SceneManagement;
-using ZP;
-using Howin;
-using Util;
 
 public class SkillManager:MonoBehaviour
 {

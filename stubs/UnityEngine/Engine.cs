@@ -232,11 +232,13 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.live && !mb.started && !mb.destroyed) { mb.started = true; Call(mb, "Start", null); }
             ForLive("FixedUpdate");
+            Collider.StepTriggers();
             ForLive("Update");
             StepCoroutines(false);
             RunInvokes();
             ForLive("LateUpdate");
             AudioSource.TickAll(Time.deltaTime);
+            Animation.TickAll(Time.deltaTime);
             StepCoroutines(true);
             foreach (var p in destroyQueue.ToArray())
                 if (p.Value <= Time.time + 1e-5f) { destroyQueue.Remove(p); DestroyNow(p.Key); }

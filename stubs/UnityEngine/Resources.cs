@@ -42,10 +42,12 @@ namespace UnityEngine
     {
         public float length { get; internal set; } = 1f;
     }
+    /// <summary>A blank clip: it lasts one second and moves nothing.</summary>
     public class AnimationClip : Object
     {
-        public float length => 0f;
+        public float length { get; set; } = 1f;
         public bool legacy { get; set; }
+        public WrapMode wrapMode { get; set; }
     }
 
     public static class Resources

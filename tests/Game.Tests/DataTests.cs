@@ -177,3 +177,33 @@ public class DataTests
         Assert.Equal(4, UGameDataManager.getVali(GameData.Weapon_Id));
     }
 }
+
+public class SegmentDataTests
+{
+    [Fact]
+    public void SegmentDataGoesToBytesAndBackByKey()
+    {
+        var boss = new BossControlData { bossId = 7, HP = 250, localPos = new Vector3(1, 2, 3), localRot = Quaternion.Euler(0, 90, 0) };
+        boss.bossAttackRandom = new[] { new BossAttackRandomData { attackId = 2, rate = 0.25f } };
+        byte[] bytes = DataSerializer.Serialize(boss, DefaultDataSerializableFactory<BossControlData>.Instance);
+        var copy = (BossControlData)DataSerializer.Deserialize(bytes, DefaultDataSerializableFactory<BossControlData>.Instance);
+        Assert.Equal(7, copy.bossId);
+        Assert.Equal(250, copy.HP);
+        Assert.Equal(new Vector3(1, 2, 3), copy.localPos);
+        Assert.Equal(2, copy.bossAttackRandom[0].attackId);
+        Assert.Null(copy.bossAngryAttackRandom);
+
+        // the factory's type number picks the class back
+        var lighting = new WaypointModifierCaveLighting { lightsDistance = 4 };
+        IDataSerializable read = DataSerializer.Deserialize(DataSerializer.Serialize(lighting, WaypointModifierFactory.Instance), WaypointModifierFactory.Instance);
+        Assert.Equal(4f, Assert.IsType<WaypointModifierCaveLighting>(read).lightsDistance);
+
+        // a light once the distance, counted one gap ahead, passes 4 beyond the last light
+        var chunk = new GameObject("chunk").AddComponent<TrackChunk>();
+        chunk.interpolatedWaypoints = new TrackWaypoint[5];
+        for (int i = 0; i < 5; i++) chunk.interpolatedWaypoints[i] = new TrackWaypoint { trackDistanceAbsolute = 2 * i };
+        ((WaypointModifier)read).Modify(chunk);
+        Color32 lit = Color.white, dark = Color.gray;
+        Assert.Equal(new[] { lit.g, dark.g, dark.g, lit.g, dark.g }, System.Array.ConvertAll(chunk.interpolatedWaypoints, w => w.trackColor.g));
+    }
+}
