@@ -30,6 +30,12 @@ public enum ItemIDCustom
     Fish = 1200,
     重新录制 = 804,
     实物转盘消耗 = 805,
+    主角 = Role1,
+    model = Role1,
+    PLAYER = Role1,
+    item = Pet,
+    PET = Pet,
+    VEHICLE_DRIVER = Mount,
 }
 
 /// <summary>
@@ -41,7 +47,11 @@ public enum TypeProp
     开局冲刺,
     吸铁石,
     护盾,
-    死亡复活
+    死亡复活,
+    SPEED_UP = 开局冲刺,
+    MAGNET = 吸铁石,
+    SHIELD = 护盾,
+    LIFE_PROP = 死亡复活,
 }
 
 /// <summary>

@@ -208,4 +208,6 @@ public enum Gesture
     River,
     End,
     None,
+    END = End,
+    NONE = None,
 }
