@@ -273,19 +273,6 @@ namespace UnityEngine
             ForLive("OnApplicationQuit");
             PlayerPrefs.Save();
         }
-
-        /// <summary>Destroys every object and forgets every scene object, coroutine and timer.</summary>
-        internal static void Clear()
-        {
-            foreach (GameObject root in Roots()) DestroyNow(root);
-            sceneObjects.Clear();
-            behaviours.Clear();
-            coroutines.Clear();
-            invokes.Clear();
-            destroyQueue.Clear();
-            pendingScene = -1;
-            pendingLoad = null;
-        }
     }
 
     public class YieldInstruction { }

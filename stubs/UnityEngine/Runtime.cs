@@ -144,8 +144,6 @@ namespace UnityEngine
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() { if (values != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(values)); }
-        /// <summary>Drops the cache so the next read comes from the file (a new start).</summary>
-        internal static void Reload() => values = null;
     }
 
     public static class Screen
