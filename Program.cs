@@ -24,7 +24,7 @@ public static class Program
     /// <summary>The state line of the screen command.</summary>
     static string GameState()
     {
-        return "GameState: " + (GameHelper.isGame ? "Running" : "Menu") + "  distance: " + (int)DynamicData.RunDistance
+        return "GameState: " + Master.GameState + "  distance: " + (int)DynamicData.RunDistance
             + "  score: " + (int)DynamicData.RunScore + "  coins: " + DataManager.getCount((int)EItemID.Coin);
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Time, Application, Debug, PlayerPrefs, Screen and scene loading.
 // It plays the Editor's play mode: isEditor is true, platform WindowsEditor, language Chinese.
-// Paths come from the settings GAME_DATA_PATH and GAME_PERSISTENT_DATA_PATH.
+// Paths come from the settings GAME_DATA_PATH and GAME_PERSISTENT_DATA_PATH; GAME_NETWORK=off
+// plays a device without network.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,7 +52,9 @@ namespace UnityEngine
         public static bool isMobilePlatform => false;
         public static RuntimePlatform platform => RuntimePlatform.WindowsEditor;
         public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// <summary>Reachable, unless the setting GAME_NETWORK is "off" (a device without network).</summary>
+        public static NetworkReachability internetReachability => Environment.GetEnvironmentVariable("GAME_NETWORK") == "off"
+            ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string dataPath => Setting("GAME_DATA_PATH", "Data");
         public static string persistentDataPath => Setting("GAME_PERSISTENT_DATA_PATH", "Save");
         public static string streamingAssetsPath => dataPath + "/StreamingAssets";

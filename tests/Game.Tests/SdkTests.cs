@@ -97,6 +97,9 @@ public class SdkTests
         Assert.True(shown);
         ADManager.ShowGPAD((int)AdombADPosition.选人界面);
         Assert.Equal("Video Play Fail! Reason:NoAd", Tips());
+
+        string offline = TestSetup.RunStart("tap MainUI.OnStartGameClick\nscreen\nquit\n", TestSetup.NewSaveDir(), network: false);
+        Assert.Contains("text: Network is not reachable!", offline);
     }
 
     [Fact]

@@ -56,7 +56,7 @@ static class TestSetup
     }
 
     /// <summary>Runs the start in its own process with these commands on its standard input.</summary>
-    public static string RunStart(string commands, string saveDir = null)
+    public static string RunStart(string commands, string saveDir = null, bool network = true)
     {
         var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Game.dll") + "\"")
         {
@@ -66,6 +66,7 @@ static class TestSetup
             WorkingDirectory = SaveDir,
         };
         info.Environment["GAME_PERSISTENT_DATA_PATH"] = saveDir ?? SaveDir;
+        if (!network) info.Environment["GAME_NETWORK"] = "off";
         using (Process p = Process.Start(info))
         {
             p.StandardInput.Write(commands);
