@@ -91,4 +91,24 @@ public class MenuTests
         Assert.Contains("text: 获得 1000 coins", screens[2]);
         Assert.Contains("coins: 2000", screens[2]);
     }
+
+    [Fact]
+    public void RolePickerSwitchesWithWrapShowsPricesAndBuys()
+    {
+        string output = Run("tap MainUI.OnStartGameClick\nscreen\ntap RoleUI.OnClickChoose -1\nscreen\ntap RoleUI.OnBuyBtnClick\nwait 0.2\n"
+            + "tap RoleUI.OnClickStartGameBtn\nscreen\ntap RoleUI.OnClickChoose 1\ntap RoleUI.OnClickChoose 1\nscreen\ntap RoleUI.OnBuyBtnClick\nscreen\n");
+        string[] screens = output.Split("-- screen --");
+        Assert.Contains("text: 角色一", screens[1]);
+        Assert.Contains("text: 已拥有", screens[1]);
+        Assert.Contains("text: 角色三", screens[2]);
+        Assert.Contains("text: 6元购买", screens[2]);
+        // the money price comes back unpaid, and an unowned role can't start
+        Assert.Contains("[PaymentSDK] charge 11: not paid", screens[2]);
+        Assert.Contains("text: 金币不足", screens[3]);
+        Assert.Contains("text: 6元购买", screens[3]);
+        Assert.Contains("text: 角色二", screens[4]);
+        Assert.Contains("text: X500", screens[4]);
+        Assert.Contains("text: 已拥有", screens[5]);
+        Assert.Contains("coins: 500", screens[5]);
+    }
 }
