@@ -182,7 +182,7 @@ public enum SkillTypeV2
 }
 public enum ComboType
 {
-    MeshRoom, Hit, Track, Star
+    MeshRoom, Hit, Track, Star, DestroyProp
 }
 
 public enum RewardType

@@ -1,0 +1,9 @@
+/// <summary>
+/// Who started a skill: nobody, the player or the pet.
+/// </summary>
+public enum SkillLauncher
+{
+    NONE,
+    PLAYER,
+    PET,
+}
