@@ -40,6 +40,8 @@ public static class Program
         new GameObject("RoleManager").AddComponent<RoleManager>();
         new GameObject("BRAREDORInterface").AddComponent<BRAREDORInterface>();
         new GameObject("ADManager").AddComponent<ADManager>();
+        new GameObject("UAssetBundleManager").AddComponent<UAssetBundleManager>();
+        new GameObject("PromotionManager").AddComponent<PromotionManager>().Initialize();
 
         // The operations SDK: payment, its SDK bridge and the Java callback receiver sit on one object.
         GameObject sdk = new GameObject("UAldenia");

@@ -265,14 +265,13 @@ public class PromotionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Replaces data with a one-slot array whose element is null, so GetPromontion would then hit a
-    /// null entry. call runs after each image that succeeds.
+    /// Replaces data with this one entry. call runs after each image that succeeds.
     /// </summary>
     public IEnumerator DownImgLater(PromotionDataVO tempData, Action call = null)
     {
 
 
-        data = new PromotionDataVO[1];
+        data = new PromotionDataVO[] { tempData };
         this.dataVO = tempData;
         int errorcount = ERROR_COUNT;
 

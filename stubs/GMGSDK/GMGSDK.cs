@@ -30,10 +30,30 @@ public static class GMGSDK
         => Log("ConsumeLog cost=" + isCost + " item=" + itemId + " count=" + count + " price=" + price + " currency=" + currencyId);
     public static void SendStartGameLog() => Log("StartGameLog");
     public static void SendGamePromotionLog(int pos, int id) => Log("GamePromotionLog pos=" + pos + " id=" + id);
+    /// <summary>The promotion list, or null when the server can't be reached; a click opens the download link.</summary>
     public static void GetGamePromotionData(bool single, int type, Action<List<GameShowData>> callback)
     {
-        Log("GetGamePromotionData: none");
-        callback?.Invoke(null);
+        var www = new WWW("http://gmgsdk.example/promotion?single=" + (single ? 1 : 0) + "&type=" + type);
+        if (!string.IsNullOrEmpty(www.error) || !(MiniJSON.Json.Deserialize(www.text) is List<object> items))
+        {
+            Log("GetGamePromotionData: none");
+            callback?.Invoke(null);
+            return;
+        }
+        var list = new List<GameShowData>();
+        foreach (Dictionary<string, object> item in items)
+        {
+            string url = item["downloadUrl"].ToString();
+            list.Add(new GameShowData
+            {
+                id = Convert.ToInt32(item["id"]), title = item["title"].ToString(), description = item["description"].ToString(),
+                downloadUrl = url, icon = item["icon"].ToString(), img = item["img"].ToString(), banner = item["banner"].ToString(),
+                clickEvt = pos => Application.OpenURL(url),
+            });
+            if (single) break;
+        }
+        Log("GetGamePromotionData: " + list.Count);
+        callback?.Invoke(list);
     }
 }
 

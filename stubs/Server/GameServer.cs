@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: a small HTTP program on loopback answering the paths the game
 // calls on accounts.example and api.example, computed from the request and the data files in
-// data/ (packs.json, cdkeys.json, rank.json, logparam.json, sensitive.txt), and serving files
-// under data/files/<host>/ for the resource and image hosts. Port: GAME_SERVER_PORT (8100).
+// data/ (packs.json, cdkeys.json, rank.json, logparam.json, sensitive.txt, promotions.json),
+// packing the asset bundles of data/bundles/ for the resource host (a version file, the info list
+// and each bundle, in the layout the game checks), and serving files under data/files/<host>/ for
+// the image hosts. Port: GAME_SERVER_PORT (8100).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +13,10 @@ using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.IO.Compression;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using SharpCompress.Compressors.LZMA;
 
 public sealed class GameServer : IDisposable
 {
@@ -65,7 +70,13 @@ public sealed class GameServer : IDisposable
             string path = context.Request.Url.AbsolutePath.TrimEnd('/');
             string host = (context.Request.Headers["X-Original-Host"] ?? context.Request.UserHostName).Split(':')[0];
             string answer = Answer(host, path, form);
-            if (answer != null) body = Encoding.UTF8.GetBytes(answer);
+            Match bundle = Regex.Match(path, "^/\\d+/[^_/]+_(.+)$");
+            if (host == "res.example" && bundle.Success)
+            {
+                body = BundleFile(bundle.Groups[1].Value);
+                if (body == null) { status = 404; body = Encoding.UTF8.GetBytes("not found"); }
+            }
+            else if (answer != null) body = Encoding.UTF8.GetBytes(answer);
             else
             {
                 string file = Path.GetFullPath(Path.Combine(data, "files", host, path.TrimStart('/')));
@@ -98,6 +109,7 @@ public sealed class GameServer : IDisposable
     /// <summary>The answer for an API path, or null when the path is a file to serve.</summary>
     string Answer(string host, string path, Dictionary<string, string> form)
     {
+        if (host == "res.example") return null;
         switch (path)
         {
             case "/bigbear/getPacksList":
@@ -113,6 +125,8 @@ public sealed class GameServer : IDisposable
                 return UpdateUser(Get(form, "uid"), Get(form, "nickname"));
             case "/game/getLogParam":
                 return Load("logparam.json").ToJsonString(json);
+            case "/promotion":
+                return Load("promotions.json").ToJsonString(json);
         }
         return null;
     }
@@ -160,6 +174,72 @@ public sealed class GameServer : IDisposable
         if (nickname.Length == 0 || words.Any(w => nickname.Contains(w.Trim()))) return new JsonObject { ["status"] = 0 }.ToJsonString(json);
         lock (nicknames) nicknames[uid] = nickname;
         return new JsonObject { ["status"] = 1, ["nickname"] = nickname }.ToJsonString(json);
+    }
+
+    /// <summary>
+    /// The resource host's files: "time" is the online version, "info" the bundle list, any other
+    /// name a bundle of data/bundles (a zip of its folder). Each is sent with its bytes inverted and
+    /// an 8-byte sum of them; the info list and the bundles are LZMA inside that, and what the LZMA
+    /// holds is itself inverted (the info list with its sum, as the game keeps it).
+    /// </summary>
+    byte[] BundleFile(string name)
+    {
+        string dir = Path.Combine(data, "bundles");
+        string version = File.ReadAllText(Path.Combine(dir, "version.txt")).Trim();
+        string[][] bundles = File.ReadAllLines(Path.Combine(dir, "list.txt")).Where(l => l.Trim().Length > 0)
+            .Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).ToArray();
+        if (name == "time") return WithSum(Invert(Encoding.UTF8.GetBytes(version)));
+        if (name == "info")
+        {
+            var info = new StringBuilder(version + "\n");
+            for (int i = 0; i < bundles.Length; i++)
+            {
+                byte[] inverted = Invert(Zip(Path.Combine(dir, bundles[i][0])));
+                ulong sum = 0;
+                foreach (byte b in inverted) sum += b;
+                string deps = string.Join("|", bundles[i].Skip(1).Select(d => Array.FindIndex(bundles, x => x[0] == d)));
+                info.Append(i + "," + bundles[i][0] + "," + sum + "," + (inverted.Length + 1023) / 1024 + "," + deps + "\n");
+            }
+            return WithSum(Invert(Lzma(WithSum(Invert(Encoding.UTF8.GetBytes(info.ToString()))))));
+        }
+        if (!bundles.Any(b => b[0] == name)) return null;
+        return WithSum(Invert(Lzma(Invert(Zip(Path.Combine(dir, name))))));
+    }
+
+    static byte[] Invert(byte[] bytes) => bytes.Select(b => (byte)~b).ToArray();
+
+    static byte[] WithSum(byte[] bytes)
+    {
+        ulong sum = 0;
+        foreach (byte b in bytes) sum += b;
+        return bytes.Concat(BitConverter.GetBytes(sum)).ToArray();
+    }
+
+    /// <summary>The "lzma alone" layout: 5 property bytes, the 8-byte length, the stream.</summary>
+    static byte[] Lzma(byte[] bytes)
+    {
+        var compressed = new MemoryStream();
+        byte[] properties;
+        using (var encoder = new LzmaStream(new LzmaEncoderProperties(), false, compressed))
+        {
+            encoder.Write(bytes, 0, bytes.Length);
+            properties = encoder.Properties;
+        }
+        return properties.Concat(BitConverter.GetBytes((long)bytes.Length)).Concat(compressed.ToArray()).ToArray();
+    }
+
+    /// <summary>A folder as a zip, entries in name order with a fixed time, so its sum stays the same.</summary>
+    static byte[] Zip(string folder)
+    {
+        var stream = new MemoryStream();
+        using (var zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
+            foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
+            {
+                ZipArchiveEntry entry = zip.CreateEntry(Path.GetRelativePath(folder, file).Replace('\\', '/'));
+                entry.LastWriteTime = new DateTimeOffset(2020, 1, 1, 0, 0, 0, TimeSpan.Zero);
+                using (Stream s = entry.Open()) s.Write(File.ReadAllBytes(file));
+            }
+        return stream.ToArray();
     }
 
     public void Dispose() => listener.Close();

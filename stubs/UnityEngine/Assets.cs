@@ -9,7 +9,32 @@ namespace UnityEngine
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-        public bool LoadImage(byte[] data) => data != null && data.Length > 0;
+        /// <summary>Reads the size of PNG or JPEG data (no pixels are kept); false for anything else.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24) return false;
+            if (data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
+            {
+                width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+                height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+                return true;
+            }
+            if (data[0] == 0xFF && data[1] == 0xD8)
+                for (int i = 2; i + 9 < data.Length;)
+                {
+                    if (data[i] != 0xFF) return false;
+                    byte marker = data[i + 1];
+                    int length = data[i + 2] << 8 | data[i + 3];
+                    if (marker >= 0xC0 && marker <= 0xC3)
+                    {
+                        height = data[i + 5] << 8 | data[i + 6];
+                        width = data[i + 7] << 8 | data[i + 8];
+                        return true;
+                    }
+                    i += 2 + length;
+                }
+            return false;
+        }
         public void Apply() { }
         public byte[] EncodeToPNG() => new byte[0];
         public Color GetPixel(int x, int y) => Color.white;

@@ -52,8 +52,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly string[] textExtensions = { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".html", ".htm", ".yaml" };
-        static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type>
+        internal static readonly string[] textExtensions = { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".html", ".htm", ".yaml" };
+        internal static readonly Dictionary<string, Type> artExtensions = new Dictionary<string, Type>
         {
             [".png"] = typeof(Texture2D), [".jpg"] = typeof(Texture2D), [".tga"] = typeof(Texture2D), [".psd"] = typeof(Texture2D),
             [".wav"] = typeof(AudioClip), [".ogg"] = typeof(AudioClip), [".mp3"] = typeof(AudioClip),
@@ -81,7 +81,7 @@ namespace UnityEngine
             || type == typeof(AudioClip) || type == typeof(Material) || type == typeof(AnimationClip) || typeof(RuntimeAnimatorController).IsAssignableFrom(type)
             || type == typeof(Shader) || type == typeof(Font) || type == typeof(Mesh));
 
-        static Object Placeholder(string path, Type type)
+        internal static Object Placeholder(string path, Type type)
         {
             var o = (Object)Activator.CreateInstance(type);
             o.name = Path.GetFileName(path);

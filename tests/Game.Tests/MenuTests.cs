@@ -111,4 +111,17 @@ public class MenuTests
         Assert.Contains("text: 已拥有", screens[5]);
         Assert.Contains("coins: 500", screens[5]);
     }
+
+    [Fact]
+    public void PromotionButtonShowsOnceItsImageIsDownAndOpensItsDetailAndLink()
+    {
+        string output = Run("tap MainUI.OnStartGameClick\nwait 0.3\nscreen\ntap PromotionBtn.OnBtnClick\nscreen\ntap PromotionDetailUI.OnClickOpen\nscreen\n");
+        string[] screens = output.Split("-- screen --");
+        Assert.Contains("image: http://images.example/ads/icon.jpg", screens[1]);
+        Assert.Contains("[GMGSDK] GamePromotionLog pos=1 id=12", screens[0]);
+        Assert.Contains("[PromotionDetailUI]", screens[2]);
+        Assert.Contains("image: http://images.example/ads/detail.jpg", screens[2]);
+        Assert.Contains("Application.OpenURL http://market.example/app/farm", screens[2]);
+        Assert.DoesNotContain("[PromotionDetailUI]", screens[3]);
+    }
 }

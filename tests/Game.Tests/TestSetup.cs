@@ -33,7 +33,8 @@ static class TestSetup
         probe.Stop();
         Server = new GameServer(port, Path.Combine(AppContext.BaseDirectory, "data"));
         HostsFile = Path.Combine(SaveDir, "hosts.txt");
-        File.WriteAllText(HostsFile, "accounts.example:8100 127.0.0.1:" + port + "\napi.example:8100 127.0.0.1:" + port + "\nres.example 127.0.0.1:" + port + "\n");
+        File.WriteAllText(HostsFile, "accounts.example:8100 127.0.0.1:" + port + "\napi.example:8100 127.0.0.1:" + port + "\nres.example 127.0.0.1:" + port
+            + "\ngmgsdk.example 127.0.0.1:" + port + "\nimages.example 127.0.0.1:" + port + "\nbanners.example 127.0.0.1:" + port + "\n");
         Environment.SetEnvironmentVariable("GAME_HOSTS_FILE", HostsFile);
     }
 
