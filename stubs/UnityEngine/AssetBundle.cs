@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -35,22 +34,11 @@ namespace UnityEngine
         {
             ZipArchiveEntry entry = Find(name);
             if (entry == null) return null;
-            byte[] data;
-            using (var s = entry.Open()) using (var m = new MemoryStream()) { s.CopyTo(m); data = m.ToArray(); }
-            string ext = Path.GetExtension(entry.Name).ToLowerInvariant(), assetName = Path.GetFileNameWithoutExtension(entry.Name);
-            if (ext == ".prefab" && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            byte[] Read()
             {
-                GameObject go = Prefab.Load(Encoding.UTF8.GetString(data).Split('\n').Select(l => l.TrimEnd('\r')).ToArray(), entry.FullName, assetName);
-                return type == typeof(Object) || type == typeof(GameObject) ? go : go.GetComponent(type);
+                using (var s = entry.Open()) using (var m = new MemoryStream()) { s.CopyTo(m); return m.ToArray(); }
             }
-            if (Resources.textExtensions.Contains(ext) && (type == typeof(Object) || type == typeof(TextAsset)))
-                return new TextAsset(data) { name = assetName };
-            if (Resources.artExtensions.TryGetValue(ext, out Type art))
-            {
-                if (type == typeof(Sprite) && art == typeof(Texture2D)) art = typeof(Sprite);
-                if (type == typeof(Object) || type.IsAssignableFrom(art)) return Resources.Placeholder(assetName, art);
-            }
-            return null;
+            return Resources.Make(Path.GetExtension(entry.Name).ToLowerInvariant(), Path.GetFileNameWithoutExtension(entry.Name), Read, entry.FullName, type);
         }
 
         public void Unload(bool unloadAllLoadedObjects)

@@ -91,23 +91,33 @@ namespace UnityEngine
         static Object LoadFile(string path, Type type)
         {
             string full = Path.Combine(Root, path);
-            string name = Path.GetFileName(path);
-            if ((type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && File.Exists(full + ".prefab"))
+            foreach (string ext in new[] { ".prefab" }.Concat(textExtensions).Concat(artExtensions.Keys))
             {
-                GameObject go = Prefab.Load(full + ".prefab", name);
-                if (type == typeof(Object) || type == typeof(GameObject)) return go;
-                return go.GetComponent(type);
+                string file = full + ext;
+                if (!File.Exists(file)) continue;
+                Object asset = Make(ext, Path.GetFileName(path), () => File.ReadAllBytes(file), file, type);
+                if (asset != null) return asset;
             }
-            if (type == typeof(Object) || type == typeof(TextAsset))
-                foreach (string ext in textExtensions)
-                    if (File.Exists(full + ext) && !Directory.Exists(full + ext)) return new TextAsset(File.ReadAllBytes(full + ext)) { name = name };
-            foreach (var art in artExtensions)
+            return null;
+        }
+
+        /// <summary>The asset of the given type that a file with this extension holds, or null when it holds none.</summary>
+        internal static Object Make(string ext, string name, Func<byte[]> read, string source, Type type)
+        {
+            if (ext == ".prefab")
             {
-                if (!File.Exists(full + art.Key)) continue;
-                Type t = art.Value;
-                if (type == typeof(Sprite) && t == typeof(Texture2D)) t = typeof(Sprite);
-                if (type != typeof(Object) && !type.IsAssignableFrom(t)) continue;
-                return Placeholder(path, t);
+                if (type != typeof(Object) && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) return null;
+                string text;
+                using (var reader = new StreamReader(new MemoryStream(read()))) text = reader.ReadToEnd();
+                GameObject go = Prefab.Load(text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray(), source, name);
+                return type == typeof(Object) || type == typeof(GameObject) ? go : go.GetComponent(type);
+            }
+            if (textExtensions.Contains(ext))
+                return type == typeof(Object) || type == typeof(TextAsset) ? new TextAsset(read()) { name = name } : null;
+            if (artExtensions.TryGetValue(ext, out Type art))
+            {
+                if (type == typeof(Sprite) && art == typeof(Texture2D)) art = typeof(Sprite);
+                return type == typeof(Object) || type.IsAssignableFrom(art) ? Placeholder(name, art) : null;
             }
             return null;
         }
