@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// The start: registers the game's scenes, then hands over to the engine's frame loop, which reads
@@ -15,10 +16,14 @@ public static class Program
         return EngineHost.Run(Console.In);
     }
 
-    /// <summary>Scene 0, the boot scene, holds the objects that start the game.</summary>
+    /// <summary>
+    /// Scene 0, the boot scene, holds the services that last the whole game and loads scene 2, the
+    /// game scene, where the menus sit over the start road.
+    /// </summary>
     public static void RegisterScenes()
     {
         EngineHost.RegisterScene(0, "Boot", BuildBoot);
+        EngineHost.RegisterScene(2, "Game", BuildGame);
     }
 
     /// <summary>The state line of the screen command.</summary>
@@ -30,16 +35,13 @@ public static class Program
 
     static void BuildBoot()
     {
+        GameHelper.isGame = true;
         new GameObject("ProjectControl").AddComponent<ProjectControl>();
-        new GameObject("UResourcePool").AddComponent<UResourcePool>();
         new GameObject("SDKSupport").AddComponent<SDKSupport>();
         new GameObject("DataController").AddComponent<DataController>();
         new GameObject("ServerDataControl").AddComponent<ServerDataControl>();
         new GameObject("PushControl").AddComponent<PushControl>();
         new GameObject("MusicManager").AddComponent<MusicManager>();
-        new GameObject("RoleManager").AddComponent<RoleManager>();
-        new GameObject("BRAREDORInterface").AddComponent<BRAREDORInterface>();
-        new GameObject("ADManager").AddComponent<ADManager>();
         new GameObject("UAssetBundleManager").AddComponent<UAssetBundleManager>();
         new GameObject("PromotionManager").AddComponent<PromotionManager>().Initialize();
 
@@ -50,5 +52,36 @@ public static class Program
         sdk.AddComponent<UPayment>();
         sdk.AddComponent<UCheckLUG>();
         sdk.AddComponent<UAldenia>().initSDK();
+
+        new GameObject("BRAREDORInterface").AddComponent<BRAREDORInterface>().GotoGameScene();
+    }
+
+    /// <summary>
+    /// The game scene: the scene's services, the level's managers, the player, its camera and the
+    /// skills; the road pools and the start road come with AssetManager. The UI reaches the game
+    /// through GameUIInterface, and the roles are lined up on the start road.
+    /// </summary>
+    static void BuildGame()
+    {
+        new GameObject("UResourcePool").AddComponent<UResourcePool>();
+        new GameObject("RoleManager").AddComponent<RoleManager>();
+        new GameObject("ADManager").AddComponent<ADManager>();
+        BRAREDORInterface ui = new GameObject("BRAREDORInterface").AddComponent<BRAREDORInterface>();
+
+        GameObject control = new GameObject("Control");
+        control.AddComponent<GameControl>();
+        control.AddComponent<GroundManager>();
+        control.AddComponent<TutorialManager>();
+        control.AddComponent<LevelModelManager>();
+        control.AddComponent<GameOpenning>();
+        control.AddComponent<EnemyManager>();
+        control.AddComponent<PlebManager>();
+        new GameObject("SkillManager").AddComponent<SkillManager>();
+        Object.Instantiate(Resources.Load<GameObject>("Players/Prefab/Player")).name = "Player";
+        Object.Instantiate(Resources.Load<GameObject>("Prefab/GameCamera"));
+        new GameObject("AssetManager").AddComponent<AssetManager>();
+
+        ui.SetUIInterface(new GameUIInterface());
+        ui.InitAllRoles(RoleManager.instance.cur_RoleId);
     }
 }

@@ -84,6 +84,7 @@ public class DataSerializer
     public void Serialize(string key, ref Quaternion value) { Value(key, ref value, v => Numbers(v.x, v.y, v.z, v.w), n => new Quaternion(N(n, 0), N(n, 1), N(n, 2), N(n, 3))); }
     public void Serialize(string key, ref Color value) { Value(key, ref value, v => Numbers(v.r, v.g, v.b, v.a), n => new Color(N(n, 0), N(n, 1), N(n, 2), N(n, 3))); }
     public void Serialize(string key, ref Color32 value) { Value(key, ref value, v => Numbers(v.r, v.g, v.b, v.a), n => new Color32((byte)N(n, 0), (byte)N(n, 1), (byte)N(n, 2), (byte)N(n, 3))); }
+    public void Serialize(string key, ref int[] value) { Value(key, ref value, v => v == null ? null : new JsonArray(Array.ConvertAll(v, x => (JsonNode)x)), n => n == null ? null : n.AsArray().Select(x => (int)x).ToArray()); }
     public void Serialize(string key, ref float[] value) { Value(key, ref value, v => v == null ? null : Numbers(v), n => n == null ? null : n.AsArray().Select(x => (float)x).ToArray()); }
 
     public void Serialize(string key, ref Vector3[] value)

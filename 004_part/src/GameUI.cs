@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// In-run HUD: when the run started, how often the player died, the coins of this run, and the
-/// hand-over to the game over panel.
+/// In-run HUD: when the run started, how often the player died, the coins of this run, props
+/// picked up, and the hand-over to the game over panel.
 /// </summary>
 public class GameUI : UPanelBase<GameUI>
 {
@@ -12,6 +12,8 @@ public class GameUI : UPanelBase<GameUI>
     public DateTime startTime;
     public int dieTime;
     public int coin;
+    /// <summary>How long a prop picked up on the road lasts.</summary>
+    public float propDuration = 10f;
 
     public static void Show(bool active = true)
     {
@@ -22,6 +24,12 @@ public class GameUI : UPanelBase<GameUI>
     {
         base._Awake();
         startTime = DateTime.Now;
+    }
+
+    /// <summary>A prop picked up on the road is used at once.</summary>
+    public static void PickUpProp(TypeProp type)
+    {
+        BRAREDORInterface.instance.mInf.UseProp(type, Instance.propDuration);
     }
 
     void Update()

@@ -753,6 +753,10 @@ public class CameraFollow : MonoBehaviour
 	/// </summary>
 	[HideInInspector]
 	public GameObject AccParticle;
+	/// <summary>
+	/// The backdrop shown behind the one-hit-kill skill.
+	/// </summary>
+	public GameObject yijibishaBG;
 
 	private bool isResetPos = false;
 	/// <summary>

@@ -64,6 +64,26 @@ public class Spline : MonoBehaviour
     }
 
     /// <summary>
+    /// The distance along the road of the road point nearest to position.
+    /// </summary>
+    public float GetDistanceAtPoint(Vector3 position)
+    {
+        float best = 0, bestSqr = float.MaxValue;
+        for (int i = 0; i + 1 < points.Count; i++)
+        {
+            Vector3 piece = points[i + 1] - points[i];
+            float t = piece.sqrMagnitude > 0 ? Mathf.Clamp01(Vector3.Dot(position - points[i], piece) / piece.sqrMagnitude) : 0;
+            float sqr = (points[i] + piece * t - position).sqrMagnitude;
+            if (sqr < bestSqr)
+            {
+                bestSqr = sqr;
+                best = distances[i] + piece.magnitude * t;
+            }
+        }
+        return best;
+    }
+
+    /// <summary>
     /// The road's direction at distance; at the far end (distance reaching total), the last piece's.
     /// </summary>
     public Vector3 GetForward(float distance, float total)

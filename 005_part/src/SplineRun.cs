@@ -72,6 +72,38 @@ public class SplineRun : CharacterState
 		});
     }
 
+    /// <summary>
+    /// The runner's place on the path as a track position: the waypoint passed and the part of the
+    /// way to the next one.
+    /// </summary>
+    public TrackInfo curTrackInfo
+    {
+        get
+        {
+            TrackInfo info = new TrackInfo();
+            if (spline == null || trackInfo == null)
+                return info;
+            info.id = trackInfo.wayPointIndex;
+            info.position = trackInfo.position;
+            float length = GetGroundDistance(spline.nodes, info.id);
+            info.percent = length > 0 ? trackInfo.deltaDistance / length : 0;
+            return info;
+        }
+    }
+
+    public float GetGroundDistance(Transform[] nodes, int id)
+    {
+        return id + 1 < nodes.Length ? Vector3.Distance(nodes[id].position, nodes[id + 1].position) : 0;
+    }
+
+    /// <summary>Back to the start of the path, on the ground.</summary>
+    public void Restart()
+    {
+        curDistance = 0;
+        height = 0;
+        isInAir = false;
+    }
+
     public override void Move()
     {
         UpdateSpeedMultiper();

@@ -151,6 +151,8 @@ namespace UnityEngine
         public bool isPaused { get; private set; }
         public float time { get; set; }
         public bool loop { get; set; }
+        public float startSize { get; set; } = 1f;
+        public float startSpeed { get; set; } = 5f;
         public float duration => 1f;
         public void Play() => Play(true);
         public void Play(bool withChildren) { playing = true; isPaused = false; }
@@ -161,6 +163,21 @@ namespace UnityEngine
         public void Clear(bool withChildren) { }
         public void Simulate(float t) { time = t; }
         public void Emit(int count) { }
+    }
+
+    /// <summary>Immediate-mode debug drawing: nothing is drawn.</summary>
+    public static class GUI
+    {
+        public static GUISkin skin { get; } = new GUISkin();
+        public static void Label(Rect position, string text) { }
+    }
+    public class GUISkin
+    {
+        public GUIStyle label { get; } = new GUIStyle();
+    }
+    public class GUIStyle
+    {
+        public int fontSize { get; set; }
     }
 
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -237,7 +254,9 @@ namespace UnityEngine
                     if (!s.playing) continue;
                     s.time += dt * s.speed;
                     WrapMode w = s.wrapMode == WrapMode.Default ? a.wrapMode : s.wrapMode;
-                    if (s.time >= s.length && w != WrapMode.Loop && w != WrapMode.PingPong && w != WrapMode.ClampForever) { s.time = s.length; s.playing = false; }
+                    if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) continue;
+                    if (s.speed >= 0 && s.time >= s.length) { s.time = s.length; s.playing = false; }
+                    else if (s.speed < 0 && s.time <= 0f) { s.time = 0f; s.playing = false; }
                 }
             }
         }

@@ -163,18 +163,18 @@ public class DataTests
     {
         var events = new List<string>();
         System.EventHandler<UGameEvent> listener = (sender, e) => events.Add(e.oldValue + ">" + e.newValue);
-        UGameDataManager.setVal(GameData.Weapon_Id, 1);
-        UGameDataManager.addListener(GameData.Weapon_Id, listener);
-        UGameDataManager.addVal(GameData.Weapon_Id, 2);
-        UGameDataManager.setVal(GameData.Weapon_Id, 3);
-        UGameDataManager.removeListener(GameData.Weapon_Id, listener);
-        UGameDataManager.setVal(GameData.Weapon_Id, 4);
+        UGameDataManager.setVal(GameData.Tmp_Data2, 1);
+        UGameDataManager.addListener(GameData.Tmp_Data2, listener);
+        UGameDataManager.addVal(GameData.Tmp_Data2, 2);
+        UGameDataManager.setVal(GameData.Tmp_Data2, 3);
+        UGameDataManager.removeListener(GameData.Tmp_Data2, listener);
+        UGameDataManager.setVal(GameData.Tmp_Data2, 4);
         Assert.Equal(new[] { "1>3" }, events);
 
         UGameDataManager.setVal(GameData.PickUp_Id, 7);
         UGameDataManager.OnStartGame();
         Assert.Equal(0, UGameDataManager.getVali(GameData.PickUp_Id));
-        Assert.Equal(4, UGameDataManager.getVali(GameData.Weapon_Id));
+        Assert.Equal(4, UGameDataManager.getVali(GameData.Tmp_Data2));
     }
 }
 

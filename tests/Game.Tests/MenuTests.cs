@@ -95,8 +95,8 @@ public class MenuTests
     [Fact]
     public void RolePickerSwitchesWithWrapShowsPricesAndBuys()
     {
-        string output = Run("tap MainUI.OnStartGameClick\nscreen\ntap RoleUI.OnClickChoose -1\nscreen\ntap RoleUI.OnBuyBtnClick\nwait 0.2\n"
-            + "tap RoleUI.OnClickStartGameBtn\nscreen\ntap RoleUI.OnClickChoose 1\ntap RoleUI.OnClickChoose 1\nscreen\ntap RoleUI.OnBuyBtnClick\nscreen\n");
+        string output = Run("tap MainUI.OnStartGameClick\nwait 1\nscreen\ntap RoleUI.OnClickChoose -1\nwait 1.1\nscreen\ntap RoleUI.OnBuyBtnClick\nwait 0.2\n"
+            + "tap RoleUI.OnClickStartGameBtn\nscreen\ntap RoleUI.OnClickChoose 1\nwait 1.1\ntap RoleUI.OnClickChoose 1\nwait 1.1\nscreen\ntap RoleUI.OnBuyBtnClick\nscreen\n");
         string[] screens = output.Split("-- screen --");
         Assert.Contains("text: 角色一", screens[1]);
         Assert.Contains("text: 已拥有", screens[1]);
@@ -115,7 +115,7 @@ public class MenuTests
     [Fact]
     public void PromotionButtonShowsOnceItsImageIsDownAndOpensItsDetailAndLink()
     {
-        string output = Run("tap MainUI.OnStartGameClick\nwait 0.3\nscreen\ntap PromotionBtn.OnBtnClick\nscreen\ntap PromotionDetailUI.OnClickOpen\nscreen\n");
+        string output = Run("tap MainUI.OnStartGameClick\nwait 1\nscreen\ntap PromotionBtn.OnBtnClick\nscreen\ntap PromotionDetailUI.OnClickOpen\nscreen\n");
         string[] screens = output.Split("-- screen --");
         Assert.Contains("image: http://images.example/ads/icon.jpg", screens[1]);
         Assert.Contains("[GMGSDK] GamePromotionLog pos=1 id=12", screens[0]);

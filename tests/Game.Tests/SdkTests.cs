@@ -98,7 +98,7 @@ public class SdkTests
         ADManager.ShowGPAD((int)AdombADPosition.选人界面);
         Assert.Equal("Video Play Fail! Reason:NoAd", Tips());
 
-        string offline = TestSetup.RunStart("tap MainUI.OnStartGameClick\nscreen\nquit\n", TestSetup.NewSaveDir(), network: false);
+        string offline = TestSetup.RunStart("tap MainUI.OnStartGameClick\nwait 1\nscreen\nquit\n", TestSetup.NewSaveDir(), network: false);
         Assert.Contains("text: Network is not reachable!", offline);
     }
 

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The run's combo and mount display: the combo count while a chain lasts, the mount's panel while
+/// one is ridden.
+/// </summary>
+public class GameRunUI : UPanelBase<GameRunUI>
+{
+    public Text comboText;
+    public GameObject mountUI;
+
+    public void ShowMountUI()
+    {
+        mountUI.SetActive(true);
+    }
+
+    public void HideCombo()
+    {
+        comboText.gameObject.SetActive(false);
+    }
+}

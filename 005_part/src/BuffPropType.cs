@@ -1,0 +1,6 @@
+/// <summary>
+/// The buff a racer pickup gives.
+/// </summary>
+public enum BuffPropType
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The kind of a pickup; score points are counted by the run.
+/// </summary>
+public enum PickUpType
+{
+    积分,
+}

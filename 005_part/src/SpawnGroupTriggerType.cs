@@ -1,0 +1,6 @@
+/// <summary>
+/// What starts a pickup group.
+/// </summary>
+public enum SpawnGroupTriggerType
+{
+}
