@@ -74,38 +74,35 @@ public class ShipsControl : MonoBehaviour
 
     public void createPet()
     {
-        if (Pet != null)
-            Destroy(Pet);
-        Pet = null;
-        petModelCtrl = null;
-        if (petId < 0)
-            return;
-        Pet = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Pet).loadModle(petId + (int)ItemIDCustom.Pet).modelObj;
-        if (Pet == null)
-            return;
-        Pet.transform.parent = PetContainer.transform;
-        Pet.transform.localPosition = Vector3.zero;
-        Pet.transform.localRotation = Quaternion.identity;
-        petModelCtrl = Pet.GetComponent<PetModelController>();
-        petModelCtrl.InitFromUI(petId);
+        Pet = Carry(Pet, ItemIDCustom.Pet, petId, PetContainer.transform);
+        petModelCtrl = Pet == null ? null : Pet.GetComponent<PetModelController>();
+        if (petModelCtrl != null)
+            petModelCtrl.InitFromUI(petId);
     }
 
     public void createDriver()
     {
-        if (Driver != null)
-            Destroy(Driver);
-        Driver = null;
-        driverModelCtrl = null;
-        if (driverId < 0)
-            return;
-        Driver = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Mount).loadModle(driverId + (int)ItemIDCustom.Mount).modelObj;
-        if (Driver == null)
-            return;
-        Driver.transform.parent = transform;
-        Driver.transform.localPosition = Vector3.zero;
-        Driver.transform.localRotation = Quaternion.identity;
-        driverModelCtrl = Driver.GetComponent<DriverModelController>();
-        driverModelCtrl.InitFromUI(driverId);
+        Driver = Carry(Driver, ItemIDCustom.Mount, driverId, transform);
+        driverModelCtrl = Driver == null ? null : Driver.GetComponent<DriverModelController>();
+        if (driverModelCtrl != null)
+            driverModelCtrl.InitFromUI(driverId);
+    }
+
+    /// <summary>Replaces the model carried with the model of kind's item id (none for id -1), under parent.</summary>
+    private GameObject Carry(GameObject old, ItemIDCustom kind, int id, Transform parent)
+    {
+        if (old != null)
+            Destroy(old);
+        if (id < 0)
+            return null;
+        GameObject model = GameModelHelper.getGameModelHelperByItemIDStart(kind).loadModle(id + (int)kind).modelObj;
+        if (model != null)
+        {
+            model.transform.parent = parent;
+            model.transform.localPosition = Vector3.zero;
+            model.transform.localRotation = Quaternion.identity;
+        }
+        return model;
     }
 
     public void InitSkillPrefab()
