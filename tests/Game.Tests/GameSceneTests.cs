@@ -25,6 +25,7 @@ public class GameSceneTests
             Assert.True(progress[i] >= progress[i - 1]);
         Assert.Contains(progress, p => p > 0 && p < 0.5f);
         Assert.Contains(0.5f, progress);
+        Assert.Contains(progress, p => p >= 0.9f && p < 1);
         Assert.Equal(1f, progress[progress.Count - 1]);
         for (int sub = 1; sub <= 5; sub++)
             Assert.True(AssetManager.instance.dicArrys[0].ContainsKey("Road_1_" + sub));
