@@ -63,7 +63,7 @@ public static class Program
     /// </summary>
     static void BuildGame()
     {
-        new GameObject("UResourcePool").AddComponent<UResourcePool>();
+        Object.Instantiate(Resources.Load<GameObject>("Prefab/UResourcePool"));
         new GameObject("RoleManager").AddComponent<RoleManager>();
         new GameObject("ADManager").AddComponent<ADManager>();
         BRAREDORInterface ui = new GameObject("BRAREDORInterface").AddComponent<BRAREDORInterface>();

@@ -190,6 +190,30 @@ public class CharacterControl : MonoBehaviour
         HandleControls();
     }
 
+    /// <summary>
+    /// What the runner runs into: a prop is picked up; for the player, a standing obstacle or an
+    /// enemy hurts and the obstacle is knocked away.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        PropSpawn prop = other.GetComponent<PropSpawn>();
+        if (prop != null)
+            prop.GetProp(this);
+        PlayerControl player = this as PlayerControl;
+        if (player == null)
+            return;
+        ObstacleComponent obstacle = other.GetComponentInParent<ObstacleComponent>();
+        if (obstacle != null && obstacle.CanUseSkill())
+        {
+            player.GetHurt(obstacle.hurt);
+            obstacle.OnHitFly(trans.forward, trans.up);
+        }
+        else if (other.GetComponentInParent<EnemyBase>() != null)
+        {
+            player.GetHurt(1);
+        }
+    }
+
     public void LateUpdate()
     {
         UpdateLate();

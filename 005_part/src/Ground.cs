@@ -1,9 +1,11 @@
+using System.Collections.Generic;
+using RoadChunkGenerator;
 using UnityEngine;
 
 /// <summary>
 /// A placed road: its paths (trackNodes, one per road id from 1), the path run now (curRoadID and
-/// its nodes trackNode), the run-type markers of each path (trackChunks), its width and speeds, and
-/// the ground that follows it.
+/// its nodes trackNode), the run-type markers of each path (trackChunks), its width and speeds, the
+/// ground that follows it, and the things on it, taken from the resource pool while it is laid.
 /// </summary>
 public class Ground : MonoBehaviour
 {
@@ -21,6 +23,34 @@ public class Ground : MonoBehaviour
     public TrackChunkInfo[][] trackChunks;
     [HideInInspector]
     public Ground nextGround;
+    public SegmentItem[] items = new SegmentItem[0];
+    private List<GameObject> spawned = new List<GameObject>();
+
+    /// <summary>Puts the items on the road.</summary>
+    public void SpawnItems()
+    {
+        foreach (SegmentItem item in items)
+        {
+            GameObject obj = UResourceManager.Spawn(item.group, item.key);
+            if (obj == null)
+                continue;
+            obj.transform.parent = transform;
+            obj.transform.localPosition = item.position;
+            obj.transform.localRotation = Quaternion.identity;
+            spawned.Add(obj);
+        }
+    }
+
+    /// <summary>Gives the items still on the road back to the pool.</summary>
+    public void ClearItems()
+    {
+        foreach (GameObject obj in spawned)
+        {
+            if (obj.transform.parent == transform)
+                UResourceManager.ReSpawn(obj);
+        }
+        spawned.Clear();
+    }
 
     /// <summary>
     /// Runs on path pathId (from 1): its nodes become trackNode and its run-type markers are unused

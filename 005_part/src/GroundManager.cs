@@ -59,9 +59,15 @@ public class GroundManager : MonoBehaviour
         for (Ground g = curGround; g != null; g = g.nextGround)
         {
             if (g != startGround)
-                AssetManager.instance.addObject(g.gameObject, false);
+                PutAway(g);
         }
         Initialize(false);
+    }
+
+    private void PutAway(Ground ground)
+    {
+        ground.ClearItems();
+        AssetManager.instance.addObject(ground.gameObject, false);
     }
 
     private Ground LayNext(Ground before)
@@ -74,6 +80,7 @@ public class GroundManager : MonoBehaviour
         Ground ground = road.GetComponent<Ground>();
         ground.nextGround = null;
         ground.Reset(ground.roadID);
+        ground.SpawnItems();
         return ground;
     }
 
@@ -88,7 +95,7 @@ public class GroundManager : MonoBehaviour
         if (passed == startGround)
             StartRoad.instance.DestroyRoad();
         else
-            AssetManager.instance.addObject(passed.gameObject, false);
+            PutAway(passed);
         curGround.nextGround = LayNext(curGround);
         ctrl.splineRun.Reset(curGround.trackNodes[curGround.curRoadID - 1]);
     }

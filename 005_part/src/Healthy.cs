@@ -1,14 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's blood. After a hit it flashes: for the flash time no further hit counts. With no
+/// The player's blood, full at the game's maximum health. After a hit it flashes: for the flash time no further hit counts. With no
 /// blood left the player is dead.
 /// </summary>
 public class Healthy : MonoBehaviour
 {
     public static Healthy instance;
 
-    public int maxBlood = 1;
     [HideInInspector]
     public int HealthyValue;
     private float flashTime;
@@ -26,7 +25,7 @@ public class Healthy : MonoBehaviour
 
     public void Init()
     {
-        HealthyValue = maxBlood;
+        HealthyValue = BRAREDORInterface.instance.GetPlayerMaxHealth();
     }
 
     /// <summary>Whether a hit counts now; a counted hit starts a flash of time seconds.</summary>
@@ -62,7 +61,7 @@ public class Healthy : MonoBehaviour
     /// <summary>Back with full blood.</summary>
     public void Resurrection()
     {
-        HealthyValue = maxBlood;
+        Init();
     }
 
     /// <summary>A pet's revival brings back one blood.</summary>

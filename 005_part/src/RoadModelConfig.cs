@@ -2,8 +2,9 @@ using RoadChunkGenerator;
 using UnityEngine;
 
 /// <summary>
-/// Builds a road from segment data: a Ground on the root, and under the model holder one
-/// "track{n}" object per path, a Spline over its point objects.
+/// Builds a road from segment data: a Ground on the root holding the segment's items, and under
+/// the model holder one "track{n}" object per path, a Spline over its point objects with a piece
+/// of ground (a collider on the Ground layer, three lanes wide) between each two points.
 /// </summary>
 public static class RoadModelConfig
 {
@@ -18,6 +19,7 @@ public static class RoadModelConfig
         ground.pipeMoveSpeed = segment.pipeMoveSpeed;
         ground.trackNodes = new Spline[segment.tracks.Length];
         ground.trackChunks = new TrackChunkInfo[segment.tracks.Length][];
+        ground.items = segment.items;
 
         for (int i = 0; i < segment.tracks.Length; i++)
         {
@@ -34,6 +36,8 @@ public static class RoadModelConfig
                 spline.nodes[j] = new GameObject("node" + j).transform;
                 spline.nodes[j].parent = trackTrans;
                 spline.nodes[j].localPosition = track.points[j];
+                if (j > 0)
+                    AddGroundPiece(trackTrans, track.points[j - 1], track.points[j], segment.roadWidth * 3, i + 1);
             }
             ground.trackNodes[i] = spline;
 
@@ -43,5 +47,18 @@ public static class RoadModelConfig
                 ground.trackChunks[i][j] = new TrackChunkInfo { id = track.chunkIds[j], runType = (TrackChunk.TypeRun)track.chunkRunTypes[j] };
             }
         }
+    }
+
+    private static void AddGroundPiece(Transform track, Vector3 from, Vector3 to, float width, int pathId)
+    {
+        GameObject piece = new GameObject("piece");
+        piece.layer = LayerMask.NameToLayer("Ground");
+        piece.transform.parent = track;
+        piece.transform.localPosition = (from + to) / 2;
+        piece.transform.localRotation = Quaternion.LookRotation(to - from);
+        BoxCollider box = piece.AddComponent<BoxCollider>();
+        box.center = new Vector3(0, -0.5f, 0);
+        box.size = new Vector3(width, 1, Vector3.Distance(from, to));
+        piece.AddComponent<BuildPathSelect>().pathId = pathId;
     }
 }

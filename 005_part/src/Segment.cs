@@ -1,8 +1,8 @@
 using RoadChunkGenerator;
 
 /// <summary>
-/// A road segment's data: its paths (tracks, one per road id from 1), the path entered on, and the
-/// road's width and speeds. id is the asset name it was loaded from.
+/// A road segment's data: its paths (tracks, one per road id from 1), the path entered on, the
+/// road's width and speeds, and the things it puts on the road (items). id is the asset name it was loaded from.
 /// </summary>
 public class Segment : IDataSerializable
 {
@@ -17,6 +17,8 @@ public class Segment : IDataSerializable
     public float pipeMoveSpeed = 40f;
     [DataSerializable]
     public SegmentTrack[] tracks = new SegmentTrack[0];
+    [DataSerializable]
+    public SegmentItem[] items = new SegmentItem[0];
 
     public void Serialize(DataSerializer dataSerializer)
     {
@@ -25,5 +27,6 @@ public class Segment : IDataSerializable
         dataSerializer.Serialize("moveSpeed", ref moveSpeed);
         dataSerializer.Serialize("pipeMoveSpeed", ref pipeMoveSpeed);
         dataSerializer.Serialize("tracks", ref tracks, SegmentFactory.Instance);
+        dataSerializer.Serialize("items", ref items, SegmentFactory.Instance);
     }
 }

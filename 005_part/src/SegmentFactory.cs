@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using RoadChunkGenerator;
 
 /// <summary>
-/// The stored type numbers of segment data: 0 a segment, 1 one of its tracks.
+/// The stored type numbers of segment data: 0 a segment, 1 one of its tracks, 2 one of its items.
 /// </summary>
 public class SegmentFactory : IDataSerializableFactory
 {
@@ -14,6 +14,8 @@ public class SegmentFactory : IDataSerializableFactory
 
     public int GetSerializableType(IDataSerializable data)
     {
+        if (data is SegmentItem)
+            return 2;
         return data is SegmentTrack ? 1 : 0;
     }
 
@@ -21,6 +23,8 @@ public class SegmentFactory : IDataSerializableFactory
     {
         if (type == 1)
             return new SegmentTrack();
+        if (type == 2)
+            return new SegmentItem();
         return new Segment();
     }
 
@@ -29,6 +33,7 @@ public class SegmentFactory : IDataSerializableFactory
         Dictionary<int, string> dict = new Dictionary<int, string>();
         dict[0] = "Segment";
         dict[1] = "SegmentTrack";
+        dict[2] = "SegmentItem";
         return dict;
     }
 }

@@ -155,9 +155,10 @@ namespace UnityEngine
             if (from is Component && from.GetType().Assembly == typeof(Object).Assembly)
             {
                 // engine components keep their state in properties: copy them whole
-                foreach (var f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (f.DeclaringType != typeof(Object) && f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(Transform) && !f.IsInitOnly)
-                        f.SetValue(to, CopyValue(f.GetValue(from), map));
+                for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsInitOnly)
+                            f.SetValue(to, CopyValue(f.GetValue(from), map));
                 return;
             }
             foreach (FieldInfo f in SerializedFields(from.GetType()))

@@ -57,6 +57,9 @@ public class FoundationTests
     [Fact]
     public void ResourcePoolPreloadsALimitedNumberPerFrameThenSpawnsAndReleases()
     {
+        // the game scene's pool items load first
+        UResourceManager.StartLoad(p => { }, () => { });
+        EngineHost.Wait(1);
         UResourceManager.maxCountPerFrame = 2;
         UResourceManager.AddPoolItem(new UResourceItem("Test", "Item", "Test/PoolItem", 5));
         var progress = new List<float>();

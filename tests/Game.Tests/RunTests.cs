@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A run in the game scene the start builds, driven by the frame loop and the stand-in's input.</summary>
+public class RunTests
+{
+    static PlayerControl StartRun()
+    {
+        TestSetup.Boot();
+        // a revive or game over panel left by an earlier run would end this one
+        USingletonMono<UPanelManager>.Instance.HidePanel(ReviveUI.c_name, true);
+        USingletonMono<UPanelManager>.Instance.HidePanel(GameOverUI.c_name, true);
+        EngineHost.LoadScene(2);
+        EngineHost.Wait(1);
+        GameControl.instance.OnClickStartGame();
+        EngineHost.Wait(0.6f);
+        Assert.Equal(GameState.Running, Master.GameState);
+        return PlayerControl.Instance;
+    }
+
+    /// <summary>Roads without their items, so that only what a test puts on the road is met.</summary>
+    static void EmptyRoads()
+    {
+        foreach (List<GameObject> pooled in AssetManager.instance.dicArrys[0].Values)
+            foreach (GameObject road in pooled)
+                road.GetComponent<Ground>().items = new RoadChunkGenerator.SegmentItem[0];
+        for (Ground ground = GroundManager.instance.curGround; ground != null; ground = ground.nextGround)
+        {
+            ground.ClearItems();
+            ground.items = new RoadChunkGenerator.SegmentItem[0];
+        }
+    }
+
+    /// <summary>A pooled thing put on the road in the player's lane, distance ahead.</summary>
+    static GameObject Ahead(PlayerControl player, string group, string key, float distance)
+    {
+        GameObject obj = UResourceManager.Spawn(group, key);
+        obj.transform.parent = GroundManager.instance.curGround.transform;
+        obj.transform.position = player.trans.position + player.trans.forward * distance;
+        return obj;
+    }
+
+    [Fact]
+    public void TheRunGrowsWithTimeAndLaysPooledRoadsAlongTheTrack()
+    {
+        PlayerControl player = StartRun();
+        float distance = DynamicData.RunDistance, time = DynamicData.RunTime;
+        Ground first = GroundManager.instance.curGround;
+        EngineHost.Wait(3);
+        Assert.True(DynamicData.RunDistance - distance >= 80);
+        Assert.InRange(DynamicData.RunTime - time, 2.9f, 3.1f);
+        Assert.True(DynamicData.RunScore >= DynamicData.RunDistance);
+        Ground ground = GroundManager.instance.curGround;
+        Assert.NotEqual(first, ground);
+        Assert.StartsWith("Road_1_", ground.name);
+        Assert.StartsWith("Road_1_", ground.nextGround.name);
+        Spline path = ground.trackNodes[0];
+        Assert.True(Vector3.Distance(path.GetPointAtDistance(path.GetDistanceAtPoint(player.trans.position)).position, player.trans.position) < 0.1f);
+    }
+
+    [Fact]
+    public void SwipesChangeLaneWithinThreeJumpAndRoll()
+    {
+        PlayerControl player = StartRun();
+        EmptyRoads();
+        EngineHost.Execute("swipe left");
+        EngineHost.Wait(0.5f);
+        Assert.Equal(-1, player.character.trackId);
+        EngineHost.Execute("swipe left");
+        EngineHost.Wait(0.5f);
+        Assert.Equal(-1, player.character.trackId);
+        for (int i = 0; i < 3; i++)
+        {
+            EngineHost.Execute("swipe right");
+            EngineHost.Wait(0.5f);
+        }
+        Assert.Equal(1, player.character.trackId);
+
+        EngineHost.Execute("swipe up");
+        EngineHost.Wait(0.3f);
+        Assert.True(player.character.isJump);
+        Assert.True(player.splineRun.height > 1);
+        EngineHost.Wait(1);
+        Assert.False(player.character.isJump);
+        Assert.Equal(0, player.splineRun.height);
+
+        EngineHost.Execute("swipe down");
+        EngineHost.Wait(0.1f);
+        Assert.True(player.character.isRoll);
+        EngineHost.Wait(1.5f);
+        Assert.False(player.character.isRoll);
+    }
+
+    [Fact]
+    public void CoinsAddToTheRunAndPropsLastTheirTime()
+    {
+        PlayerControl player = StartRun();
+        EmptyRoads();
+        int coins = UGameDataManager.getVali(GameData.PickUp_Id);
+        float score = DynamicData.RunScore;
+        Ahead(player, "Build", "CoinGroup", 20);
+        EngineHost.Wait(1.5f);
+        Assert.True(UGameDataManager.getVali(GameData.PickUp_Id) >= coins + 4);
+        Assert.True(DynamicData.RunScore - score >= 40 + 40);
+
+        float speed = player.speed;
+        Ahead(player, "Pickup", "2", 5);
+        EngineHost.Wait(1);
+        Assert.True(player.character.isSpeedUp);
+        Assert.True(player.speed > speed);
+        EngineHost.Wait(10);
+        Assert.False(player.character.isSpeedUp);
+
+        Ahead(player, "Pickup", "4", 5);
+        EngineHost.Wait(0.5f);
+        Assert.True(player.character.isShield);
+        Ahead(player, "Obstacle", "1", 5);
+        EngineHost.Wait(0.5f);
+        Assert.False(player.character.isShield);
+        Assert.Equal(GameState.Running, Master.GameState);
+    }
+
+    [Fact]
+    public void AnObstacleOrEnemyHurtsAFallZoneKillsAndTheRevivePanelFollows()
+    {
+        PlayerControl player = StartRun();
+        EmptyRoads();
+        Ahead(player, "Monster", "1", 5);
+        EngineHost.Wait(0.5f);
+        Assert.Equal(0, player.character.healthy.HealthyValue);
+        Assert.True(player.IfDie);
+        Assert.Equal(GameState.Die, Master.GameState);
+        EngineHost.Wait(2);
+        Assert.False(UPanelBase<ReviveUI>.Instance != null && UPanelBase<ReviveUI>.Instance.gameObject.activeInHierarchy);
+        EngineHost.Wait(1);
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.True(UPanelBase<ReviveUI>.Instance.gameObject.activeInHierarchy);
+
+        player = StartRun();
+        EmptyRoads();
+        Ahead(player, "Build", "FallZone", 5);
+        EngineHost.Wait(0.5f);
+        Assert.Equal(DeathType.掉落死亡, player.deathType);
+        Assert.Equal(GameState.Die, Master.GameState);
+    }
+}
