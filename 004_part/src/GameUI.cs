@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// In-run HUD: when the run started, how often the player died, the coins of this run, props
-/// picked up, and the hand-over to the game over panel.
+/// picked up, the role's skill button, and the hand-over to the game over panel.
 /// </summary>
 public class GameUI : UPanelBase<GameUI>
 {
@@ -30,6 +30,12 @@ public class GameUI : UPanelBase<GameUI>
     public static void PickUpProp(TypeProp type)
     {
         BRAREDORInterface.instance.mInf.UseProp(type, Instance.propDuration);
+    }
+
+    /// <summary>The skill button: casts the current role's skill (the skill table's first id plus the role's).</summary>
+    public void OnClickSkill()
+    {
+        BRAREDORInterface.instance.mInf.UseRoleSkill(DataManagerSkill.getIDStart() + RoleManager.instance.cur_RoleId - (int)ItemIDCustom.Role1, true);
     }
 
     void Update()

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Drives a model's Animator: runner events become states of the same name; a state that plays once
-/// goes back to running when it has played through, and death rests in DeadWait.
+/// goes back to running when it has played through, a weapon pose to standing with the weapon, and
+/// death rests in DeadWait.
 /// </summary>
 public class AnimatorControl : MonoBehaviour
 {
@@ -49,9 +50,10 @@ public class AnimatorControl : MonoBehaviour
         Play(AnimatorEventType.Run, runType);
     }
 
+    /// <summary>The weapon pose aniId, played once; the role then stands with the weapon.</summary>
     public void playSelectRoleAni(int aniId)
     {
-        Play("SelectRole" + aniId);
+        Play("WeaponSelect" + aniId);
     }
 
     public void InitAnimatorTrigger()
@@ -86,7 +88,7 @@ public class AnimatorControl : MonoBehaviour
 
     /// <summary>States that play once; the rest (run, stand, fall, loops, poses) hold until replaced.</summary>
     private static readonly string[] onceStates = { "Jump", "HighJump", "JumpSpecail", "Roll", "Turn_Left", "Turn_Right",
-        "Fall_To_Ground", "Hurt", "Resurrection", "Dead", "Driver", "WeaponSelect" };
+        "Fall_To_Ground", "Hurt", "Resurrection", "Dead", "Driver" };
 
     void Update()
     {
@@ -95,6 +97,8 @@ public class AnimatorControl : MonoBehaviour
             return;
         if (state.IsName("Dead"))
             Play("DeadWait");
+        else if (state.IsTag("WeaponSelect"))
+            Play("WeaponSelectStand");
         else if (System.Array.Exists(onceStates, state.IsName))
             playRun(animator.GetInteger("runType"));
     }

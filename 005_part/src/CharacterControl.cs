@@ -192,7 +192,8 @@ public class CharacterControl : MonoBehaviour
 
     /// <summary>
     /// What the runner runs into: a prop is picked up; for the player, a standing obstacle or an
-    /// enemy hurts and the obstacle is knocked away.
+    /// enemy hurts, unless a mount comes down on the obstacle, which attacks; the obstacle is knocked
+    /// away.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -205,7 +206,10 @@ public class CharacterControl : MonoBehaviour
         ObstacleComponent obstacle = other.GetComponentInParent<ObstacleComponent>();
         if (obstacle != null && obstacle.CanUseSkill())
         {
-            player.GetHurt(obstacle.hurt);
+            if (shipsContrl.isHaveDriver && character.isJump)
+                driverAttack();
+            else
+                player.GetHurt(obstacle.hurt);
             obstacle.OnHitFly(trans.forward, trans.up);
         }
         else if (other.GetComponentInParent<EnemyBase>() != null)

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Loads the models of one kind of item (roles from 100, pets from 50, mounts from 8001): the kind's
-/// holder prefab "{folder}/Prefab/{name}Prefab" with the item's model "{folder}/Model/{name}_{n}"
-/// inside, n counting from 1 at the kind's first id.
+/// Loads the models of one kind of item (roles from 100, pets from 50, mounts from 8001): the prefab
+/// "{folder}/Model/{name}_{n}", n counting from 1 at the kind's first id, with its model controller.
 /// </summary>
 public class GameModelHelper
 {
@@ -33,25 +32,19 @@ public class GameModelHelper
     }
 
     /// <summary>
-    /// The item's model in its holder, or in a holder named holderName; modelObj is null when the
-    /// item has no model. Without inHolder the bare model is given.
+    /// The item's model, named objName when given, active or not; modelObj is null when the item has
+    /// no model.
     /// </summary>
-    public ModelInfoItem loadModle(int itemId, bool inHolder = true, string holderName = null)
+    public ModelInfoItem loadModle(int itemId, bool isActive = true, string objName = null)
     {
         ModelInfoItem info = new ModelInfoItem();
         GameObject model = Resources.Load<GameObject>(folder + "/Model/" + name + "_" + (itemId - idStart + 1));
         if (model == null)
             return info;
-        GameObject obj = Object.Instantiate(model);
-        if (inHolder)
-        {
-            GameObject holder = Object.Instantiate(Resources.Load<GameObject>(folder + "/Prefab/" + name + "Prefab"));
-            obj.transform.parent = holder.transform;
-            obj = holder;
-        }
-        if (holderName != null)
-            obj.name = holderName;
-        info.modelObj = obj;
+        info.modelObj = Object.Instantiate(model);
+        info.modelObj.SetActive(isActive);
+        if (objName != null)
+            info.modelObj.name = objName;
         return info;
     }
 }

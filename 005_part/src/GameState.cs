@@ -1,5 +1,6 @@
 /// <summary>
-/// The state of the game scene; Combo is the running state under its other name.
+/// The state of the game scene; Combo is the running state under its other name, and EndlessOver
+/// and SoloWin are the completed level under theirs.
 /// </summary>
 public enum GameState
 {
@@ -11,6 +12,6 @@ public enum GameState
     YiJiBiSha,
     Die,
     LevelComplete,
-    EndlessOver,
-    SoloWin,
+    EndlessOver = LevelComplete,
+    SoloWin = LevelComplete,
 }

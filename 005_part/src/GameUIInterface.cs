@@ -21,7 +21,21 @@ public class GameUIInterface : UIInterface
     public bool isTutorial() { return TutorialManager.instance.isTutorial; }
     public void addPet() { Player.shipsContrl.createPet(); }
     public int getDistance() { return (int)DynamicData.RunDistance; }
-    public bool UseRoleSkill(int skillID, bool release) { return GameControl.instance.skillInf.UseSkill(new SkillV2 { skillId = skillID }); }
+    public bool UseRoleSkill(int skillID, bool release) { return GameControl.instance.skillInf.UseSkill(Skill(skillID, 1)); }
+
+    /// <summary>A cast of the skill table's skill at a level: its reach, time, repeats and hurt at that level.</summary>
+    private static SkillV2 Skill(int skillId, int level)
+    {
+        UDataSkill data = DataManagerSkill.getDataByID(skillId);
+        return new SkillV2
+        {
+            skillId = skillId,
+            distance = data.GetDistanceByLevel(level),
+            duration = data.GetDurationByLevel(level),
+            count = data.GetSkillCountByLevel(level),
+            hurt = data.GetHurtByLevel(level),
+        };
+    }
     public bool isDoubleCoin() { return Player.character.isDoubleCoin; }
     public bool isPowerUpShark() { return Player.character.isSpeedUp; }
     public bool isPowerUpDophin() { return Player.character.isAcc; }
@@ -93,7 +107,9 @@ public class GameUIInterface : UIInterface
 
     public bool UseSkill(int skillId, int skillLevel, ref float duration)
     {
-        return GameControl.instance.skillInf.UseSkill(new SkillV2 { skillId = skillId, duration = duration });
+        SkillV2 skill = Skill(skillId, skillLevel);
+        duration = skill.duration;
+        return GameControl.instance.skillInf.UseSkill(skill);
     }
 
     public void PlayChoiceAnima(int petId) { }
@@ -104,7 +120,7 @@ public class GameUIInterface : UIInterface
     public void PlayRoleFailAnim() { Player.OnAnimatorPlay(Player, AnimatorEventType.Dead, 0); }
     public void UseBufferProp() { }
     public void UseRedPaperProp() { }
-    public bool UseDriverSkill(int skillID) { return GameControl.instance.skillInf.UseDriverSkill(new SkillV2 { skillId = skillID }); }
+    public bool UseDriverSkill(int skillID) { return GameControl.instance.skillInf.UseDriverSkill(Skill(skillID, 1)); }
     public void OnClickRetreat() { }
     public void setCallsAndDistance(int count, int money) { }
     public int[][] getRankInfo() { return null; }

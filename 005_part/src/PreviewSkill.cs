@@ -1,4 +1,5 @@
 using UnityEngine;
+using SkillType = Skill.SkillType;
 using System.Collections;
 using System.Collections.Generic;
 using System;
@@ -218,12 +219,6 @@ public class PreviewSkill : MonoBehaviour {
 		}
 	}
 	
-	public enum SkillType {
-		曲线追踪,
-		道路推进,
-		高空坠落,
-		铺金币,
-	}
 }
 
 public class PreviewSkillData {

@@ -148,10 +148,10 @@ public class PreviewSkillScene : MonoBehaviour {
 			// 清除金币
 			DestroyPickups();
 			if(curDataType == UDataType.ROLE) {
-				// Assumes two weapons per player with weapon IDs starting at 1: player 1 with
-				// weapon 2 gives index 3.
+				// Two weapons per player with weapon IDs starting at 1: player 1 with weapon 2 gives
+				// index 3; weapon 0 (none) has no clip.
 				int index = playerId * 2 + (weaponId - 1);
-				if(index < roleCameraAnimNames.Length && !string.IsNullOrEmpty(roleCameraAnimNames[index])) {
+				if(index >= 0 && index < roleCameraAnimNames.Length && !string.IsNullOrEmpty(roleCameraAnimNames[index])) {
 					cameraAnim.Stop();
 					cameraAnim.Play(roleCameraAnimNames[index]);
 				}

@@ -85,7 +85,11 @@ public class ShipsControl : MonoBehaviour
         Driver = Carry(Driver, ItemIDCustom.Mount, driverId, transform);
         driverModelCtrl = Driver == null ? null : Driver.GetComponent<DriverModelController>();
         if (driverModelCtrl != null)
+        {
             driverModelCtrl.InitFromUI(driverId);
+            // the mount's blood is its fuel
+            GetComponent<PlayerControl>().initHealthDriver(UDataManager.GetValueById<UDataMountConfig>(driverId + (int)ItemIDCustom.Mount).gasoline);
+        }
     }
 
     /// <summary>Replaces the model carried with the model of kind's item id (none for id -1), under parent.</summary>

@@ -4,8 +4,9 @@ using UnityEngine;
 /// <summary>
 /// A skill effect object from the skill pool. Its type picks the logic that runs it: a curve trace,
 /// a push along the road, a fall from above or coins laid on the road. OnStart starts the logic,
-/// which then runs each frame until done, when the effect is put away. It also walks track
-/// positions along their ground's nodes for the logic.
+/// which then runs each frame until done, when the effect is put away; what the effect runs into
+/// goes to the logic's attack. It also walks track positions along their ground's nodes for the
+/// logic.
 /// </summary>
 public class Skill : MonoBehaviour
 {
@@ -88,6 +89,17 @@ public class Skill : MonoBehaviour
             isPlaying = false;
             gameObject.SetActive(false);
         }
+    }
+
+    /// <summary>What the effect runs into is attacked by its push or coin-laying logic.</summary>
+    void OnTriggerEnter(Collider col)
+    {
+        if (!isPlaying)
+            return;
+        if (logic == pushMove)
+            pushMove.DoAttack(col);
+        else if (logic == spreadCoin)
+            spreadCoin.DoAttack(col);
     }
 
     /// <summary>

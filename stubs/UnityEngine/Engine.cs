@@ -239,6 +239,7 @@ namespace UnityEngine
             ForLive("LateUpdate");
             AudioSource.TickAll(Time.deltaTime);
             Animation.TickAll(Time.deltaTime);
+            Animator.TickAll(Time.deltaTime);
             StepCoroutines(true);
             foreach (var p in destroyQueue.ToArray())
                 if (p.Value <= Time.time + 1e-5f) { destroyQueue.Remove(p); DestroyNow(p.Key); }

@@ -271,12 +271,22 @@ namespace UnityEngine
         public int fullPathHash => Animator.StringToHash(stateName ?? "");
         public int shortNameHash => fullPathHash;
         public bool IsName(string name) => stateName == name;
-        public bool IsTag(string tag) => false;
+        /// <summary>A state's tag is its name without a trailing number: "WeaponSelect2" is tagged "WeaponSelect".</summary>
+        public bool IsTag(string tag) => (stateName ?? "").TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9') == tag;
     }
 
     /// <summary>Keeps its parameters and the state last played; a state runs one second per loop.</summary>
     public class Animator : Behaviour
     {
+        static readonly List<Animator> all = new List<Animator>();
+        public Animator() { all.Add(this); }
+        /// <summary>Runs the state time of every live animator on by the frame's time.</summary>
+        internal static void TickAll(float dt)
+        {
+            all.RemoveAll(a => a.destroyed);
+            foreach (Animator a in all.ToArray())
+                if (a.enabled && a.gameObject != null && a.gameObject.activeInHierarchy) a.stateTime += dt * a.speed;
+        }
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         string state = "";
         float stateTime;
@@ -305,7 +315,6 @@ namespace UnityEngine
         public void Update(float deltaTime) { stateTime += deltaTime * speed; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { stateName = state, normalizedTime = stateTime, length = 1f };
         public bool IsInTransition(int layerIndex) => false;
-        void Update() { stateTime += Time.deltaTime * speed; }
     }
     public class Avatar : Object { }
 

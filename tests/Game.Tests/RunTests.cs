@@ -1,50 +1,13 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 /// <summary>A run in the game scene the start builds, driven by the frame loop and the stand-in's input.</summary>
 public class RunTests
 {
-    static PlayerControl StartRun()
-    {
-        TestSetup.Boot();
-        // a revive or game over panel left by an earlier run would end this one
-        USingletonMono<UPanelManager>.Instance.HidePanel(ReviveUI.c_name, true);
-        USingletonMono<UPanelManager>.Instance.HidePanel(GameOverUI.c_name, true);
-        EngineHost.LoadScene(2);
-        EngineHost.Wait(1);
-        GameControl.instance.OnClickStartGame();
-        EngineHost.Wait(0.6f);
-        Assert.Equal(GameState.Running, Master.GameState);
-        return PlayerControl.Instance;
-    }
-
-    /// <summary>Roads without their items, so that only what a test puts on the road is met.</summary>
-    static void EmptyRoads()
-    {
-        foreach (List<GameObject> pooled in AssetManager.instance.dicArrys[0].Values)
-            foreach (GameObject road in pooled)
-                road.GetComponent<Ground>().items = new RoadChunkGenerator.SegmentItem[0];
-        for (Ground ground = GroundManager.instance.curGround; ground != null; ground = ground.nextGround)
-        {
-            ground.ClearItems();
-            ground.items = new RoadChunkGenerator.SegmentItem[0];
-        }
-    }
-
-    /// <summary>A pooled thing put on the road in the player's lane, distance ahead.</summary>
-    static GameObject Ahead(PlayerControl player, string group, string key, float distance)
-    {
-        GameObject obj = UResourceManager.Spawn(group, key);
-        obj.transform.parent = GroundManager.instance.curGround.transform;
-        obj.transform.position = player.trans.position + player.trans.forward * distance;
-        return obj;
-    }
-
     [Fact]
     public void TheRunGrowsWithTimeAndLaysPooledRoadsAlongTheTrack()
     {
-        PlayerControl player = StartRun();
+        PlayerControl player = TestSetup.StartRun();
         float distance = DynamicData.RunDistance, time = DynamicData.RunTime;
         Ground first = GroundManager.instance.curGround;
         EngineHost.Wait(3);
@@ -62,8 +25,7 @@ public class RunTests
     [Fact]
     public void SwipesChangeLaneWithinThreeJumpAndRoll()
     {
-        PlayerControl player = StartRun();
-        EmptyRoads();
+        PlayerControl player = TestSetup.StartRun();
         EngineHost.Execute("swipe left");
         EngineHost.Wait(0.5f);
         Assert.Equal(-1, player.character.trackId);
@@ -95,27 +57,26 @@ public class RunTests
     [Fact]
     public void CoinsAddToTheRunAndPropsLastTheirTime()
     {
-        PlayerControl player = StartRun();
-        EmptyRoads();
+        PlayerControl player = TestSetup.StartRun();
         int coins = UGameDataManager.getVali(GameData.PickUp_Id);
         float score = DynamicData.RunScore;
-        Ahead(player, "Build", "CoinGroup", 20);
+        TestSetup.Ahead(player, "Build", "CoinGroup", 20);
         EngineHost.Wait(1.5f);
         Assert.True(UGameDataManager.getVali(GameData.PickUp_Id) >= coins + 4);
         Assert.True(DynamicData.RunScore - score >= 40 + 40);
 
         float speed = player.speed;
-        Ahead(player, "Pickup", "2", 5);
+        TestSetup.Ahead(player, "Pickup", "2", 5);
         EngineHost.Wait(1);
         Assert.True(player.character.isSpeedUp);
         Assert.True(player.speed > speed);
         EngineHost.Wait(10);
         Assert.False(player.character.isSpeedUp);
 
-        Ahead(player, "Pickup", "4", 5);
+        TestSetup.Ahead(player, "Pickup", "4", 5);
         EngineHost.Wait(0.5f);
         Assert.True(player.character.isShield);
-        Ahead(player, "Obstacle", "1", 5);
+        TestSetup.Ahead(player, "Obstacle", "1", 5);
         EngineHost.Wait(0.5f);
         Assert.False(player.character.isShield);
         Assert.Equal(GameState.Running, Master.GameState);
@@ -124,9 +85,8 @@ public class RunTests
     [Fact]
     public void AnObstacleOrEnemyHurtsAFallZoneKillsAndTheRevivePanelFollows()
     {
-        PlayerControl player = StartRun();
-        EmptyRoads();
-        Ahead(player, "Monster", "1", 5);
+        PlayerControl player = TestSetup.StartRun();
+        TestSetup.Ahead(player, "Monster", "1", 5);
         EngineHost.Wait(0.5f);
         Assert.Equal(0, player.character.healthy.HealthyValue);
         Assert.True(player.IfDie);
@@ -137,9 +97,8 @@ public class RunTests
         Assert.Equal(GameState.Pause, Master.GameState);
         Assert.True(UPanelBase<ReviveUI>.Instance.gameObject.activeInHierarchy);
 
-        player = StartRun();
-        EmptyRoads();
-        Ahead(player, "Build", "FallZone", 5);
+        player = TestSetup.StartRun();
+        TestSetup.Ahead(player, "Build", "FallZone", 5);
         EngineHost.Wait(0.5f);
         Assert.Equal(DeathType.掉落死亡, player.deathType);
         Assert.Equal(GameState.Die, Master.GameState);

@@ -78,4 +78,42 @@ static class TestSetup
             return output;
         }
     }
+
+    /// <summary>
+    /// Loads the game scene afresh with this role, pet and mount (0: none) and starts a run on
+    /// roads without their items, so that only what a test puts on the road is met.
+    /// </summary>
+    public static PlayerControl StartRun(int role = 100, int pet = 0, int mount = 0)
+    {
+        Boot();
+        // a revive panel left by an earlier run would end this one
+        USingletonMono<UPanelManager>.Instance.HidePanel(ReviveUI.c_name, true);
+        USingletonMono<UPanelManager>.Instance.HidePanel(GameOverUI.c_name, true);
+        UGameDataManager.setVal(GameData.Pet_Id, pet);
+        UGameDataManager.setVal(GameData.Driver_Id, mount);
+        EngineHost.LoadScene(2);
+        RoleManager.instance.cur_RoleId = role;
+        EngineHost.Wait(1);
+        GameControl.instance.OnClickStartGame();
+        EngineHost.Wait(0.6f);
+        Assert.Equal(GameState.Running, Master.GameState);
+        foreach (System.Collections.Generic.List<GameObject> pooled in AssetManager.instance.dicArrys[0].Values)
+            foreach (GameObject road in pooled)
+                road.GetComponent<Ground>().items = new RoadChunkGenerator.SegmentItem[0];
+        for (Ground ground = GroundManager.instance.curGround; ground != null; ground = ground.nextGround)
+        {
+            ground.ClearItems();
+            ground.items = new RoadChunkGenerator.SegmentItem[0];
+        }
+        return PlayerControl.Instance;
+    }
+
+    /// <summary>A pooled thing put on the current road in the player's lane, distance ahead.</summary>
+    public static GameObject Ahead(PlayerControl player, string group, string key, float distance)
+    {
+        GameObject obj = UResourceManager.Spawn(group, key);
+        obj.transform.parent = GroundManager.instance.curGround.transform;
+        obj.transform.position = player.trans.position + player.trans.forward * distance;
+        return obj;
+    }
 }

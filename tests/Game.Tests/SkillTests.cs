@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Skills cast in a run through the HUD and the skill interface, and the skill and item previews, on the frame loop.</summary>
+public class SkillTests
+{
+    static Skill[] Playing() => Object.FindObjectsOfType<Skill>().Where(s => s.IsPlaySkill()).ToArray();
+
+    [Fact]
+    public void TheHudCastsTheRoleSkillWhichKnocksAwayWhatItMeetsOnlyWhileTheRunIsOn()
+    {
+        TestSetup.Boot();
+        EngineHost.LoadScene(2);
+        EngineHost.Wait(1);
+        Assert.False(BRAREDORInterface.instance.mInf.UseRoleSkill(300, true));
+
+        PlayerControl player = TestSetup.StartRun();
+        ObstacleComponent obstacle = TestSetup.Ahead(player, "Obstacle", "1", 12).GetComponent<ObstacleComponent>();
+        EnemyBase enemy = TestSetup.Ahead(player, "Monster", "1", 14).GetComponent<EnemyBase>();
+        EngineHost.Execute("tap GameUI.OnClickSkill");
+        Assert.Equal("Skill1_1(Clone) TAG:skill_role00", Assert.Single(Playing()).name);
+        Assert.True(player.characterModelCtrl.aniControl.animator.GetCurrentAnimatorStateInfo(0).IsName("Skill1"));
+        EngineHost.Wait(0.5f);
+        Assert.False(obstacle.CanUseSkill());
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.Equal(GameState.Running, Master.GameState);
+        EngineHost.Wait(0.5f);
+        Assert.Empty(Playing());
+
+        // at level 3 it fires three times, every half second
+        float duration = 0;
+        Assert.True(BRAREDORInterface.instance.mInf.UseSkill(300, 3, ref duration));
+        Assert.Equal(7, duration);
+        EngineHost.Wait(0.6f);
+        Assert.Equal(2, Playing().Length);
+
+        TutorialManager.instance.isTutorial = true;
+        Assert.False(BRAREDORInterface.instance.mInf.UseRoleSkill(300, true));
+        TutorialManager.instance.isTutorial = false;
+    }
+
+    [Fact]
+    public void APetCastsItsSkillAndAMountComingDownOnAnObstacleAttacks()
+    {
+        PlayerControl player = TestSetup.StartRun(pet: 50, mount: 8001);
+        Assert.NotNull(player.shipsContrl.Pet);
+        Assert.True(player.shipsContrl.isHaveDriver);
+        Assert.True(GameControl.instance.skillInf.UsePetSkill(new SkillV2 { distance = 20 }));
+        Assert.Equal("petskill1(Clone) TAG:skill_petskill0", Assert.Single(Playing()).name);
+        EngineHost.Wait(1.5f);
+
+        TestSetup.Ahead(player, "Obstacle", "1", 22);
+        EngineHost.Execute("swipe up");
+        EngineHost.Wait(0.75f);
+        Assert.Contains(Playing(), s => s.name.StartsWith("driverAttack"));
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.Equal(1, player.character.healthy.HealthyValue);
+    }
+
+    [Fact]
+    public void TheCoinLayingSkillLaysRowsOfCoinsOnceTheLevelIsComplete()
+    {
+        PlayerControl player = TestSetup.StartRun(role: 102);
+        Assert.True(GameControl.instance.skillInf.UseSkill(new SkillV2 { distance = 20 }));
+        int coins() => UResourceManager.GetSpawnedObjects().Count(o => o.name.StartsWith("Coin"));
+        int before = coins();
+        EngineHost.Wait(0.5f);
+        Assert.Equal(before, coins());
+        Master.GameState = GameState.LevelComplete;
+        EngineHost.Wait(0.5f);
+        Assert.True(coins() - before >= 6);
+    }
+
+    [Fact]
+    public void PreviewsShowTheirModelAndSkillAndGoWhenTheirViewCloses()
+    {
+        TestSetup.Boot();
+        GameObject view = new GameObject("view");
+        BRAREDORInterface.instance.mInf.ShowSmallVideo(view, 100);
+        Transform scene = PreviewSkillScene.instance.transform;
+        Assert.NotNull(scene.GetComponentInChildren<PlayerModelController>());
+        PreviewSkill skill = scene.GetComponentInChildren<PreviewSkill>(true);
+        EngineHost.Wait(2);
+        Assert.True(skill.gameObject.activeSelf);
+        view.SetActive(false);
+        EngineHost.Wait(0.1f);
+        Assert.False(PreviewSkillScene.instance.gameObject.activeSelf);
+        Assert.True(skill == null);
+
+        view.SetActive(true);
+        BRAREDORInterface.instance.mInf.Show(view, 100, 50, 0, UDataType.PET_TEAM);
+        PreviewPushScene push = PreviewPushScene.instance;
+        Assert.NotNull(push.playerPoint.GetComponentInChildren<PlayerModelController>());
+        Assert.NotNull(push.petPoint.GetComponentInChildren<PetModelController>());
+        // a mount alone rides the scrolling road
+        BRAREDORInterface.instance.mInf.Show(view, 0, 0, 8001, UDataType.DRIVER);
+        Assert.NotNull(push.driverPoint.GetComponentInChildren<DriverModelController>());
+        float z = push.container.position.z;
+        EngineHost.Wait(1);
+        Assert.True(push.container.position.z > z);
+        view.SetActive(false);
+        EngineHost.Wait(0.1f);
+        Assert.False(push.gameObject.activeSelf);
+        Assert.Null(push.driverPoint.GetComponentInChildren<DriverModelController>());
+    }
+}
