@@ -17,8 +17,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Scene 0, the boot scene, holds the services that last the whole game and loads scene 2, the
-    /// game scene, where the menus sit over the start road.
+    /// Scene 0, the boot scene, holds the services that last the whole game (the world map among
+    /// them) and loads scene 2, the game scene, where the menus sit over the start road.
     /// </summary>
     public static void RegisterScenes()
     {
@@ -53,6 +53,7 @@ public static class Program
         sdk.AddComponent<UCheckLUG>();
         sdk.AddComponent<UAldenia>().initSDK();
 
+        Object.Instantiate(Resources.Load<GameObject>("Prefab/UIMapManager"));
         new GameObject("BRAREDORInterface").AddComponent<BRAREDORInterface>().GotoGameScene();
     }
 

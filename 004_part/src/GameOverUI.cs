@@ -65,8 +65,7 @@ public class GameOverUI : UPanelBase<GameOverUI>
 
     public override void _OnDisable()
     {
-        // This calls the base enable hook from the disable handler.
-        base._OnEnable();
+        base._OnDisable();
 
         specialBackFunction = delegate
         {

@@ -44,11 +44,15 @@ public class GameUI : UPanelBase<GameUI>
     }
 
     /// <summary>
-    /// The run is over: the HUD hides and the game over panel shows this run's score and coins.
+    /// The run is over: the HUD hides and the game over panel shows this run's score and coins, or,
+    /// for a level of the level table, the level's result.
     /// </summary>
     public void ShowGameOverUI()
     {
         HidePanelSelf(false);
-        GameOverUI.Show();
+        if (LevelModelManager.Instance.levelData != null)
+            LevelModelManager.Instance.ShowLevelResult();
+        else
+            GameOverUI.Show();
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// An enemy on the road: its blood, lost to skills (double on a critical hit); with none left it is
-/// gone. Active enemies are known to EnemyManager.
+/// beaten (counted in the run) and gone. Active enemies are known to EnemyManager.
 /// </summary>
 public class EnemyBase : MonoBehaviour
 {
@@ -24,6 +24,9 @@ public class EnemyBase : MonoBehaviour
     {
         blood -= isCrit ? hurt * 2 : hurt;
         if (blood <= 0)
+        {
+            UGameDataManager.addVal(GameData.Kill_NPC, 1);
             gameObject.SetActive(false);
+        }
     }
 }

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The level being played: its id (saved GameLevel_Id, from 1), its table row and type, the
-/// target it counts, and what happens when the player dies (the revive panel) or the level is
-/// failed (the game over panel).
+/// The level being played: its id (saved GameLevel_Id; 0 is an endless run, with no table row),
+/// its table row and type, the target it counts, its result (stars earned against the star
+/// conditions, saved for the result screens), and what happens when the player dies (the revive
+/// panel) or the level is failed. The level mode's host hooks are set when a level starts.
 /// </summary>
 public class LevelModelManager : MonoBehaviour
 {
@@ -25,10 +26,65 @@ public class LevelModelManager : MonoBehaviour
 
     public void Initialize()
     {
-        levelID = Mathf.Max(1, UGameDataManager.getVali(GameData.GameLevel_Id));
-        levelData = DataManagerLevel.getDataByID(levelID - 1 + DataManagerLevel.getIDStart());
+        levelID = UGameDataManager.getVali(GameData.GameLevel_Id);
+        levelData = levelID > 0 ? DataManagerLevel.getDataByID(levelID - 1 + DataManagerLevel.getIDStart()) : null;
         type = GameControl.instance.type;
         targetProgress = 0;
+        ModelLevelUIController.ModelLevelImpl = new GameModelLevelInterface();
+    }
+
+    /// <summary>
+    /// What the level counts: coins for a collecting level (type 1), enemies beaten for a fighting
+    /// level (13, 15, 17), else its target progress.
+    /// </summary>
+    public int GetProgress()
+    {
+        if (levelData.levelType == 1)
+            return UGameDataManager.getVali(GameData.PickUp_Id);
+        if (IsEnemyLevel())
+            return UGameDataManager.getVali(GameData.Kill_NPC);
+        return targetProgress;
+    }
+
+    /// <summary>The stars earned: one for each star condition the progress has reached.</summary>
+    public int GetStars()
+    {
+        int stars = 0;
+        foreach (int condition in DataManagerLevel.getStarCondition(levelData))
+        {
+            if (GetProgress() >= condition)
+                stars++;
+        }
+        return stars;
+    }
+
+    /// <summary>
+    /// The level is over: its stars and the revives used are saved for the result screens, which
+    /// show the clear (a star or more) or the fail.
+    /// </summary>
+    public void ShowLevelResult()
+    {
+        int stars = GetStars();
+        UPlayerUtils.Save("KaiJiaCurStar", stars);
+        UPlayerUtils.Save("KaiJiaResurrection", UGameDataManager.getVali(GameData.Resurrect_Count));
+        UPlayerUtils.Save("KaiJiaGamePushId", -1);
+        UPlayerUtils.Save("KaiJiaGamePushType", "-1");
+        UIGameResult.Show(stars > 0);
+    }
+
+    void EndLevel()
+    {
+        UPanelBase<GameUI>.Instance.ShowGameOverUI();
+    }
+
+    /// <summary>All stars reached: the level is complete and its result shows two seconds later.</summary>
+    void Update()
+    {
+        if (levelData != null && Master.GameState == GameState.Running && GetStars() == DataManagerLevel.getStarCondition(levelData).Count)
+        {
+            Master.GameState = GameState.LevelComplete;
+            Invoke("EndLevel", 2);
+        }
     }
 
     /// <summary>Levels whose target is beating enemies (types 13, 15 and 17 of the level table).</summary>
@@ -53,9 +109,10 @@ public class LevelModelManager : MonoBehaviour
         GameUI.Show(true);
     }
 
+    /// <summary>A run starts: the level to play is read again, as a result screen may have moved on.</summary>
     public void StartLevel()
     {
-        targetProgress = 0;
+        Initialize();
     }
 
     public void AdjustCameraAuto(bool isImmediately)

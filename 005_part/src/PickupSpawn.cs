@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A pickup on the road (a coin by default). The player touching it collects it: the run's pickup
-/// count and score grow and the pickup goes back to its pool. It may come in along a parabola, and
+/// A coin on the road. The player touching it collects it: the run's coin count, the player's
+/// coins and the score grow, and the coin goes back to its pool. It may come in along a parabola, and
 /// flies to the player when within its absorb distance, when the player has a magnet, or after a
 /// set delay.
 /// </summary>
@@ -102,6 +102,7 @@ public class PickupSpawn : MonoBehaviour
     {
         isActive = false;
         UGameDataManager.addVal(GameData.PickUp_Id, 1);
+        DataController.AddCoin(1);
         DynamicData.RunScore += score * PlayerControl.Instance.GetRunScoreMultiple();
         UResourceManager.ReSpawn(gameObject);
     }

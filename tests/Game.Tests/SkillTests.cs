@@ -81,7 +81,9 @@ public class SkillTests
         Transform scene = PreviewSkillScene.instance.transform;
         Assert.NotNull(scene.GetComponentInChildren<PlayerModelController>());
         PreviewSkill skill = scene.GetComponentInChildren<PreviewSkill>(true);
-        EngineHost.Wait(2);
+        // the role poses, then the skill plays
+        for (int frame = 0; frame < 120 && !skill.gameObject.activeSelf; frame++)
+            EngineHost.Frame();
         Assert.True(skill.gameObject.activeSelf);
         view.SetActive(false);
         EngineHost.Wait(0.1f);

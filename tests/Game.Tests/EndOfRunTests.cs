@@ -1,0 +1,148 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The panels at the end of a run, as the program opens them, on the frame loop.</summary>
+public class EndOfRunTests
+{
+    /// <summary>A run of the level (0: endless) that ends against an enemy, with these coins picked up first.</summary>
+    static PlayerControl DieInRun(int level, int coins = 0)
+    {
+        TestSetup.Boot();
+        USingletonMono<UPanelManager>.Instance.HidePanel(UIGameResult.c_name, true);
+        UGameDataManager.setVal(GameData.GameLevel_Id, level);
+        PlayerControl player = TestSetup.StartRun();
+        UGameDataManager.addVal(GameData.PickUp_Id, coins);
+        TestSetup.Ahead(player, "Monster", "1", 5);
+        EngineHost.Wait(3.5f);
+        Assert.Equal(GameState.Pause, Master.GameState);
+        return player;
+    }
+
+    static string Screen() => EngineHost.Screen();
+
+    [Fact]
+    public void TheReviveCountdownRevivesWithAnItemOrTheAdAndEndsInGameOver()
+    {
+        DieInRun(0);
+        DataManager.addCount(4, 1 - DataManager.getCount(4));
+        EngineHost.Wait(1.5f);
+        Assert.Contains("sprite: UI_daojishi_4", Screen());
+        EngineHost.Execute("tap ReviveUI.OnClickReviveBtn");
+        Assert.Equal(0, DataManager.getCount(4));
+        Assert.Equal(GameState.Running, Master.GameState);
+        EngineHost.Wait(2);
+        Assert.False(PlayerControl.Instance.IfDie);
+
+        DieInRun(0);
+        EngineHost.Execute("tap ReviveUI.OnClickReviveBtn");
+        Assert.Equal(GameState.Running, Master.GameState);
+
+        DieInRun(0);
+        EngineHost.Wait(6);
+        Assert.Contains("sprite: UI_daojishi_0", Screen());
+        Assert.Contains("[GameOverUI]", Screen());
+    }
+
+    [Fact]
+    public void GameOverShowsTheRunAndContinuesGoesHomeOrDoublesTheCoins()
+    {
+        DieInRun(0, 12);
+        var logs = new System.Collections.Generic.List<string>();
+        Application.LogCallback onLog = (text, stack, type) => logs.Add(text);
+        Application.logMessageReceived += onLog;
+        EngineHost.Wait(6);
+        Application.logMessageReceived -= onLog;
+        Assert.Contains(logs, l => l.StartsWith("[GMGSDK] GameOverLog win=False") && l.EndsWith("coins=12"));
+        GameOverUI over = UPanelBase<GameOverUI>.Instance;
+        Assert.Equal(12, over.coin);
+        string screen = Screen();
+        Assert.Contains("[GameOverUI]", screen);
+        // digits are laid out from the last
+        Assert.Contains("sprite: UI_shuzi_2\n  sprite: UI_shuzi_1\n  text: 金币翻倍", screen);
+        int coins = DataManager.getCount((int)EItemID.Coin);
+        EngineHost.Execute("tap GameOverUI.OnClickADBtn");
+        Assert.Equal(coins + 12, DataManager.getCount((int)EItemID.Coin));
+        Assert.Contains("sprite: UI_shuzi_4\n  sprite: UI_shuzi_2\n  text: 金币翻倍", Screen());
+
+        EngineHost.Execute("tap GameOverUI.OnClickContinueBtn");
+        EngineHost.Wait(1.5f);
+        Assert.Equal(GameState.Running, Master.GameState);
+
+        DieInRun(0);
+        EngineHost.Wait(6);
+        EngineHost.Execute("tap GameOverUI.OnClickHomePanel");
+        Assert.Equal(GameState.Start, Master.GameState);
+        EngineHost.Wait(1);
+        Assert.True(UPanelBase<MainUI>.Instance.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ClearingALevelLightsItsStarsAddsTheRewardsAndOpensTheNext()
+    {
+        TestSetup.Boot();
+        USingletonMono<UPanelManager>.Instance.HidePanel(UIGameResult.c_name, true);
+        UGameDataManager.setVal(GameData.GameLevel_Id, 1);
+        TestSetup.StartRun();
+        int diamonds = DataManager.getCount(1);
+        UGameDataManager.addVal(GameData.PickUp_Id, 30);
+        EngineHost.Wait(0.1f);
+        Assert.Equal(GameState.LevelComplete, Master.GameState);
+        EngineHost.Wait(2);
+        TaskSuccessUI clear = UPanelBase<TaskSuccessUI>.Instance;
+        Assert.True(clear.gameObject.activeInHierarchy);
+        Assert.Equal(diamonds + 5, DataManager.getCount(1));
+        Assert.Equal(2, ModelLevelCompleteManager.instance.NextChallengeLevel());
+        Assert.Equal(3, UPlayerUtils.GetInt("2001LevelStar"));
+        Assert.DoesNotContain(clear.starObjLst, s => s.activeSelf);
+        EngineHost.Wait(4.1f);
+        Assert.Equal(1, clear.starObjLst.Count(s => s.activeSelf));
+        EngineHost.Wait(2);
+        Assert.Equal(3, clear.starObjLst.Count(s => s.activeSelf));
+
+        EngineHost.Execute("tap TaskSuccessUI.OnNextLevelBtnClick");
+        EngineHost.Wait(1.5f);
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.Equal(2, LevelModelManager.Instance.levelID);
+    }
+
+    [Fact]
+    public void FailingALevelShowsItsResultAnOfferAndTheWayOut()
+    {
+        DieInRun(1, 4);
+        EngineHost.Wait(6);
+        TaskFailUI fail = UPanelBase<TaskFailUI>.Instance;
+        Assert.True(fail.gameObject.activeInHierarchy);
+        Assert.DoesNotContain(fail.starObjLst, s => s.activeSelf);
+        Assert.Equal(((int)DynamicData.RunScore).ToString(), fail.gradeText.text);
+        Assert.Equal(DataManager.getCount(1).ToString(), fail.dimonCountText.text);
+        Assert.True(fail.buyBtnObj.activeSelf || fail.oneKeyUpGradeBtnObj.activeSelf || fail.oneKeyEvelutionBtnObj.activeSelf);
+        Assert.Equal(1, new[] { fail.buyBtnObj, fail.oneKeyUpGradeBtnObj, fail.oneKeyEvelutionBtnObj }.Count(b => b.activeSelf));
+
+        EngineHost.Execute("tap TaskFailUI.OnMenuBtnClick");
+        Assert.Equal(0, UGameDataManager.getVali(GameData.GameLevel_Id));
+        EngineHost.Wait(1);
+        Assert.True(UPanelBase<MainUI>.Instance.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void TheWorldMapPagesThroughItsMapsWithTheSavedLevels()
+    {
+        TestSetup.Boot();
+        UPlayerUtils.Save("KaiJiaCurLevelId", 2);
+        UPlayerUtils.Save("2001LevelStar", 2);
+        ModelLevelUIController.ModelLevelImpl = new GameModelLevelInterface();
+        ModelLevelUIController.ModelLevelImpl.EnterModelLevel();
+        LevelSymbolItem[] levels = LevelMapUI.Instance.items.ToArray();
+        Assert.Equal(new[] { "1", "2" }, levels.Select(l => l.num.text));
+        Assert.Equal(new[] { "gq_liangxingxing", "gq_liangxingxing", "gq_anxingxing" }, levels[0].stars.Select(s => s.sprite.name));
+        Assert.False(levels[1].stars[0].gameObject.activeSelf);
+        Assert.True(levels[1].guidParticle.activeSelf);
+
+        EngineHost.Execute("tap UIMapManager.ShowNext");
+        Assert.Equal(new[] { "3" }, LevelMapUI.Instance.items.Select(l => l.num.text));
+        Assert.False(LevelMapUI.Instance.items[0].guidParticle.activeSelf);
+        EngineHost.Execute("tap UIMapManager.ShowPre");
+        Assert.Equal(2, LevelMapUI.Instance.items.Count);
+    }
+}
