@@ -119,6 +119,16 @@ public class EndOfRunTests
         Assert.True(fail.buyBtnObj.activeSelf || fail.oneKeyUpGradeBtnObj.activeSelf || fail.oneKeyEvelutionBtnObj.activeSelf);
         Assert.Equal(1, new[] { fail.buyBtnObj, fail.oneKeyUpGradeBtnObj, fail.oneKeyEvelutionBtnObj }.Count(b => b.activeSelf));
 
+        // buying the offer goes through the game's payment: coins, or money that comes back unpaid
+        int coins = DataManager.getCount((int)EItemID.Coin);
+        var logs = new System.Collections.Generic.List<string>();
+        Application.LogCallback onLog = (text, stack, type) => logs.Add(text);
+        Application.logMessageReceived += onLog;
+        EngineHost.Execute("tap TaskFailUI.OnBuyBtnClick");
+        EngineHost.Wait(0.2f);
+        Application.logMessageReceived -= onLog;
+        Assert.True(DataManager.getCount((int)EItemID.Coin) < coins || logs.Any(l => l.Contains("not paid")));
+
         EngineHost.Execute("tap TaskFailUI.OnMenuBtnClick");
         Assert.Equal(0, UGameDataManager.getVali(GameData.GameLevel_Id));
         EngineHost.Wait(1);
