@@ -43,13 +43,15 @@ public class LevelMapUI : UPanelBase<LevelMapUI>
         }
     }
 
-    /// <summary>An open level's run starts from the start road.</summary>
+    /// <summary>An open level's run starts from the start road, the menu put away.</summary>
     public void OnClickLevel(int level)
     {
         if (level > ModelLevelCompleteManager.instance.NextChallengeLevel())
             return;
         UGameDataManager.setVal(GameData.GameLevel_Id, level);
         HidePanelSelf(false);
+        if (UPanelBase<MainUI>.Instance != null)
+            UPanelBase<MainUI>.Instance.HidePanelSelf(false);
         BRAREDORInterface.instance.OnClickStartGame();
     }
 }
