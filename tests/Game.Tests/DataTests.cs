@@ -114,6 +114,8 @@ public class DataTests
         // the first package counts as bought once both of its items are owned
         UDataPackageConfig package = DataManagerPackage.getDataByID(120);
         Assert.Equal(2, package.getListItem().Count);
+        // an offer bought at the end of an earlier run may own the equipment already
+        DataManager.addCount(4001, -DataManager.getCount(4001));
         Assert.False(DataManagerPackage.isGetPackage(package));
         DataManager.addCount(4001, 1);
         Assert.True(DataManagerPackage.isGetPackage(package));
