@@ -33,13 +33,16 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void StartPushesTheCameraToTheRolePickerAndCloseRunsItBack()
+    public void StartPushesTheCameraToTheRolePickerWhereSwipesSwitchAndCloseRunsItBack()
     {
-        string[] screens = Run("tap MainUI.OnStartGameClick\nscreen\nwait 1\nscreen\ntap RoleUI.OnClickClose\nscreen\nwait 1\nscreen\n").Split("-- screen --");
+        string[] screens = Run("tap MainUI.OnStartGameClick\nscreen\nwait 1\nscreen\nswipe left\nwait 1.1\nscreen\n"
+            + "tap RoleUI.OnClickClose\nscreen\nwait 1\nscreen\n").Split("-- screen --");
         Assert.DoesNotContain("[RoleUI]", screens[1]);
         Assert.Contains("[RoleUI]", screens[2]);
-        Assert.DoesNotContain("[MainUI]", screens[3]);
-        Assert.Contains("[MainUI]", screens[4]);
+        // a swipe over the picker switches role, wrapping from the first to the last
+        Assert.Contains("text: 角色三", screens[3]);
+        Assert.DoesNotContain("[MainUI]", screens[4]);
+        Assert.Contains("[MainUI]", screens[5]);
     }
 
     [Fact]
