@@ -123,14 +123,9 @@ public class GroundManager : MonoBehaviour
             ChangeCurGroundFromSpline(ctrl);
             return GetMoveDirection(position, false, ctrl);
         }
-        SplineTrackInfo point = path.GetPointAtDistance(distance);
-        TrackInfo info = new TrackInfo();
-        info.id = point.wayPointIndex;
+        TrackInfo info = ctrl.running.GetTrackInfo(path, path.GetPointAtDistance(distance));
         info.start = curGround.trackNode[info.id].position;
-        info.position = point.position;
         info.direct = path.GetForward(distance, path.lengthTotal);
-        float length = ctrl.running.GetGroundDistance(curGround.trackNode, info.id);
-        info.percent = length > 0 ? point.deltaDistance / length : 0;
         return info;
     }
 }

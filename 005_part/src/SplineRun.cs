@@ -78,17 +78,18 @@ public class SplineRun : CharacterState
     /// </summary>
     public TrackInfo curTrackInfo
     {
-        get
-        {
-            TrackInfo info = new TrackInfo();
-            if (spline == null || trackInfo == null)
-                return info;
-            info.id = trackInfo.wayPointIndex;
-            info.position = trackInfo.position;
-            float length = GetGroundDistance(spline.nodes, info.id);
-            info.percent = length > 0 ? trackInfo.deltaDistance / length : 0;
-            return info;
-        }
+        get { return spline == null || trackInfo == null ? new TrackInfo() : GetTrackInfo(spline, trackInfo); }
+    }
+
+    /// <summary>A point of a path as a track position: the waypoint passed, the point, and the part of the way to the next waypoint.</summary>
+    public TrackInfo GetTrackInfo(Spline path, SplineTrackInfo point)
+    {
+        TrackInfo info = new TrackInfo();
+        info.id = point.wayPointIndex;
+        info.position = point.position;
+        float length = GetGroundDistance(path.nodes, info.id);
+        info.percent = length > 0 ? point.deltaDistance / length : 0;
+        return info;
     }
 
     public float GetGroundDistance(Transform[] nodes, int id)
