@@ -34,7 +34,7 @@ public class LevelMapUI : UPanelBase<LevelMapUI>
         int end = map.getIndex() + 1 < maps.Count ? maps[map.getIndex() + 1].fromLevel : int.MaxValue;
         for (int level = map.fromLevel; level < end; level++)
         {
-            UDataLevelConfig data = DataManagerLevel.getDataByID(level - 1 + DataManagerLevel.getIDStart());
+            UDataLevelConfig data = DataManagerLevel.getDataByLevel(level);
             if (data == null)
                 break;
             LevelSymbolItem item = Instantiate(levelItemPrefab, levelParent).GetComponent<LevelSymbolItem>();

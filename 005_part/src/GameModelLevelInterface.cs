@@ -31,7 +31,7 @@ public class GameModelLevelInterface : ModelLevelInterface
         if (code == 4)
         {
             int next = UGameDataManager.getVali(GameData.GameLevel_Id) + 1;
-            if (DataManagerLevel.getDataByID(next - 1 + DataManagerLevel.getIDStart()) != null)
+            if (DataManagerLevel.getDataByLevel(next) != null)
                 UGameDataManager.setVal(GameData.GameLevel_Id, next);
             BRAREDORInterface.instance.OnClickStartGame();
             return;
@@ -77,8 +77,9 @@ public class GameModelLevelInterface : ModelLevelInterface
 
     public void clearAllStar()
     {
-        for (int level = 1; DataManagerLevel.getDataByID(level - 1 + DataManagerLevel.getIDStart()) != null; level++)
-            UPlayerUtils.Save(DataManagerLevel.getDataByID(level - 1 + DataManagerLevel.getIDStart()).id + "LevelStar", 0);
+        UDataLevelConfig data;
+        for (int level = 1; (data = DataManagerLevel.getDataByLevel(level)) != null; level++)
+            UPlayerUtils.Save(data.id + "LevelStar", 0);
     }
 
     public void ShowNotice(string message, string payAnnotate, CallBack_Void_B onPageResult) { USingletonMono<UPanelManager>.Instance.ShowTips(message); }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +19,8 @@ public class LevelModelManager : MonoBehaviour
     public UDataLevelConfig levelData;
     [HideInInspector]
     public int targetProgress;
+    /// <summary>What each star needs, read once when the level starts.</summary>
+    private List<int> starConditions;
 
     void Awake()
     {
@@ -27,7 +30,8 @@ public class LevelModelManager : MonoBehaviour
     public void Initialize()
     {
         levelID = UGameDataManager.getVali(GameData.GameLevel_Id);
-        levelData = levelID > 0 ? DataManagerLevel.getDataByID(levelID - 1 + DataManagerLevel.getIDStart()) : null;
+        levelData = levelID > 0 ? DataManagerLevel.getDataByLevel(levelID) : null;
+        starConditions = levelData != null ? DataManagerLevel.getStarCondition(levelData) : null;
         type = GameControl.instance.type;
         targetProgress = 0;
         ModelLevelUIController.ModelLevelImpl = new GameModelLevelInterface();
@@ -49,10 +53,10 @@ public class LevelModelManager : MonoBehaviour
     /// <summary>The stars earned: one for each star condition the progress has reached.</summary>
     public int GetStars()
     {
-        int stars = 0;
-        foreach (int condition in DataManagerLevel.getStarCondition(levelData))
+        int stars = 0, progress = GetProgress();
+        foreach (int condition in starConditions)
         {
-            if (GetProgress() >= condition)
+            if (progress >= condition)
                 stars++;
         }
         return stars;
@@ -80,7 +84,7 @@ public class LevelModelManager : MonoBehaviour
     /// <summary>All stars reached: the level is complete and its result shows two seconds later.</summary>
     void Update()
     {
-        if (levelData != null && Master.GameState == GameState.Running && GetStars() == DataManagerLevel.getStarCondition(levelData).Count)
+        if (levelData != null && Master.GameState == GameState.Running && GetStars() == starConditions.Count)
         {
             Master.GameState = GameState.LevelComplete;
             Invoke("EndLevel", 2);

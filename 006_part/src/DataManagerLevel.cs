@@ -35,6 +35,14 @@ public static class DataManagerLevel
     }
 
     /// <summary>
+    /// The row of level number level (from 1), or null past the last level.
+    /// </summary>
+    public static UDataLevelConfig getDataByLevel(int level)
+    {
+        return getDataByID(level - 1 + getIDStart());
+    }
+
+    /// <summary>
     /// 达成一星、二星、三星所需的数值
     /// </summary>
     public static List<int> getStarCondition(UDataLevelConfig level)
