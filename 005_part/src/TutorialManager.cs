@@ -12,8 +12,6 @@ public class TutorialManager : MonoBehaviour
     public bool IsEnemyTutorial = false;
     [HideInInspector]
     public bool isEnableInput = false;
-    [HideInInspector]
-    public Gesture curGesture = Gesture.None;
 
     public bool IsTutorial
     {
@@ -28,13 +26,11 @@ public class TutorialManager : MonoBehaviour
     public void Init()
     {
         isEnableInput = false;
-        curGesture = Gesture.None;
     }
 
     /// <summary>Shows the gesture's hint; the runner slows while it waits for it.</summary>
     public void ShowTutorial(Gesture gesture, System.Action onDone)
     {
-        curGesture = gesture;
         isEnableInput = true;
         TutorialUI.Show();
         UPanelBase<TutorialUI>.Instance.ShowGesture(gesture);
