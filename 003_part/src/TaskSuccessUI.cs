@@ -75,10 +75,10 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         gameObject.SetActive(true);
         //更新奖励内容并领取
         RefshAward();
-        // Saves the next level as current and the star count under a per-level key built from the
+        // Opens the next level and keeps the best star count under a per-level key built from the
         // level id.
-        UPlayerUtils.Save("KaiJiaCurLevelId", levelData.level + 1);
-        UPlayerUtils.Save(levelData.id + "LevelStar", starNum);
+        UDataSupport.Instance.OpenLevel(levelData.level + 1);
+        UPlayerUtils.Save(levelData.id + "LevelStar", Mathf.Max(starNum, UPlayerUtils.GetInt(levelData.id + "LevelStar", 0)));
         int tReviveCount = UPlayerUtils.GetInt("KaiJiaResurrection", 0);
         USDKUtils.ULogSender.SendGameOverLog(true, tReviveCount, DynamicData.RunDistance, DynamicData.RunScore, (int)DynamicData.RunTime, UGameDataManager.getVali(GameData.PickUp_Id));
 

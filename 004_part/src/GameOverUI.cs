@@ -110,6 +110,7 @@ public class GameOverUI : UPanelBase<GameOverUI>
             {
                 //加倍金币
                 DataController.AddCoin(coin);
+                doubleCoinBtn.SetActive(false);
                 // Removes the visible digit objects before redrawing so the old number does not
                 // overlap the new one.
                 for (int i = 0; i < setCoinIma.transform.childCount; i++)

@@ -44,12 +44,16 @@ public class GameUI : UPanelBase<GameUI>
     }
 
     /// <summary>
-    /// The run is over: the HUD hides and the game over panel shows this run's score and coins, or,
-    /// for a level of the level table, the level's result.
+    /// The run is over: the HUD and the revive panel close, the run's score goes to the ranking, and
+    /// the game over panel shows this run's score and coins, or, for a level of the level table, the
+    /// level's result.
     /// </summary>
     public void ShowGameOverUI()
     {
         HidePanelSelf(false);
+        USingletonMono<UPanelManager>.Instance.HidePanel(ReviveUI.c_name, true);
+        URank.HandlePlayerScoreOnGameOver((int)DynamicData.RunScore);
+        DataManagerRank.setScoreByID(DataManagerRank.getIDStart(), (int)DynamicData.RunScore);
         if (LevelModelManager.Instance.levelData != null)
             LevelModelManager.Instance.ShowLevelResult();
         else

@@ -102,8 +102,9 @@ public class CharacterControl : MonoBehaviour
     {
         Ground ground = GroundManager.instance.curGround;
         Spline path = ground.trackNodes[ground.curRoadID - 1];
+        float distance = path.GetDistanceAtPoint(trans.position);
         splineRun.Reset(path);
-        splineRun.curDistance = path.GetDistanceAtPoint(trans.position);
+        splineRun.curDistance = distance;
         characterState = splineRun;
     }
 
@@ -125,7 +126,7 @@ public class CharacterControl : MonoBehaviour
     public void RestRun()
     {
         isStopRun = false;
-        currentSpeed = moveSpeed;
+        speed = currentSpeed = moveSpeed;
         ResetRunning();
     }
 

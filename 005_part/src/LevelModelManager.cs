@@ -21,6 +21,8 @@ public class LevelModelManager : MonoBehaviour
     public int targetProgress;
     /// <summary>What each star needs, read once when the level starts.</summary>
     private List<int> starConditions;
+    /// <summary>Whether the level was completed in this run; a later death no longer ends it.</summary>
+    private bool isComplete;
 
     void Awake()
     {
@@ -34,6 +36,7 @@ public class LevelModelManager : MonoBehaviour
         starConditions = levelData != null ? DataManagerLevel.getStarCondition(levelData) : null;
         type = GameControl.instance.type;
         targetProgress = 0;
+        isComplete = false;
         ModelLevelUIController.ModelLevelImpl = new GameModelLevelInterface();
     }
 
@@ -87,6 +90,7 @@ public class LevelModelManager : MonoBehaviour
         if (levelData != null && Master.GameState == GameState.Running && GetStars() == starConditions.Count)
         {
             Master.GameState = GameState.LevelComplete;
+            isComplete = true;
             Invoke("EndLevel", 2);
         }
     }
@@ -135,9 +139,11 @@ public class LevelModelManager : MonoBehaviour
         targetProgress += count;
     }
 
+    /// <summary>A death opens the revive panel, unless the level is complete: its result ends it.</summary>
     public void OnPlayerDie()
     {
-        ReviveUI.Show();
+        if (!isComplete)
+            ReviveUI.Show();
     }
 
     public void OnLevelFail()

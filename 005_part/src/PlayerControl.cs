@@ -974,8 +974,8 @@ public class PlayerControl : CharacterControl
     /// </summary>
     public void Reset()
     {
-        // Puts the character back in the centre lane with a clean death timer, ended props and a
-        // restarted runner, ready for a fresh run.
+        // Puts the character back in the centre lane with a clean death timer, full blood, ended
+        // props and a restarted runner, ready for a fresh run.
         character.Reset();
 
         IfDie = false;
@@ -986,6 +986,7 @@ public class PlayerControl : CharacterControl
         skillControl.EndAllProps();
         character.trackId = 0;
         character.healthy.ResetFlash();
+        character.healthy.Init();
         running.Restart();
         RestRun();
     }
@@ -1145,6 +1146,8 @@ public class PlayerControl : CharacterControl
                 character.trackId = Mathf.Clamp(tid, -1, 1);
             }
             #endregion
+            // the run goes on along the road from the revive point, not from where the player died
+            ResetRunning();
         }
 
     }

@@ -5,14 +5,17 @@ using Xunit;
 /// <summary>The panels at the end of a run, as the program opens them, on the frame loop.</summary>
 public class EndOfRunTests
 {
-    /// <summary>A run of the level (0: endless) that ends against an enemy, with these coins picked up first.</summary>
+    /// <summary>
+    /// A run of the level (0: endless) that ends against an enemy on the first laid road (which goes
+    /// back to its pool with what lies on it), with these coins picked up first.
+    /// </summary>
     static PlayerControl DieInRun(int level, int coins = 0)
     {
         TestSetup.Boot();
-        USingletonMono<UPanelManager>.Instance.HidePanel(UIGameResult.c_name, true);
         UGameDataManager.setVal(GameData.GameLevel_Id, level);
         PlayerControl player = TestSetup.StartRun();
         UGameDataManager.addVal(GameData.PickUp_Id, coins);
+        EngineHost.Wait(1.5f);
         TestSetup.Ahead(player, "Monster", "1", 5);
         EngineHost.Wait(3.5f);
         Assert.Equal(GameState.Pause, Master.GameState);
@@ -22,7 +25,7 @@ public class EndOfRunTests
     static string Screen() => EngineHost.Screen();
 
     [Fact]
-    public void TheReviveCountdownRevivesWithAnItemOrTheAdAndEndsInGameOver()
+    public void TheReviveCountdownRevivesWithAnItemOrTheAdAndTheRunGoesOn()
     {
         DieInRun(0);
         DataManager.addCount(4, 1 - DataManager.getCount(4));
@@ -33,20 +36,33 @@ public class EndOfRunTests
         Assert.Equal(GameState.Running, Master.GameState);
         EngineHost.Wait(2);
         Assert.False(PlayerControl.Instance.IfDie);
+        // the revived run goes on at the road's speed
+        float distance = DynamicData.RunDistance;
+        EngineHost.Wait(1);
+        Assert.True(DynamicData.RunDistance - distance >= 20);
 
         DieInRun(0);
         EngineHost.Execute("tap ReviveUI.OnClickReviveBtn");
         Assert.Equal(GameState.Running, Master.GameState);
-
-        DieInRun(0);
-        EngineHost.Wait(6);
-        Assert.Contains("sprite: UI_daojishi_0", Screen());
-        Assert.Contains("[GameOverUI]", Screen());
     }
 
     [Fact]
-    public void GameOverShowsTheRunAndContinuesGoesHomeOrDoublesTheCoins()
+    public void AFallZoneReviveComesBackOnTheRoadAheadAndRunsOn()
     {
+        PlayerControl player = TestSetup.StartRun();
+        Vector3 zone = TestSetup.Ahead(player, "Build", "FallZone", 5).transform.position;
+        EngineHost.Wait(3.5f);
+        EngineHost.Execute("tap ReviveUI.OnClickReviveBtn");
+        EngineHost.Wait(2);
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.False(player.IfDie);
+        Assert.True(Vector3.Distance(player.trans.position, zone) > 40);
+    }
+
+    [Fact]
+    public void GameOverShowsTheRunRanksItAndContinuesGoesHomeOrDoublesTheCoinsOnce()
+    {
+        int best = DataManagerRank.getDataByID(1000).score;
         DieInRun(0, 12);
         var logs = new System.Collections.Generic.List<string>();
         Application.LogCallback onLog = (text, stack, type) => logs.Add(text);
@@ -56,32 +72,40 @@ public class EndOfRunTests
         Assert.Contains(logs, l => l.StartsWith("[GMGSDK] GameOverLog win=False") && l.EndsWith("coins=12"));
         GameOverUI over = UPanelBase<GameOverUI>.Instance;
         Assert.Equal(12, over.coin);
+        Assert.Equal(System.Math.Max(best, over.score), DataManagerRank.getDataByID(1000).score);
+        Assert.True(URank.highestScore >= over.score);
         string screen = Screen();
         Assert.Contains("[GameOverUI]", screen);
         // digits are laid out from the last
         Assert.Contains("sprite: UI_shuzi_2\n  sprite: UI_shuzi_1\n  text: 金币翻倍", screen);
+        Assert.DoesNotContain("[ReviveUI]", screen);
         int coins = DataManager.getCount((int)EItemID.Coin);
         EngineHost.Execute("tap GameOverUI.OnClickADBtn");
         Assert.Equal(coins + 12, DataManager.getCount((int)EItemID.Coin));
-        Assert.Contains("sprite: UI_shuzi_4\n  sprite: UI_shuzi_2\n  text: 金币翻倍", Screen());
+        // the double is paid once: its button goes
+        Assert.Contains("sprite: UI_shuzi_4\n  sprite: UI_shuzi_2\n  text: 再来一局", Screen());
 
+        // the next run's death counts down again, and home leaves nothing of the run open
         EngineHost.Execute("tap GameOverUI.OnClickContinueBtn");
         EngineHost.Wait(1.5f);
         Assert.Equal(GameState.Running, Master.GameState);
-
-        DieInRun(0);
-        EngineHost.Wait(6);
+        TestSetup.Ahead(PlayerControl.Instance, "Monster", "1", 5);
+        EngineHost.Wait(5);
+        Assert.Contains("sprite: UI_daojishi_4", Screen());
+        EngineHost.Wait(5);
+        Assert.DoesNotContain("[ReviveUI]", Screen());
         EngineHost.Execute("tap GameOverUI.OnClickHomePanel");
         Assert.Equal(GameState.Start, Master.GameState);
         EngineHost.Wait(1);
         Assert.True(UPanelBase<MainUI>.Instance.gameObject.activeInHierarchy);
+        Assert.DoesNotContain("[ReviveUI]", Screen());
     }
 
     [Fact]
     public void ClearingALevelLightsItsStarsAddsTheRewardsAndOpensTheNext()
     {
         TestSetup.Boot();
-        USingletonMono<UPanelManager>.Instance.HidePanel(UIGameResult.c_name, true);
+        UPlayerUtils.Save("KaiJiaCurLevelId", 1);
         UGameDataManager.setVal(GameData.GameLevel_Id, 1);
         TestSetup.StartRun();
         int diamonds = DataManager.getCount(1);
@@ -99,11 +123,32 @@ public class EndOfRunTests
         Assert.Equal(1, clear.starObjLst.Count(s => s.activeSelf));
         EngineHost.Wait(2);
         Assert.Equal(3, clear.starObjLst.Count(s => s.activeSelf));
+        // a death after the clear ends the level no more
+        TestSetup.Ahead(PlayerControl.Instance, "Monster", "1", 5);
+        EngineHost.Wait(9);
+        Assert.True(PlayerControl.Instance.IfDie);
+        Assert.DoesNotContain("[ReviveUI]", Screen());
+        Assert.Equal(diamonds + 5, DataManager.getCount(1));
 
         EngineHost.Execute("tap TaskSuccessUI.OnNextLevelBtnClick");
         EngineHost.Wait(1.5f);
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.Equal(2, LevelModelManager.Instance.levelID);
+    }
+
+    [Fact]
+    public void AWorseClearKeepsTheBestStarsAndLevelAndItsMenuPlaysTheMenuMusic()
+    {
+        TestSetup.Boot();
+        UPlayerUtils.Save("KaiJiaCurLevelId", 3);
+        UPlayerUtils.Save("2001LevelStar", 3);
+        DieInRun(1, 12);
+        EngineHost.Wait(6);
+        Assert.True(UPanelBase<TaskSuccessUI>.Instance.gameObject.activeInHierarchy);
+        Assert.Equal(3, UPlayerUtils.GetInt("2001LevelStar"));
+        Assert.Equal(3, UPlayerUtils.GetInt("KaiJiaCurLevelId"));
+        EngineHost.Execute("tap TaskSuccessUI.OnMenuBtnClick");
+        Assert.True(USoundManager.IsPlaying("MenuBGM"));
     }
 
     [Fact]

@@ -96,6 +96,7 @@ public class RunTests
         EngineHost.Wait(1);
         Assert.Equal(GameState.Pause, Master.GameState);
         Assert.True(UPanelBase<ReviveUI>.Instance.gameObject.activeInHierarchy);
+        EngineHost.Execute("tap ReviveUI.OnClickReviveBtn");
 
         player = TestSetup.StartRun();
         TestSetup.Ahead(player, "Build", "FallZone", 5);

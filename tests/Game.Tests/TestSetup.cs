@@ -86,9 +86,6 @@ static class TestSetup
     public static PlayerControl StartRun(int role = 100, int pet = 0, int mount = 0)
     {
         Boot();
-        // a revive panel left by an earlier run would end this one
-        USingletonMono<UPanelManager>.Instance.HidePanel(ReviveUI.c_name, true);
-        USingletonMono<UPanelManager>.Instance.HidePanel(GameOverUI.c_name, true);
         UGameDataManager.setVal(GameData.Pet_Id, pet);
         UGameDataManager.setVal(GameData.Driver_Id, mount);
         EngineHost.LoadScene(2);
