@@ -1,9 +1,11 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// In-run HUD: when the run started, how often the player died, the coins of this run, props
-/// picked up, the role's skill button, and the hand-over to the game over panel.
+/// In-run HUD: when the run started, how often the player died, the run's score, time and coins,
+/// props picked up, the role's skill button with its cooldown, and the hand-over to the game over
+/// panel.
 /// </summary>
 public class GameUI : UPanelBase<GameUI>
 {
@@ -14,6 +16,11 @@ public class GameUI : UPanelBase<GameUI>
     public int coin;
     /// <summary>How long a prop picked up on the road lasts.</summary>
     public float propDuration = 10f;
+    public Text scoreText;
+    public Text timeText;
+    public Text coinText;
+    /// <summary>How long until the role's skill can be cast again.</summary>
+    private float skillCDTime;
 
     public static void Show(bool active = true)
     {
@@ -32,15 +39,27 @@ public class GameUI : UPanelBase<GameUI>
         BRAREDORInterface.instance.mInf.UseProp(type, Instance.propDuration);
     }
 
-    /// <summary>The skill button: casts the current role's skill (the skill table's first id plus the role's).</summary>
+    /// <summary>
+    /// The skill button: casts the current role's skill (the skill table's first id plus the role's)
+    /// once its cooldown from the last cast has run out.
+    /// </summary>
     public void OnClickSkill()
     {
-        BRAREDORInterface.instance.mInf.UseRoleSkill(DataManagerSkill.getIDStart() + RoleManager.instance.cur_RoleId - (int)ItemIDCustom.Role1, true);
+        if (skillCDTime > 0)
+            return;
+        int skillId = DataManagerSkill.getIDStart() + RoleManager.instance.cur_RoleId - (int)ItemIDCustom.Role1;
+        if (BRAREDORInterface.instance.mInf.UseRoleSkill(skillId, true))
+            skillCDTime = BRAREDORInterface.instance.mInf.GetSkillCDTime(skillId, 1);
     }
 
     void Update()
     {
-        coin = BRAREDORInterface.instance.mInf.getSingleRoundCoin();
+        UIInterface game = BRAREDORInterface.instance.mInf;
+        coin = game.getSingleRoundCoin();
+        scoreText.text = game.getPlayerScore().ToString();
+        timeText.text = game.getPlayerRunTime();
+        coinText.text = coin.ToString();
+        skillCDTime -= Time.deltaTime;
     }
 
     /// <summary>

@@ -116,7 +116,9 @@ public class GameUIInterface : UIInterface
     public void PlayRoleChoiceAnima(int aniId) { Player.characterModelCtrl.playSelectRoleAni(aniId); }
     public void PlayNeedPetAni() { }
     public int getSkillItemId(int skillId) { return skillId; }
-    public float GetSkillCDTime(int petid, int evoLevel) { return 0; }
+
+    /// <summary>The cooldown of the skill table's skill at a level.</summary>
+    public float GetSkillCDTime(int petid, int evoLevel) { return DataManagerSkill.getDataByID(petid).GetCDTimeByLevel(evoLevel); }
     public void PlayRoleFailAnim() { Player.OnAnimatorPlay(Player, AnimatorEventType.Dead, 0); }
     public void UseBufferProp() { }
     public void UseRedPaperProp() { }

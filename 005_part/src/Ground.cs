@@ -37,6 +37,10 @@ public class Ground : MonoBehaviour
             obj.transform.parent = transform;
             obj.transform.localPosition = item.position;
             obj.transform.localRotation = Quaternion.identity;
+            // a prop picked up on an earlier road is ready to be picked up again
+            PropSpawn prop = obj.GetComponent<PropSpawn>();
+            if (prop != null)
+                prop.DeSerialize(prop.Serialize());
             spawned.Add(obj);
         }
     }

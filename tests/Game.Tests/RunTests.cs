@@ -83,6 +83,30 @@ public class RunTests
     }
 
     [Fact]
+    public void PropsOnRoadsLaidAgainStillTakeEffectAndTheHudShowsTheRun()
+    {
+        PlayerControl player = TestSetup.StartRun(roadItems: true);
+        float speedUp = 0, magnet = 0;
+        for (int frame = 0; frame < 60 * 30; frame++)
+        {
+            EngineHost.Frame();
+            speedUp += player.character.isSpeedUp ? Time.deltaTime : 0;
+            magnet += player.character.isMagnet ? Time.deltaTime : 0;
+        }
+        // each lasts 10 s from its last pick-up
+        Assert.True(speedUp > 12, "speed-up " + speedUp);
+        Assert.True(magnet > 12, "magnet " + magnet);
+
+        GameUI hud = UPanelBase<GameUI>.Instance;
+        int score = int.Parse(hud.scoreText.text);
+        Assert.Equal(UGameDataManager.getVali(GameData.PickUp_Id).ToString(), hud.coinText.text);
+        Assert.Contains("text: " + hud.timeText.text + "\n  text: " + hud.coinText.text, EngineHost.Screen());
+        EngineHost.Wait(1);
+        Assert.True(int.Parse(hud.scoreText.text) > score);
+        Assert.True(int.Parse(hud.timeText.text) >= 61);
+    }
+
+    [Fact]
     public void AnObstacleOrEnemyHurtsAFallZoneKillsAndTheRevivePanelFollows()
     {
         PlayerControl player = TestSetup.StartRun();

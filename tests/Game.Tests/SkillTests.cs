@@ -8,7 +8,7 @@ public class SkillTests
     static Skill[] Playing() => Object.FindObjectsOfType<Skill>().Where(s => s.IsPlaySkill()).ToArray();
 
     [Fact]
-    public void TheHudCastsTheRoleSkillWhichKnocksAwayWhatItMeetsOnlyWhileTheRunIsOn()
+    public void TheHudCastsTheRoleSkillWhichKnocksAwayWhatItMeetsOnlyWhileTheRunIsOnAndOnceItsCooldownIsOver()
     {
         TestSetup.Boot();
         EngineHost.LoadScene(2);
@@ -19,7 +19,8 @@ public class SkillTests
         ObstacleComponent obstacle = TestSetup.Ahead(player, "Obstacle", "1", 12).GetComponent<ObstacleComponent>();
         EnemyBase enemy = TestSetup.Ahead(player, "Monster", "1", 14).GetComponent<EnemyBase>();
         EngineHost.Execute("tap GameUI.OnClickSkill");
-        Assert.Equal("Skill1_1(Clone) TAG:skill_role00", Assert.Single(Playing()).name);
+        Skill effect = Assert.Single(Playing());
+        Assert.Equal("Skill1_1(Clone) TAG:skill_role00", effect.name);
         Assert.True(player.characterModelCtrl.aniControl.animator.GetCurrentAnimatorStateInfo(0).IsName("Skill1"));
         EngineHost.Wait(0.5f);
         Assert.False(obstacle.CanUseSkill());
@@ -27,6 +28,13 @@ public class SkillTests
         Assert.Equal(GameState.Running, Master.GameState);
         EngineHost.Wait(0.5f);
         Assert.Empty(Playing());
+        // the table's cooldown of 10 s holds the button; then the effect comes again from the pool
+        EngineHost.Execute("tap GameUI.OnClickSkill");
+        Assert.Empty(Playing());
+        EngineHost.Wait(9);
+        EngineHost.Execute("tap GameUI.OnClickSkill");
+        Assert.Same(effect, Assert.Single(Playing()));
+        EngineHost.Wait(1);
 
         // at level 3 it fires three times, every half second
         float duration = 0;

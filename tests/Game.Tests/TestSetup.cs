@@ -81,9 +81,10 @@ static class TestSetup
 
     /// <summary>
     /// Loads the game scene afresh with this role, pet and mount (0: none) and starts a run on
-    /// roads without their items, so that only what a test puts on the road is met.
+    /// roads without their items, so that only what a test puts on the road is met, or with the
+    /// items their segments lay.
     /// </summary>
-    public static PlayerControl StartRun(int role = 100, int pet = 0, int mount = 0)
+    public static PlayerControl StartRun(int role = 100, int pet = 0, int mount = 0, bool roadItems = false)
     {
         Boot();
         UGameDataManager.setVal(GameData.Pet_Id, pet);
@@ -94,6 +95,8 @@ static class TestSetup
         GameControl.instance.OnClickStartGame();
         EngineHost.Wait(0.6f);
         Assert.Equal(GameState.Running, Master.GameState);
+        if (roadItems)
+            return PlayerControl.Instance;
         foreach (System.Collections.Generic.List<GameObject> pooled in AssetManager.instance.dicArrys[0].Values)
             foreach (GameObject road in pooled)
                 road.GetComponent<Ground>().items = new RoadChunkGenerator.SegmentItem[0];
