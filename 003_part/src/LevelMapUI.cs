@@ -43,11 +43,19 @@ public class LevelMapUI : UPanelBase<LevelMapUI>
         }
     }
 
-    /// <summary>An open level's run starts from the start road, the menu put away.</summary>
+    /// <summary>
+    /// An open level's run starts from the start road, the menu put away; as from the role picker,
+    /// only with a role that is owned, else the tip says to buy it.
+    /// </summary>
     public void OnClickLevel(int level)
     {
         if (level > ModelLevelCompleteManager.instance.NextChallengeLevel())
             return;
+        if (DataManager.getDataCurrent(UDataType.Role) < 0)
+        {
+            USingletonMono<UPanelManager>.Instance.ShowTips(ULanguageManager.GetString("TipText2"));
+            return;
+        }
         UGameDataManager.setVal(GameData.GameLevel_Id, level);
         HidePanelSelf(false);
         if (UPanelBase<MainUI>.Instance != null)

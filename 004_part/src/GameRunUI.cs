@@ -7,8 +7,15 @@ using UnityEngine.UI;
 /// </summary>
 public class GameRunUI : UPanelBase<GameRunUI>
 {
+    public static string c_name = "GameRunUI";
+
     public Text comboText;
     public GameObject mountUI;
+
+    public static void Show()
+    {
+        USingletonMono<UPanelManager>.Instance.OpenPanel(c_name);
+    }
 
     public void ShowMountUI()
     {

@@ -236,9 +236,23 @@ public class GameControl : MonoBehaviour
 
 	}
 
+	/// <summary>
+	/// In the game a run opens the run's combo and mount display, and the player, once it holds its
+	/// role, takes on the player's own role, pet and mount (-1: none) and the role's weapon (its
+	/// equipment's place from 1; 0: none) through the synced game data.
+	/// </summary>
 	public void OnClickStartGame()
 	{
         StartRoad.instance.OnStart();
+		if (GameHelper.isGame)
+		{
+			GameRunUI.Show();
+			int roleId = RoleManager.instance.cur_RoleId;
+			UGameDataManager.setVal(GameData.Role_Id, roleId);
+			UGameDataManager.setVal(GameData.Pet_Id, DataManager.getDataCurrent(UDataType.Pet));
+			UGameDataManager.setVal(GameData.Driver_Id, DataManager.getDataCurrent(UDataType.Mount));
+			UGameDataManager.setVal(GameData.Weapon_Id, DataManagerRole.getEquipCurrentIndex(DataManagerRole.getDataByID(roleId)) + 1);
+		}
 	}
 
 	void OnPlayerCreated()

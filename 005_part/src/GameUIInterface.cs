@@ -105,11 +105,12 @@ public class GameUIInterface : UIInterface
 
     public bool UseProp(TypeProp type, float duration) { return Player.skillControl.UseProp(type, duration); }
 
+    /// <summary>The pet's skill: the skill table's row of the pet at a level (its evolution).</summary>
     public bool UseSkill(int skillId, int skillLevel, ref float duration)
     {
         SkillV2 skill = Skill(skillId, skillLevel);
         duration = skill.duration;
-        return GameControl.instance.skillInf.UseSkill(skill);
+        return GameControl.instance.skillInf.UsePetSkill(skill);
     }
 
     public void PlayChoiceAnima(int petId) { }

@@ -449,11 +449,15 @@ public class PlayerControl : CharacterControl
         // Paired with the removeListener in OnDisable so that weapon changes re-dress the model
         // only while this component is enabled.
         UGameDataManager.addListener(GameData.Weapon_Id, OnUpgradeEquip);
+        UGameDataManager.addListener(GameData.Pet_Id, OnPetLevelEvent);
+        UGameDataManager.addListener(GameData.Driver_Id, OnMountChangeEvent);
     }
 
     void OnDisable()
     {
         UGameDataManager.removeListener(GameData.Weapon_Id, OnUpgradeEquip);
+        UGameDataManager.removeListener(GameData.Pet_Id, OnPetLevelEvent);
+        UGameDataManager.removeListener(GameData.Driver_Id, OnMountChangeEvent);
         // Disabling also stops the speed particle and releases every resource held by
         // UResourceManager.
         StopSpeedParticle();

@@ -38,8 +38,8 @@ public class ShipsControl : MonoBehaviour
     {
         this.roleId = roleId;
         SetRole(role);
-        petId = UGameDataManager.getVali(GameData.Pet_Id) - (int)ItemIDCustom.Pet;
-        driverId = UGameDataManager.getVali(GameData.Driver_Id) - (int)ItemIDCustom.Mount;
+        petId = Mathf.Max(-1, UGameDataManager.getVali(GameData.Pet_Id) - (int)ItemIDCustom.Pet);
+        driverId = Mathf.Max(-1, UGameDataManager.getVali(GameData.Driver_Id) - (int)ItemIDCustom.Mount);
         createPet();
         createDriver();
         InitSkillPrefab();

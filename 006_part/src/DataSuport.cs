@@ -63,9 +63,29 @@ public class DataSuport : UDataSupport
         return DataManager.getLevel(itemId);
     }
 
+    /// <summary>
+    /// Raises the item's level; a mount's and a wing's stats, which their tables read, rise by the
+    /// levels gained.
+    /// </summary>
     public override void UpgradeItemLevel(int itemId, int levelUp)
     {
+        int gained = -DataManager.getLevel(itemId);
         DataManager.addLevel(itemId, levelUp);
+        gained += DataManager.getLevel(itemId);
+        UDataMountConfig mount = DataManagerMount.getDataByID(itemId);
+        if (mount != null)
+        {
+            mount.addProperty(DataManagerMount.TypeProperty.MountHPLevel, gained);
+            mount.addProperty(DataManagerMount.TypeProperty.MountAttackLevel, gained);
+            mount.addProperty(DataManagerMount.TypeProperty.MountDefenseLevel, gained);
+        }
+        UDataWingsConfig wing = DataManagerWing.getDataByID(itemId);
+        if (wing != null)
+        {
+            wing.addHP(gained * wing.hpInc);
+            wing.addAttack(gained * wing.attackInc);
+            wing.addDefense(gained * wing.deftendInc);
+        }
     }
 
     public override int GetItemCount(int itemId)

@@ -21,6 +21,8 @@ public class Skill : MonoBehaviour
     public SkillType skillType;
     public int roleAniId;
     public bool useAccEffect;
+    /// <summary>The effect's own reach, for a cast that gives none.</summary>
+    public float distance;
     public SkillTraceLogic curveTrace = new SkillTraceLogic();
     public SkillTraceLogic fallTrace = new SkillTraceLogic();
     public SkillPushLogic pushMove = new SkillPushLogic();
@@ -50,7 +52,7 @@ public class Skill : MonoBehaviour
     public void InitPushData(float distance, float attackPoint)
     {
         Use(pushMove, attackPoint);
-        pushMove.Init(distance, pushMove.speed);
+        pushMove.Init(distance > 0 ? distance : this.distance, pushMove.speed);
     }
 
     public void InitSpreadCoinData(float distance, float attackPoint)

@@ -362,6 +362,7 @@ public class SkillManager:MonoBehaviour
             switch (type)
             {
                 case TypeSkill.Attack:
+                case TypeSkill.Driver:
                     o = UResourceManager.Spawn("skill", "driverAttack");
                     break;
                 case TypeSkill.Player:

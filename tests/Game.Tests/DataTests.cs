@@ -102,6 +102,21 @@ public class DataTests
     }
 
     [Fact]
+    public void AOneKeyUpgradeOfAMountOrAWingRaisesTheStatsTheirTablesRead()
+    {
+        UDataMountConfig mount = DataManagerMount.getDataByID(8003);
+        UDataWingsConfig wing = DataManagerWing.getDataByID(9001);
+        int attack = wing.getAttack();
+        DataManager.addCount(1, 60 - DataManager.getCount(1));
+        DataManager.dealPay(mount, UDealPayReason.isMaxLevel, ok => Assert.True(ok), PagesId.失败界面);
+        DataManager.dealPay(wing, UDealPayReason.isMaxLevel, ok => Assert.True(ok), PagesId.失败界面);
+        Assert.Equal(5, mount.getProperty(DataManagerMount.TypeProperty.MountHPLevel));
+        Assert.True(mount.IsMaxLevelMountAll());
+        // from level 1 to its top, 5: four steps of the wing's attack
+        Assert.Equal(attack + 4 * wing.attackInc, wing.getAttack());
+    }
+
+    [Fact]
     public void PetChainsPackagesSpeechAndSkillsReadTheTables()
     {
         UDataPetConfig first = DataManagerPetConfig.getDataByID(54);
@@ -133,14 +148,14 @@ public class DataTests
     }
 
     [Fact]
-    public void PlayerAttackAddsRoleEquipmentWingAndMount()
+    public void ARunsAttackAddsItsRoleEquipmentWingAndMount()
     {
-        UGameDataManager.setVal(GameData.Role_Id, 101);
-        UGameDataManager.setVal(GameData.Driver_Id, 0);
+        DataManager.addCount(4003, -DataManager.getCount(4003));
+        TestSetup.StartRun(role: 101);
         // role 60 at level 1, its wing 10, no equipment or mount yet
         Assert.Equal(70, BRAREDORInterface.instance.GetPlayerMaxAttack());
         DataManager.addCount(4003, 1);
-        UGameDataManager.setVal(GameData.Driver_Id, 8002);
+        TestSetup.StartRun(role: 101, mount: 8002);
         Assert.Equal(70 + 20 + 30, BRAREDORInterface.instance.GetPlayerMaxAttack());
         Assert.Same(DataManagerEquip.getDataByID(4004), DataManagerEquip.getEquipNext(DataManagerEquip.getDataByID(4003)));
     }

@@ -6,8 +6,9 @@ using Xunit;
 public class EndOfRunTests
 {
     /// <summary>
-    /// A run of the level (0: endless) that ends against an enemy on the first laid road (which goes
-    /// back to its pool with what lies on it), with these coins picked up first.
+    /// A run of the level (0: endless) that ends against an enemy, with these coins picked up first.
+    /// The test's enemy then goes back to the pool, as one on a laid road does when the road is put
+    /// away, so that a run started again from the start road does not meet it.
     /// </summary>
     static PlayerControl DieInRun(int level, int coins = 0)
     {
@@ -15,10 +16,10 @@ public class EndOfRunTests
         UGameDataManager.setVal(GameData.GameLevel_Id, level);
         PlayerControl player = TestSetup.StartRun();
         UGameDataManager.addVal(GameData.PickUp_Id, coins);
-        EngineHost.Wait(1.5f);
-        TestSetup.Ahead(player, "Monster", "1", 5);
+        GameObject enemy = TestSetup.Ahead(player, "Monster", "1", 5);
         EngineHost.Wait(3.5f);
         Assert.Equal(GameState.Pause, Master.GameState);
+        UResourceManager.ReSpawn(enemy);
         return player;
     }
 
@@ -154,6 +155,8 @@ public class EndOfRunTests
     [Fact]
     public void FailingALevelShowsItsResultAnOfferAndTheWayOut()
     {
+        TestSetup.Boot();
+        DataManager.addCount((int)EItemID.Coin, 5000 - DataManager.getCount((int)EItemID.Coin));
         DieInRun(1, 4);
         EngineHost.Wait(6);
         TaskFailUI fail = UPanelBase<TaskFailUI>.Instance;

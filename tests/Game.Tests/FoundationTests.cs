@@ -51,7 +51,7 @@ public class FoundationTests
         label.AddComponent<UnityEngine.UI.Text>();
         label.AddComponent<ULanguageItem>().key = "TipText2";
         EngineHost.Frame();
-        Assert.Equal("金币不足", label.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("请先购买该角色", label.GetComponent<UnityEngine.UI.Text>().text);
     }
 
     [Fact]

@@ -104,12 +104,21 @@ public class MenuTests
         Assert.Contains("text: 6元购买", screens[2]);
         // the money price comes back unpaid, and an unowned role can't start
         Assert.Contains("[PaymentSDK] charge 11: not paid", screens[2]);
-        Assert.Contains("text: 金币不足", screens[3]);
+        Assert.Contains("text: 请先购买该角色", screens[3]);
         Assert.Contains("text: 6元购买", screens[3]);
         Assert.Contains("text: 角色二", screens[4]);
         Assert.Contains("text: X500", screens[4]);
         Assert.Contains("text: 已拥有", screens[5]);
         Assert.Contains("coins: 500", screens[5]);
+    }
+
+    [Fact]
+    public void AnUnownedRoleCantRunALevelFromTheMapAndTheTipSaysWhy()
+    {
+        string screen = Run("tap MainUI.OnStartGameClick\nwait 1\ntap RoleUI.OnClickChoose -1\nwait 1.1\ntap RoleUI.OnClickClose\nwait 1\n"
+            + "tap UIMapManager.ShowMap false\nwait 1\ntap LevelMapUI.OnClickLevel 1\nwait 1\nscreen\n").Split("-- screen --")[1];
+        Assert.Contains("text: 请先购买该角色", screen);
+        Assert.Contains("GameState: Start", screen);
     }
 
     [Fact]

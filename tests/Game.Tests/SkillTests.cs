@@ -36,27 +36,24 @@ public class SkillTests
         Assert.Same(effect, Assert.Single(Playing()));
         EngineHost.Wait(1);
 
-        // at level 3 it fires three times, every half second
-        float duration = 0;
-        Assert.True(BRAREDORInterface.instance.mInf.UseSkill(300, 3, ref duration));
-        Assert.Equal(7, duration);
-        EngineHost.Wait(0.6f);
-        Assert.Equal(2, Playing().Length);
-
         TutorialManager.instance.isTutorial = true;
         Assert.False(BRAREDORInterface.instance.mInf.UseRoleSkill(300, true));
         TutorialManager.instance.isTutorial = false;
     }
 
     [Fact]
-    public void APetCastsItsSkillAndAMountComingDownOnAnObstacleAttacks()
+    public void TheOwnedPetAndMountRideAlongTheHudCastsThePetsSkillAndAMountComingDownOnAnObstacleAttacks()
     {
         PlayerControl player = TestSetup.StartRun(pet: 50, mount: 8001);
         Assert.NotNull(player.shipsContrl.Pet);
         Assert.True(player.shipsContrl.isHaveDriver);
-        Assert.True(GameControl.instance.skillInf.UsePetSkill(new SkillV2 { distance = 20 }));
+        Assert.Equal(8001, UGameDataManager.getVali(GameData.Driver_Id));
+        // the pet's skill, then its cooldown of 8 s at its first evolution
+        EngineHost.Execute("tap GameUI.OnClickPetSkill");
         Assert.Equal("petskill1(Clone) TAG:skill_petskill0", Assert.Single(Playing()).name);
         EngineHost.Wait(1.5f);
+        EngineHost.Execute("tap GameUI.OnClickPetSkill");
+        Assert.Empty(Playing());
 
         TestSetup.Ahead(player, "Obstacle", "1", 22);
         EngineHost.Execute("swipe up");
@@ -64,6 +61,30 @@ public class SkillTests
         Assert.Contains(Playing(), s => s.name.StartsWith("driverAttack"));
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.Equal(1, player.character.healthy.HealthyValue);
+        // the landing attack goes its own reach and ends
+        EngineHost.Wait(1);
+        Assert.Empty(Playing());
+
+        // at its second level the pet's skill fires twice, half a second apart
+        float duration = 0;
+        Assert.True(BRAREDORInterface.instance.mInf.UseSkill(50, 2, ref duration));
+        Assert.Equal(4, duration);
+        EngineHost.Wait(0.6f);
+        Assert.Equal(2, Playing().Length);
+    }
+
+    [Fact]
+    public void AMountBoughtOnTheFailScreenRidesTheNextRunWithItsDisplayAndItsSkill()
+    {
+        const string fail = "tap UIMapManager.ShowMap false\nwait 1\ntap LevelMapUI.OnClickLevel 1\nwait 3\nswipe left\nwait 15\n";
+        string output = TestSetup.RunStart("wait 2\n" + fail + "tap TaskFailUI.OnMenuBtnClick\nwait 2\n" + fail + "screen\ntap TaskFailUI.OnBuyBtnClick\nwait 1\n"
+            + "tap TaskFailUI.OnMenuBtnClick\nwait 2\ntap MainUI.OnStartGameClick\nwait 1\ntap RoleUI.OnClickStartGameBtn\nwait 3\n"
+            + "tap GameUI.OnClickMountSkill\nwait 2\nscreen\nquit\n", TestSetup.NewSaveDir());
+        string[] screens = output.Split("-- screen --");
+        Assert.Contains("sprite: coin\n  text: X800", screens[1]);
+        Assert.Contains("[GameRunUI]\n  text: 坐骑", screens[2]);
+        Assert.Contains("text: 坐骑技能", screens[2]);
+        Assert.DoesNotContain("[Exception]", output);
     }
 
     [Fact]

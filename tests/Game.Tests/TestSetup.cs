@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -80,15 +81,16 @@ static class TestSetup
     }
 
     /// <summary>
-    /// Loads the game scene afresh with this role, pet and mount (0: none) and starts a run on
-    /// roads without their items, so that only what a test puts on the road is met, or with the
+    /// Loads the game scene afresh and starts a run with this role, the player owning this pet and
+    /// this mount (0: none) and no other, whatever earlier tests bought; the run takes them on. The
+    /// roads are without their items, so that only what a test puts on the road is met, or with the
     /// items their segments lay.
     /// </summary>
     public static PlayerControl StartRun(int role = 100, int pet = 0, int mount = 0, bool roadItems = false)
     {
         Boot();
-        UGameDataManager.setVal(GameData.Pet_Id, pet);
-        UGameDataManager.setVal(GameData.Driver_Id, mount);
+        foreach (UDataBase owned in DataManagerPetConfig.getDataByCondition(p => true).Concat<UDataBase>(DataManagerMount.getDataByCondition(m => true)))
+            DataManager.addCount(owned.id, (owned.id == pet || owned.id == mount ? 1 : 0) - DataManager.getCount(owned.id));
         EngineHost.LoadScene(2);
         RoleManager.instance.cur_RoleId = role;
         EngineHost.Wait(1);
