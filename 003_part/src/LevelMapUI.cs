@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The level map of one page of the world map: a node for each of its levels, with the level's
-/// number, its saved stars and whether it is open yet. Choosing an open level starts its run.
+/// number, its saved stars and whether it is open yet. Choosing an open level starts its run; back
+/// closes the map for the menu.
 /// </summary>
 public class LevelMapUI : UPanelBase<LevelMapUI>
 {
@@ -16,6 +17,16 @@ public class LevelMapUI : UPanelBase<LevelMapUI>
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(c_name);
         Instance.ShowLevels(map);
+    }
+
+    public override void _OnEnable()
+    {
+        base._OnEnable();
+        specialBackFunction = () =>
+        {
+            HidePanelSelf(false);
+            MainUI.Show();
+        };
     }
 
     public static void Hide()

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 界面管理：按名字从 Resources/UIPrefabs 打开界面（同步创建，返回时界面已唤醒），隐藏或销毁界面，
-/// 显示提示，返回键调用最上层界面的返回处理
+/// 显示提示，返回键交给最上层显示的界面：调用它的返回处理，没有返回处理的界面直接关闭
 /// </summary>
 public class UPanelManager : USingletonMono<UPanelManager>
 {
@@ -101,9 +101,20 @@ public class UPanelManager : USingletonMono<UPanelManager>
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape) && opened.Count > 0)
+        if (!Input.GetKeyDown(KeyCode.Escape))
+            return;
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
-            opened[opened.Count - 1].Value();
+            GameObject top = transform.GetChild(i).gameObject;
+            if (!top.activeSelf || (tips != null && top == tips.gameObject))
+                continue;
+            // the last shown of the panels in it, as a result panel holds its clear and fail panels
+            int last = opened.FindLastIndex((pair) => pair.Key.transform.IsChildOf(top.transform));
+            if (last >= 0)
+                opened[last].Value();
+            else
+                HidePanel(top.name, true);
+            return;
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's WWW and WWWForm: real HTTP (and file://). The request runs to its
 // end when the object is made, so a run repeats. Host names that the code fixes (*.example) are
 // pointed at this machine by the setting file stubs/hosts.txt (GAME_HOSTS_FILE overrides its path);
-// the host that was asked for goes along in the header X-Original-Host.
+// the host that was asked for goes along in the header X-Original-Host. Without network (GAME_NETWORK=off)
+// a request fails as it does on a device without one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,6 +44,7 @@ namespace UnityEngine
         {
             var uri = new Uri(url);
             if (uri.IsFile) { bytes = File.ReadAllBytes(uri.LocalPath); return; }
+            if (Application.internetReachability == NetworkReachability.NotReachable) { error = "Cannot resolve destination host"; return; }
             Uri target = Resolve(uri);
             var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, target);
             if (target != uri) request.Headers.TryAddWithoutValidation("X-Original-Host", uri.Authority);

@@ -13,6 +13,9 @@ public class DataTests
     public void OwnershipCountsAndLevelsSurviveARestart()
     {
         UDataRole second = DataManagerRole.getDataByID(101);
+        // an earlier run's offers may have bought the role or raised the first one
+        DataManager.addCount(101, -DataManager.getCount(101));
+        int level = DataManager.getLevel(100);
         Assert.False(DataManager.isGet(second));
         Assert.True(DataManager.isGet(DataManagerRole.getDataByID(100)));
 
@@ -21,7 +24,7 @@ public class DataTests
         SetCoins(1234);
 
         Assert.True(DataManager.isGet(second));
-        Assert.Equal(3, DataManager.getLevel(DataManagerRole.getDataByID(100)));
+        Assert.Equal(Mathf.Min(level + 2, 10), DataManager.getLevel(DataManagerRole.getDataByID(100)));
         // a new start on the same save folder reads them back
         Assert.Contains("coins: 1234", TestSetup.RunStart("screen\nquit\n"));
     }
@@ -30,6 +33,10 @@ public class DataTests
     public void CoinPriceIsPaidFromTheSaveAndTooFewCoinsFailWithTheTip()
     {
         UDataMountConfig mount = DataManagerMount.getDataByID(8002);
+        UDataMountConfig other = DataManagerMount.getDataByID(8003);
+        // an earlier run's offer may have bought either
+        DataManager.addCount(8002, -DataManager.getCount(8002));
+        DataManager.addCount(8003, -DataManager.getCount(8003));
         SetCoins(1000);
         bool? answer = null;
         DataManager.dealPay(mount, UDealPayReason.IsNotGet, ok => answer = ok, PagesId.人物);
@@ -37,7 +44,6 @@ public class DataTests
         Assert.Equal(200, DataManager.getCount(2));
         Assert.True(DataManager.isGet(mount));
 
-        UDataMountConfig other = DataManagerMount.getDataByID(8003);
         DataManager.dealPay(other, UDealPayReason.IsNotGet, ok => answer = ok, PagesId.人物);
         Assert.False(answer);
         Assert.Equal(200, DataManager.getCount(2));

@@ -70,21 +70,25 @@ public class EndOfRunTests
         Application.logMessageReceived += onLog;
         EngineHost.Wait(6);
         Application.logMessageReceived -= onLog;
-        Assert.Contains(logs, l => l.StartsWith("[GMGSDK] GameOverLog win=False") && l.EndsWith("coins=12"));
+        // the 12 and any coin the run met on its way (coins a skill laid in an earlier run are still out)
+        int runCoins = UGameDataManager.getVali(GameData.PickUp_Id);
+        Assert.True(runCoins >= 12);
+        Assert.Contains(logs, l => l.StartsWith("[GMGSDK] GameOverLog win=False") && l.EndsWith("coins=" + runCoins));
         GameOverUI over = UPanelBase<GameOverUI>.Instance;
-        Assert.Equal(12, over.coin);
+        Assert.Equal(runCoins, over.coin);
         Assert.Equal(System.Math.Max(best, over.score), DataManagerRank.getDataByID(1000).score);
         Assert.True(URank.highestScore >= over.score);
         string screen = Screen();
         Assert.Contains("[GameOverUI]", screen);
         // digits are laid out from the last
-        Assert.Contains("sprite: UI_shuzi_2\n  sprite: UI_shuzi_1\n  text: 金币翻倍", screen);
+        string Digits(int n) => string.Concat(n.ToString().Reverse().Select(d => "sprite: UI_shuzi_" + d + "\n  "));
+        Assert.Contains(Digits(runCoins) + "text: 金币翻倍", screen);
         Assert.DoesNotContain("[ReviveUI]", screen);
         int coins = DataManager.getCount((int)EItemID.Coin);
         EngineHost.Execute("tap GameOverUI.OnClickADBtn");
-        Assert.Equal(coins + 12, DataManager.getCount((int)EItemID.Coin));
+        Assert.Equal(coins + runCoins, DataManager.getCount((int)EItemID.Coin));
         // the double is paid once: its button goes
-        Assert.Contains("sprite: UI_shuzi_4\n  sprite: UI_shuzi_2\n  text: 再来一局", Screen());
+        Assert.Contains(Digits(2 * runCoins) + "text: 再来一局", Screen());
 
         // the next run's death counts down again, and home leaves nothing of the run open
         EngineHost.Execute("tap GameOverUI.OnClickContinueBtn");
@@ -184,7 +188,7 @@ public class EndOfRunTests
     }
 
     [Fact]
-    public void TheWorldMapPagesThroughItsMapsWithTheSavedLevels()
+    public void TheWorldMapPagesThroughItsMapsWithTheSavedLevelsOnShowAndBackLeavesIt()
     {
         TestSetup.Boot();
         UPlayerUtils.Save("KaiJiaCurLevelId", 2);
@@ -196,11 +200,18 @@ public class EndOfRunTests
         Assert.Equal(new[] { "gq_liangxingxing", "gq_liangxingxing", "gq_anxingxing" }, levels[0].stars.Select(s => s.sprite.name));
         Assert.False(levels[1].stars[0].gameObject.activeSelf);
         Assert.True(levels[1].guidParticle.activeSelf);
+        // the screen reads each node: its number, its stars, its body lit when open
+        Assert.Contains("[LevelMapUI]\n  text: 1\n  sprite: gq_liangxingxing\n  sprite: gq_liangxingxing\n  sprite: gq_anxingxing\n"
+            + "  material: LevelLight\n  text: 2\n  material: LevelLight\n", Screen());
 
         EngineHost.Execute("tap UIMapManager.ShowNext");
         Assert.Equal(new[] { "3" }, LevelMapUI.Instance.items.Select(l => l.num.text));
         Assert.False(LevelMapUI.Instance.items[0].guidParticle.activeSelf);
+        Assert.Contains("[LevelMapUI]\n  text: 3\n  material: LevelDark\n", Screen());
         EngineHost.Execute("tap UIMapManager.ShowPre");
         Assert.Equal(2, LevelMapUI.Instance.items.Count);
+        EngineHost.Execute("key Escape");
+        Assert.DoesNotContain("[LevelMapUI]", Screen());
+        Assert.True(UPanelBase<MainUI>.Instance.gameObject.activeInHierarchy);
     }
 }

@@ -11,9 +11,10 @@ public class GameSceneTests
     static int Distance(string screen) => int.Parse(Regex.Match(screen, @"distance: (\d+)").Groups[1].Value);
 
     [Fact]
-    public void LevelLoadClimbsToOneWithTheRoadsPooled()
+    public void LevelLoadClimbsToOneWithTheRoadsAndTheEndlessPreloadListPooled()
     {
         TestSetup.Boot();
+        UGameDataManager.setVal(GameData.GameLevel_Id, 0);
         EngineHost.LoadScene(2);
         var progress = new List<float>();
         for (int i = 0; i < 30; i++)
@@ -30,6 +31,18 @@ public class GameSceneTests
         for (int sub = 1; sub <= 5; sub++)
             Assert.True(AssetManager.instance.dicArrys[0].ContainsKey("Road_1_" + sub));
         Assert.Equal(GameState.Start, Master.GameState);
+
+        // two of each thing the roads lay wait in the pool
+        var logs = new List<string>();
+        Application.LogCallback onLog = (text, stack, type) => logs.Add(text);
+        Application.logMessageReceived += onLog;
+        var taken = new List<GameObject>();
+        foreach (string[] thing in new[] { new[] { "Build", "FallZone" }, new[] { "Build", "CoinGroup" }, new[] { "Obstacle", "1" }, new[] { "Monster", "1" } })
+            for (int i = 0; i < 2; i++)
+                taken.Add(UResourceManager.Spawn(thing[0], thing[1]));
+        Application.logMessageReceived -= onLog;
+        taken.ForEach(UResourceManager.ReSpawn);
+        Assert.DoesNotContain(logs, l => l.StartsWith("池中预存对象不足"));
     }
 
     [Fact]

@@ -122,9 +122,10 @@ public class MenuTests
     }
 
     [Fact]
-    public void PromotionButtonShowsOnceItsImageIsDownAndOpensItsDetailAndLink()
+    public void PromotionButtonShowsOnceItsImageIsDownAndOpensItsDetailAndLinkAndBackClosesTheDetailOnly()
     {
-        string output = Run("tap MainUI.OnStartGameClick\nwait 1\nscreen\ntap PromotionBtn.OnBtnClick\nscreen\ntap PromotionDetailUI.OnClickOpen\nscreen\n");
+        string output = Run("tap MainUI.OnStartGameClick\nwait 1\nscreen\ntap PromotionBtn.OnBtnClick\nscreen\ntap PromotionDetailUI.OnClickOpen\nscreen\n"
+            + "tap PromotionBtn.OnBtnClick\nkey Escape\nscreen\n");
         string[] screens = output.Split("-- screen --");
         Assert.Contains("image: http://images.example/ads/icon.jpg", screens[1]);
         Assert.Contains("[GMGSDK] GamePromotionLog pos=1 id=12", screens[0]);
@@ -132,5 +133,7 @@ public class MenuTests
         Assert.Contains("image: http://images.example/ads/detail.jpg", screens[2]);
         Assert.Contains("Application.OpenURL http://market.example/app/farm", screens[2]);
         Assert.DoesNotContain("[PromotionDetailUI]", screens[3]);
+        Assert.DoesNotContain("[PromotionDetailUI]", screens[4]);
+        Assert.Contains("[RoleUI]", screens[4]);
     }
 }

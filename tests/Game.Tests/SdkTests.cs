@@ -103,6 +103,22 @@ public class SdkTests
     }
 
     [Fact]
+    public void WithoutNetworkNoRequestReachesTheServerAndTheGamePlaysOn()
+    {
+        string offline = TestSetup.RunStart("tap MainUI.OnInputCodeClick\ntype UIInputCode.m_fieldInputCode LEVELUP\ntap UIInputCode.OnClickGet\nscreen\n"
+            + "tap MainUI.OnStartGameClick\nwait 1\ntap RoleUI.OnClickStartGameBtn\nwait 3\nscreen\nquit\n", TestSetup.NewSaveDir(), network: false);
+        string[] screens = offline.Split("-- screen --");
+        Assert.Contains("text: 无效的操作！", screens[1]);
+        Assert.DoesNotContain("onGotPackageListData", offline);
+        Assert.Contains("GameState: Running", screens[2]);
+        // the code never reached the server, which grants it once
+        bool? granted = null;
+        UCommon.GetCDKeyData("LEVELUP", (ok, data) => granted = ok);
+        EngineHost.Frame();
+        Assert.True(granted);
+    }
+
+    [Fact]
     public void ServerRewardsReachTheGamesCallback()
     {
         int revives = DataManager.getCount(4);
