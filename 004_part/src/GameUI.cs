@@ -84,9 +84,9 @@ public class GameUI : UPanelBase<GameUI>
     }
 
     /// <summary>
-    /// The run is over: the HUD, the run's display and the revive panel close, the run's score goes to the ranking, and
-    /// the game over panel shows this run's score and coins, or, for a level of the level table, the
-    /// level's result.
+    /// The run is over: the HUD, the run's display and the revive panel close, the run's score goes
+    /// to the ranking, and the game over panel shows this run's score and coins, or, for a level of
+    /// the level table, the level's result.
     /// </summary>
     public void ShowGameOverUI()
     {

@@ -22,9 +22,9 @@ public class GameModelLevelInterface : ModelLevelInterface
     public void GameOver() { UPanelBase<GameUI>.Instance.ShowGameOverUI(); }
 
     /// <summary>
-    /// How a level's result screen leaves: 0 back to the menu (and its music) through the role camera,
-    /// 4 on to the next level's run, any other code (an offer the screen pushed) to the menu with the
-    /// prop shop.
+    /// How a level's result screen leaves: 0 back to the menu and its music through the role
+    /// camera, 4 on to the next level's run, any other code (an offer the screen pushed) to the menu
+    /// with the prop shop.
     /// </summary>
     public void OnGameOver(int code)
     {

@@ -4,9 +4,9 @@ using UnityEngine;
 /// <summary>
 /// A skill effect object from the skill pool. Its type picks the logic that runs it: a curve trace,
 /// a push along the road, a fall from above or coins laid on the road. OnStart starts the logic,
-/// which then runs each frame until done, when the effect goes back to the pool; what the effect runs into
-/// goes to the logic's attack. It also walks track positions along their ground's nodes for the
-/// logic.
+/// which then runs each frame until done, when the effect goes back to the pool; what the effect
+/// runs into goes to the logic's attack. It also walks track positions along their ground's nodes
+/// for the logic.
 /// </summary>
 public class Skill : MonoBehaviour
 {
