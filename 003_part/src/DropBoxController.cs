@@ -71,7 +71,7 @@ public class DropBoxController : MonoBehaviour {
             }
         }
 
-        // Both branches hide the box, so it is never shown whatever the roll or entry count.
+        // The box shows when the roll falls below showRate on a later entry.
         if (firstShow || UnityEngine.Random.Range(0, 100) >= showRate)
         {
             box.SetActive(false);
@@ -82,7 +82,7 @@ public class DropBoxController : MonoBehaviour {
         }
         else
         {
-            box.SetActive(false);
+            box.SetActive(true);
         }
     }
 

@@ -24,13 +24,14 @@ class LevelSymbolItem : MonoBehaviour {
     public void Flush()
     {
         num.text = message.id + "";
-        // The loop assigns into the array returned by body.materials, so the open state only
-        // changes the renderer through body.material in the closed branch.
+        // body.materials returns a copy, so each branch also sets the renderer through
+        // body.material.
         for (int i = 0; i < body.materials.Length; i++)
         {
             if(message.isOpen)
             {
                 body.materials[i] = lightBody;
+                body.material = lightBody;
             }
             else
             {

@@ -56,9 +56,9 @@ public class ModelLevelUtil
     /// <returns><c>true</c>, if probability was 概率d, <c>false</c> otherwise.</returns>
     public static bool Probability(int i)
     {
-        // Succeeds when i is at least a roll drawn from 0 to 99, so the chance is (i + 1) percent:
-        // 0 gives 1%, 50 gives 51%, and 99 or more always succeeds. A negative i always fails.
-        if (i < new System.Random().Next(0, 100))
+        // Succeeds when i is above a roll drawn from 0 to 99, so the chance is i percent: 0 never
+        // succeeds, 50 gives 50%, and 100 or more always succeeds.
+        if (i <= UnityEngine.Random.Range(0, 100))
             return false;
         return true;
     }

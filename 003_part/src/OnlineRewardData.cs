@@ -52,6 +52,7 @@ public class OnlineRewardData
             {
                 int id = int.Parse(str2.Split('_')[0]);
                 int count = int.Parse(str2.Split('_')[1]);
+                curList.Add(new Item { itemId = id, Count = count });
             }
             res.Add(curList);
         }

@@ -61,12 +61,12 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         if (isNeedPush)
         {
             pushText.text = pushStringLst[Random.Range(0, pushStringLst.Count)];
-            menuBtnObj.transform.localPosition = mainBtnNotPushPos;
+            menuBtnObj.transform.localPosition = mainBtnPushlPos;
         }
         else
         {
             pushText.text = notPushStringLst[Random.Range(0, notPushStringLst.Count)];
-            menuBtnObj.transform.localPosition = mainBtnPushlPos;
+            menuBtnObj.transform.localPosition = mainBtnNotPushPos;
 
         }
     }
@@ -699,7 +699,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         levelData = DataManagerLevel.getDataByID((UGameDataManager.getVali(GameData.GameLevel_Id) - 1) + DataManagerLevel.getIDStart());
         for (int i = 0; i < starObjLst.Count; i++)
         {
-            if (i > starNum||starNum==0)
+            if (i >= starNum||starNum==0)
             {
                 starObjLst[i].SetActive(false);
 

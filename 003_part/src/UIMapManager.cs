@@ -75,13 +75,13 @@ public class UIMapManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Finds the map whose fromLevel range holds toLevel, assuming maps are sorted by fromLevel.
-    /// With toLevel 1 and fromLevels 1, 20, 40 this opens map 0; with no match it falls back to the
-    /// last map.
+    /// Finds the map whose fromLevel range holds toLevel, the next level to challenge, assuming maps
+    /// are sorted by fromLevel. With toLevel 1 and fromLevels 1, 20, 40 this opens map 0; with no
+    /// match it falls back to the last map.
     /// </summary>
     public void ShowMap(bool isPushPackage=false)
     {
-        var toLevel = 1;
+        var toLevel = ModelLevelCompleteManager.instance.NextChallengeLevel();
         var mapCount = maps.Count;
         var mapIndex = 0;
         for(int i= 0;i<mapCount;i++)

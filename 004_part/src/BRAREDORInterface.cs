@@ -235,12 +235,15 @@ public class BRAREDORInterface :MonoBehaviour
 
     IEnumerator LoadMenuScene(int menu_map_activity_select)
     {
-        // Waiting one frame lets the caller finish before the menu music starts.
+        // Waiting one frame lets the caller finish before the menu music starts and scene 2, where
+        // the menus sit, loads again.
         yield return null;
         if (MusicManager.instance != null)
         {
 			MusicManager.instance.PlayMenuBGM();
         }
+        async = Application.LoadLevelAsync(2);
+        yield return async;
     }
     
 

@@ -135,7 +135,7 @@ public class MainUI : UPanelBase<MainUI>
         {
             NameTip.SetActive(true);
             ImageUtil.SetSprite(icon, DataManagerRank.getDataByID(1000).icon);
-            name.textComponent.text = null;
+            name.text = null;
         }
         else
             RankUI.Show();

@@ -205,9 +205,10 @@ public class PromotionManager : MonoBehaviour
                 var www = new WWW(tempData.icon);
 
                 yield return www;
-                if (string.IsNullOrEmpty(www.error) && null != www.texture && www.texture.width > 32)
+                Texture2D texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
+                if (null != texture && texture.width > 32)
                 {
-                    tempData.iconTexture = www.texture;
+                    tempData.iconTexture = texture;
                     break;
                 }
                 else
@@ -223,9 +224,10 @@ public class PromotionManager : MonoBehaviour
                 var www = new WWW(tempData.banner);
 
                 yield return www;
-                if (string.IsNullOrEmpty(www.error) && null != www.texture && www.texture.width > 32)
+                Texture2D texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
+                if (null != texture && texture.width > 32)
                 {
-                    tempData.bannerTexture = www.texture;
+                    tempData.bannerTexture = texture;
                     break;
                 }
                 else
@@ -241,9 +243,10 @@ public class PromotionManager : MonoBehaviour
                 var www = new WWW(tempData.img);
 
                 yield return www;
-                if (string.IsNullOrEmpty(www.error) && null != www.texture && www.texture.width > 32)
+                Texture2D texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
+                if (null != texture && texture.width > 32)
                 {
-                    tempData.imgTexture = www.texture;
+                    tempData.imgTexture = texture;
                     break;
                 }
                 else
@@ -281,9 +284,10 @@ public class PromotionManager : MonoBehaviour
 
             yield return www;
             Debug.LogError(" error " + www.error + "icon " + tempData.icon);
-            if (string.IsNullOrEmpty(www.error) && null != www.texture && www.texture.width > 32)
+            Texture2D texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
+            if (null != texture && texture.width > 32)
             {
-                tempData.iconTexture = www.texture;
+                tempData.iconTexture = texture;
                 if (call != null){
                     call();
                 }
@@ -303,9 +307,10 @@ public class PromotionManager : MonoBehaviour
 
             yield return www;
             Debug.LogError(" error " + www.error + "Banner " + tempData.banner);
-            if (string.IsNullOrEmpty(www.error) && null != www.texture && www.texture.width > 32)
+            Texture2D texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
+            if (null != texture && texture.width > 32)
             {
-                tempData.bannerTexture = www.texture;
+                tempData.bannerTexture = texture;
                 if (call != null)
                 {
                     call();
@@ -328,9 +333,10 @@ public class PromotionManager : MonoBehaviour
 
             yield return www;
             Debug.LogError(" error " + www.error + "Banner " + tempData.img);
-            if (string.IsNullOrEmpty(www.error) && null != www.texture && www.texture.width > 32)
+            Texture2D texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
+            if (null != texture && texture.width > 32)
             {
-                tempData.imgTexture = www.texture;
+                tempData.imgTexture = texture;
                 if (call != null)
                 {
                     call();

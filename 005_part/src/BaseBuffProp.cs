@@ -141,7 +141,7 @@ public class BaseBuffProp : MonoBehaviour
         this.showRate = info.showRate;
         this.isShow = info.isShow;
         this.type = info.type;
-        isTriggerd = false;
+        activeThis(true, false);
     }
 
 }

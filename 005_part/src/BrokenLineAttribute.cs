@@ -98,17 +98,18 @@ public class BrokenLineAttribute
         // Stops and re-shows the model hidden when the last run ended.
         obs.anim.Stop();
         obs.anim.gameObject.SetActive(true);
-        
-        ChangeAnimEvent();
-        // Loads the first segment; returns true when there are no corners.
-        isMoveEnd = CheckDirection();
 
         if (openType == BrokenLineOpenType.扔物品)
         {
-            // The thrown item is spawned held at catchTrans and only falls when its event starts.
+            // The thrown item is spawned held at catchTrans and only falls when its event starts,
+            // which may be the first one.
             CreateItem();
             curStartSpeed = startSpeed;
         }
+
+        ChangeAnimEvent();
+        // Loads the first segment; returns true when there are no corners.
+        isMoveEnd = CheckDirection();
     }
 
     /// <summary>
@@ -150,33 +151,32 @@ public class BrokenLineAttribute
                 //动画播放部分
                 if (curAnimEvent.type == BrokenLineType.持续性 && !obs.anim.isPlaying)
                     ChangeAnimEvent();
+            }
+        }
 
-
-                //合并物品飞
-                if (isItemFall)
-                {
-                    // Distance fallen this frame, v*t + g*t²/2; with v=0, g=10, t=0.1 that is
-                    // 0.05.
-                    float moveDistance = curStartSpeed * Time.deltaTime + gravity * Mathf.Pow(Time.deltaTime, 2) / 2;  //下落距离
-                    curStartSpeed += gravity * Time.deltaTime;  //速度更新
-                                                                //地面检查
-                    RaycastHit hit;
-                    // The ray starts at the item's bottom (centre minus offset_y) and reaches only
-                    // as far as this frame's fall, so ground is hit just when the item would pass
-                    // through it.
-                    if (Physics.Raycast(curItem.transform.position + Vector3.down * offset_y, Vector3.down, out hit, moveDistance, 1 << LayerMask.NameToLayer("Ground")))
-                    {
-                        curItem.transform.position = hit.point + Vector3.up * offset_y;   //地面矫正
-                        isItemFall = false;
-                    }
-                    else
-                    {
-                        if (isInertia)//是否受惯性影响
-                            curItem.transform.position += Vector3.down * moveDistance + inertiaDir * PlayerControl.Instance.currentSpeed * Time.deltaTime;
-                        else
-                            curItem.transform.position += Vector3.down * moveDistance;
-                    }
-                }
+        //合并物品飞
+        if (isItemFall)
+        {
+            // Distance fallen this frame, v*t + g*t²/2; with v=0, g=10, t=0.1 that is
+            // 0.05.
+            float moveDistance = curStartSpeed * Time.deltaTime + gravity * Mathf.Pow(Time.deltaTime, 2) / 2;  //下落距离
+            curStartSpeed += gravity * Time.deltaTime;  //速度更新
+                                                        //地面检查
+            RaycastHit hit;
+            // The ray starts at the item's bottom (centre minus offset_y) and reaches only
+            // as far as this frame's fall, so ground is hit just when the item would pass
+            // through it.
+            if (Physics.Raycast(curItem.transform.position + Vector3.down * offset_y, Vector3.down, out hit, moveDistance, 1 << LayerMask.NameToLayer("Ground")))
+            {
+                curItem.transform.position = hit.point + Vector3.up * offset_y;   //地面矫正
+                isItemFall = false;
+            }
+            else
+            {
+                if (isInertia)//是否受惯性影响
+                    curItem.transform.position += Vector3.down * moveDistance + inertiaDir * PlayerControl.Instance.currentSpeed * Time.deltaTime;
+                else
+                    curItem.transform.position += Vector3.down * moveDistance;
             }
         }
     }
@@ -400,14 +400,16 @@ public class BrokenLineAttribute
             triggerTarget.localRotation = info.triggerTargetInfo.localRotation;
             triggerTarget.localScale = info.triggerTargetInfo.localScale;
 
-            // A new BoxCollider and ActiveTrigger are added on every call, even when triggerTarget
-            // is reused.
-            BoxCollider box = triggerTarget.gameObject.AddComponent<BoxCollider>();
+            // A reused triggerTarget keeps its BoxCollider and ActiveTrigger.
+            BoxCollider box = triggerTarget.GetComponent<BoxCollider>();
+            if (box == null)
+                box = triggerTarget.gameObject.AddComponent<BoxCollider>();
             box.center = info.triggerTargetInfo.center;
             box.size = info.triggerTargetInfo.size;
             box.isTrigger = true;
             box.gameObject.layer = LayerMask.NameToLayer("Obstacle");
-            box.gameObject.AddComponent<ActiveTrigger>();
+            if (box.GetComponent<ActiveTrigger>() == null)
+                box.gameObject.AddComponent<ActiveTrigger>();
         }
     }
 

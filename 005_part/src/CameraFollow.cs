@@ -475,7 +475,7 @@ public class CameraFollow : MonoBehaviour
             curCameraRot = Quaternion.Lerp(curCameraRot ,templookRot , Time.deltaTime*10);
         }else
         {
-            curCameraPos = tr.InverseTransformPoint(new Vector3(tr.TransformPoint(temppos).x,tr.TransformPoint(curCameraPos).y,tr.TransformPoint(curCameraPos).z));
+            curCameraPos = tr.TransformPoint(new Vector3(tr.InverseTransformPoint(temppos).x,tr.InverseTransformPoint(curCameraPos).y,tr.InverseTransformPoint(curCameraPos).z));
         }
 
         if (isStartCamera)
@@ -726,12 +726,12 @@ public class CameraFollow : MonoBehaviour
 	public void SetCameraParam(float totalTime)
 	{
 		// Captures the current pose as the start of the intro blend, which LateUpdate then runs
-		// over totalTime seconds.
+		// over totalTime seconds; with no time there is no blend.
 		startCameraPos = tr.position;
 		startCameraRot = tr.rotation;
 
 		//play Animation by startCameraPos
-		isStartCamera = true;
+		isStartCamera = totalTime > 0;
 		curStartCameraTime = 0;
 		totalStartCameraTime = totalTime;
 	}

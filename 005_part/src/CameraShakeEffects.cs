@@ -27,9 +27,8 @@ public class CameraShakeEffects : MonoBehaviour {
 	/// </summary>
 	/// <param name="length">持续时间</param>
 	public void HeavyCameraShake(float length){
-		// Shaking from the world origin over 200 units, with the strength scaled by the distance
-		// curve.
-		ShakeCameraByDistance(Vector3.zero, 200, 1, length);
+		// Shaking from the camera itself, so the strength is the distance curve's start value.
+		ShakeCameraByDistance(transform.position, 200, 1, length);
 	}
 
 	/// <summary>

@@ -160,7 +160,6 @@ public class PickupSpawnGroup : MonoBehaviour
                 UResourceManager.ReSpawn(pickupArr[id]);
             }
         }
-        StopCoroutine("InitPickUp");
         pickupArr[id] = null;
     }
 
@@ -204,7 +203,7 @@ public class PickupSpawnGroup : MonoBehaviour
         int childCount = this.transform.childCount;
         if (childCount == 0)
             return;
-        if (this.transform.GetChild(0).name.Substring(0, 5) == "point")
+        if (this.transform.GetChild(0).name.StartsWith("point"))
         {
             HowinLog.Log(new object[] { "CreatePickUp" });
             this.gameObject.SendMessage("CreateGolds");
@@ -233,7 +232,9 @@ public class PickupSpawnGroup : MonoBehaviour
         GameObject obj = null;
         if (uResPool == null)
         {
-            uResPool = GameObject.Find("UResourceManager").GetComponent<UResourcePool>();
+            GameObject manager = GameObject.Find("UResourceManager");
+            if (manager != null)
+                uResPool = manager.GetComponent<UResourcePool>();
         }
         if (uResPool == null)
         {

@@ -559,13 +559,20 @@ public class PlayerControl : CharacterControl
         StartCoroutine("doMoveToTargetTrack", turnSpeed);
     }
 
+    private bool isTurning;
+    private float shiftSpeedBeforeTurn;
+
     private IEnumerator doMoveToTargetTrack(float turnSpeed)
     {
-        // Saves the current shift speed so it can be put back after the 0.2 second wait.
-        float temp = characterState.shiftSpeed;
+        // Saves the shift speed from before the turn so it can be put back after the 0.2 second
+        // wait; a turn that starts while another is on keeps the speed the first one saved.
+        if (!isTurning)
+            shiftSpeedBeforeTurn = characterState.shiftSpeed;
+        isTurning = true;
         characterState.shiftSpeed = turnSpeed;
         yield return new WaitForSeconds(0.2f);
-        characterState.shiftSpeed = temp;
+        characterState.shiftSpeed = shiftSpeedBeforeTurn;
+        isTurning = false;
     }
     #endregion
 
@@ -851,7 +858,7 @@ public class PlayerControl : CharacterControl
     {
         // 切换track间隔类型
         tempCurGround = GroundManager.instance.curGround;
-        if (tempCurGround.trackChunks != null)
+        if (tempCurGround != null && tempCurGround.trackChunks != null)
         {
             //间隔间进行的切换
             isPrePipeRun = isPipeRun;

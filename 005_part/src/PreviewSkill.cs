@@ -191,6 +191,7 @@ public class PreviewSkill : MonoBehaviour {
 			}else {
 				// The last step is clipped so the object stops exactly at its target distance.
 				skillList[i].gameObject.transform.localPosition += skillList[i].direct * (skillList[i].distance - skillList[i].curDistance);
+				skillList[i].curDistance = skillList[i].distance;
 				// With no recycle delay the object is removed on arrival; otherwise it waits out
 				// the delay before being removed.
 				if(recycleDelay <= 0.0f) {
@@ -198,8 +199,8 @@ public class PreviewSkill : MonoBehaviour {
 					skillList[i] = null;
 					skillList.RemoveAt(i--);
 					continue;
-				}else if(i < hitEffect.Length) {
-					hitEffect[i].SetActive(true);
+				}else if(GetSkillObjIndex(skillList[i].gameObject) < hitEffect.Length) {
+					hitEffect[GetSkillObjIndex(skillList[i].gameObject)].SetActive(true);
 				}
 				skillList[i].delay = recycleDelay;
 			}

@@ -76,12 +76,12 @@ public class StartRoad : MonoBehaviour
     {
         instance = this;
 
-        // Any earlier "model" holder is destroyed before a new one is made under the segment. The
+        // Any earlier "model" holder under the segment is destroyed before a new one is made. The
         // segment's encodedData is turned into bytes, deserialized into a Segment and built into
         // chunks under that holder.
         if (segmentBehavior != null)
         {
-            Transform model = transform.Find ("model");
+            Transform model = segmentBehavior.transform.Find ("model");
             if (model)
             {
                 DestroyImmediate (model.gameObject);

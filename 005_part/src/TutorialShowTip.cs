@@ -16,14 +16,14 @@ public class TutorialShowTip : MonoBehaviour
 
     /// <summary>
     /// Shows the tip only on the first collider entry per enable; OnEnable resets the flag so
-    /// re-enabling arms it again. The duration passed is fixed at 2 and showTime is not used.
+    /// re-enabling arms it again. The tip shows for showTime seconds.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
         if (!isTriggered)
         {
             isTriggered = true;
-            TutorialManager.instance.ShowTutorialTip(textString, 2f);
+            TutorialManager.instance.ShowTutorialTip(textString, showTime);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 public static class DataManagerMount
 {
@@ -1103,11 +1104,11 @@ public static class DataManagerSkill {
     {
         // cd holds one comma-separated value per level, with level 1 first. A level outside the
         // list throws, and so does a part that is not a number.
-        return float.Parse(skill.cd.Split(new char[]{','})[level - 1]);
+        return float.Parse(skill.cd.Split(new char[]{','})[level - 1], CultureInfo.InvariantCulture);
     }
     public static float GetDurationByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.durationStr.Split(new char[]{','})[level - 1]);
+        return float.Parse(skill.durationStr.Split(new char[]{','})[level - 1], CultureInfo.InvariantCulture);
     }
     public static int GetSkillCountByLevel(this UDataSkill skill, int level)
     {
@@ -1115,11 +1116,11 @@ public static class DataManagerSkill {
     }
     public static float GetDistanceByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.distanceStr.Split(new char[]{','})[level - 1]);
+        return float.Parse(skill.distanceStr.Split(new char[]{','})[level - 1], CultureInfo.InvariantCulture);
     }
     public static float GetHurtByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.hurtStr.Split(new char[]{','})[level - 1]);
+        return float.Parse(skill.hurtStr.Split(new char[]{','})[level - 1], CultureInfo.InvariantCulture);
     }
     public static List<UDataSkill> getDataByCondition(System.Func<UDataSkill,bool> iter)
     {

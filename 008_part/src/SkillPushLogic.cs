@@ -184,7 +184,7 @@ public class SkillPushLogic : SkillLogicBase
             else if (trackId == -1)
             {
                 //目前在右路
-                if (trackInfo[1] == null || trackInfo[2] == null)
+                if (trackInfo[1] == null)
                 {
                     //中路为空，往直线前进
                     this.trackInfo = null;
@@ -199,6 +199,7 @@ public class SkillPushLogic : SkillLogicBase
                             this.trackInfo = trackInfo[i];
                             Self.position += skill.MoveForward(this.trackInfo, distance, false);
                             Self.rotation = skill.GetQuaternionLerp(this.trackInfo);
+                            break;
                         }
                     }
                 }
@@ -206,7 +207,7 @@ public class SkillPushLogic : SkillLogicBase
             else
             {
                 //目前在左路
-                if (trackInfo[0] == null || trackInfo[1] == null)
+                if (trackInfo[1] == null)
                 {
                     //中路为空，往直线前进
                     this.trackInfo = null;
@@ -214,13 +215,14 @@ public class SkillPushLogic : SkillLogicBase
                 }
                 else
                 {
-                    for (int i = 0; i <= 1; i++)
+                    for (int i = 1; i >= 0; i--)
                     {
                         if (trackInfo[i] != null)
                         {
                             this.trackInfo = trackInfo[i];
                             Self.position += skill.MoveForward(this.trackInfo, distance, false);
                             Self.rotation = skill.GetQuaternionLerp(this.trackInfo);
+                            break;
                         }
                     }
                 }

@@ -364,7 +364,9 @@ public class UAldenia : MonoBehaviour
 
                 if (param.ContainsKey("datetimes"))
                 {
-                    DateTime.TryParse(param["datetimes"].ToString(), out startTime);
+                    DateTime datetimes;
+                    if (DateTime.TryParse(param["datetimes"].ToString(), out datetimes))
+                        startTime = datetimes;
                 }
             }
         }

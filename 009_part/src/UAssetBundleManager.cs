@@ -31,6 +31,7 @@ public class UAssetBundleManager : MonoBehaviour
     ABConfig config = null;
     bool isComplete = true;
     List<int> loadList = new List<int>();//要下载的列表
+    List<int> depList = new List<int>();//要载入的依赖列表
     string loadLabel = "";
     bool isError = false;//是发生错误，该进度表示网络不正常
     int errorCount = 0;//查询网络状态时，多次失败表示网络不稳定
@@ -330,6 +331,7 @@ public class UAssetBundleManager : MonoBehaviour
 
         if (isError)
         {
+            DelWWW();
             CompleteCallback();
         }
         else
@@ -342,19 +344,20 @@ public class UAssetBundleManager : MonoBehaviour
             else
             {
                 loadList.Clear();
-                //校验数量
+                //校验数量与内容
                 for (int i = 0; i < LocalInfoData.Count; i++)
                 {
                     ABInfoVO abVO = LocalInfoData[i];
                     HowinLog.Log();
-                    if (!File.Exists(GetFilePath(abVO.name)))
+                    if (!IsInRootPath(GetFilePath(abVO.name)) || !File.Exists(GetFilePath(abVO.name)) ||
+                        !VerifyBytesAB(File.ReadAllBytes(GetFilePath(abVO.name)), abVO.crc))
                     {
                         loadList.Add(abVO.id);
                         break;
                     }
                 }
                 if (loadList.Count > 0)
-                {//有列表为空的文件，重新下载
+                {//有缺失或校验不符的文件，重新下载
                     InitWWW(30, 1, LOAD_LABEL_INFO, DownInfo());
                 }
                 else
@@ -404,6 +407,7 @@ public class UAssetBundleManager : MonoBehaviour
         }
         if (isError)
         {
+            DelWWW();
             CompleteCallback();
         }
         else
@@ -498,6 +502,7 @@ public class UAssetBundleManager : MonoBehaviour
             if (loadList.Count <= 0)
                 break;
         }
+        DelWWW();
         CompleteCallback();
     }
 
@@ -675,21 +680,21 @@ public class UAssetBundleManager : MonoBehaviour
                 break;
             }
 
-            currPath = Path.GetDirectoryName(currPath);
-
             if (string.IsNullOrEmpty(pName) || loopCount++ > 8)
             {//目录最多8层
                 return default(T);
             }
+
+            currPath = Path.GetDirectoryName(currPath);
         }
         ABInfoVO abVO;
         if (LocalInfoData.TryGetValue(pName, out abVO))
         {
             //创建载入队列，排除空的，然后创建
             StartLoopList(abVO.id);
-            for (int i = 0; i < loadList.Count; i++)
+            for (int i = 0; i < depList.Count; i++)
             {
-                ABInfoVO abInfo = LocalInfoData[loadList[i]];
+                ABInfoVO abInfo = LocalInfoData[depList[i]];
                 if (abInfo.bundle == null)
                 {//包不存在则新创建
                     if (!IsInRootPath(GetFilePath(abInfo.name)))
@@ -716,16 +721,16 @@ public class UAssetBundleManager : MonoBehaviour
 
     void StartLoopList(int ind)
     {
-        loadList.Clear();
+        depList.Clear();
         LoopQueue(ind);
     }
 
     void LoopQueue(int ind)
     {
         ABInfoVO vo = LocalInfoData[ind];
-        if (loadList.IndexOf(vo.id) == -1)
+        if (depList.IndexOf(vo.id) == -1)
         {
-            loadList.Add(vo.id);
+            depList.Add(vo.id);
             for (int i = 0; i < vo.dep.Count; i++)
             {
                 LoopQueue(vo.dep[i]);

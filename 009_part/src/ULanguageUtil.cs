@@ -55,7 +55,7 @@ public class ULanguageUtil {
             case SystemLanguage.Finnish:
                 // The returned code must match the file name under Resources/Language exactly, or
                 // loading fails and all text is empty.
-                langCode = "fu";
+                langCode = "fi";
                 break;
             case SystemLanguage.French:
                 langCode = "fr";

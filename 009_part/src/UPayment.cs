@@ -179,6 +179,7 @@ public class UPayment : MonoBehaviour {
                         }
                     }
                 });
+                return;
             }
         }
         paySDK.startPayment(chargeId);
@@ -268,9 +269,9 @@ public class UPayment : MonoBehaviour {
                     result.message = "计费点" + charge + "支付失败";
                 }
                 func(result, charge, 4);
-                if (onPayEvent != null) {
-                    onPayEvent(resultCode == (int)UPayResultCode.计费成功, charge, money, mCurLogData);
-                }
+            }
+            if (onPayEvent != null) {
+                onPayEvent(resultCode == (int)UPayResultCode.计费成功, charge, money, mCurLogData);
             }
         }
     }

@@ -16,8 +16,8 @@ internal static class URank {
 
     private static void Read() {
         //每天排行榜最高分 每天0点重置分数
-        if (UPlayerUtils.GetInt("highestScoreDay", -1) != DateTime.Now.Day) {
-            UPlayerUtils.Save("highestScoreDay", DateTime.Now.Day);
+        if (UPlayerUtils.GetInt("highestScoreDay", -1) != int.Parse(DateTime.Now.ToString("yyyyMMdd"))) {
+            UPlayerUtils.Save("highestScoreDay", int.Parse(DateTime.Now.ToString("yyyyMMdd")));
             UPlayerUtils.Save("highestScore", MD5Code.Encode("0"));
             UPlayerUtils.Save("highestDistance", MD5Code.Encode("0"));
         }
@@ -34,7 +34,7 @@ internal static class URank {
         if (score > s) {
             HowinLog.Log("New Record: " + score);
             //每天排行榜最高分
-            UPlayerUtils.Save("highestScoreDay", DateTime.Now.Day);
+            UPlayerUtils.Save("highestScoreDay", int.Parse(DateTime.Now.ToString("yyyyMMdd")));
             UPlayerUtils.Save("highestScore", MD5Code.Encode(score.ToString()));
             highestScore = score;
             return true;
@@ -64,14 +64,14 @@ internal static class URank {
         int s = int.Parse(MD5Code.Decode(UPlayerUtils.GetString("highestDistance", MD5Code.Encode("0"))));
 
         HowinLog.Log("SaveDistance: highestDistance:" + s + " new Distance:" + dis);
+        if (dis > MaxDistance) {
+            MaxDistance = dis;
+        }
         if (dis > s) {
             HowinLog.Log("New Record: " + dis);
             UPlayerUtils.Save("highestDistance", MD5Code.Encode(dis.ToString()));
             highestDistance = dis;
             return true;
-        }
-        if (dis > MaxDistance) {
-            MaxDistance = dis;
         }
         return false;
     }
@@ -93,6 +93,9 @@ internal static class URank {
     private static void OnGotRankData(string data) {
         HowinLog.Log("data:" + data);
         if (string.IsNullOrEmpty(data)) {
+            if (OnGotRankDataCB != null) {
+                OnGotRankDataCB(mData);
+            }
             return;
         }
         Dictionary<string, object> dict = Json.Deserialize(data) as Dictionary<string, object>;

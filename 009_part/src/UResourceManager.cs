@@ -117,8 +117,8 @@ public class UResourceManager : Singleton<UResourceManager>
     }
     private static float GetLoadingPercent()
     {
-        // If nothing needed loading, totalLoadCount is 0 and this yields NaN rather than throwing.
-        return loadedCount / (float)totalLoadCount;
+        // If nothing needed loading, totalLoadCount is 0 and loading is complete.
+        return totalLoadCount == 0 ? 1f : loadedCount / (float)totalLoadCount;
     }
 
     private static List<GameObject> spawnedList = new List<GameObject>();
@@ -377,8 +377,8 @@ public class UResourceManager : Singleton<UResourceManager>
             }
             key = key.Replace("(Clone)", "");
             key = key.Substring(key.LastIndexOf(":") + 1);
-            groupName = key.Substring(0, key.IndexOf('_'));
-            key = key.Substring(key.IndexOf('_') + 1);
+            groupName = key.Substring(0, key.LastIndexOf('_'));
+            key = key.Substring(key.LastIndexOf('_') + 1);
             stringBuilder.Clear();
             stringBuilder.Append(key);
         }

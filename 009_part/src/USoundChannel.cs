@@ -123,7 +123,7 @@ internal class USoundChannel {
 			audioTransform.position = transformToFollow.position;
 			audio.spatialBlend = 1;
 		} 
-		else if (position.x > 0.1f || position.y > 0.1f || position.z > 0.1f) 
+		else if (position != Vector3.zero) 
 		{
 			audioTransform.position = position;
 			audio.spatialBlend = 1;
@@ -268,7 +268,7 @@ internal class USoundChannel {
 	}
 
 	/// <summary>
-	/// Returns true only when the intro ended with no loop and the channel stopped itself.
+	/// Returns true when the channel stopped itself: the intro ended with no loop, or the sound ended.
 	/// </summary>
 	bool UpdatePlaying ()
 	{
@@ -308,7 +308,10 @@ internal class USoundChannel {
 		// A non-looping sound that finished after the intro, e.g. the loop clip itself, frees the
 		// channel here.
 		if(!audio.isPlaying)
+		{
 			Stop();
+			stopped = true;
+		}
 
 		return stopped;
 	}

@@ -140,9 +140,8 @@ internal class USoundGroup
 		if(sound == null || paused)
 			return null;
 
-		// The callback goes to both the intro-finished and fade-complete slots, so a short sound
-		// can invoke it twice.
-		USoundChannel soundChannel = Play(sound, completeCallback);
+		// The callback goes to the fade-complete slot only.
+		USoundChannel soundChannel = Play(sound);
 
 		if(soundChannel != null)
 		{

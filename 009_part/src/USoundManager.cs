@@ -159,7 +159,7 @@ public class USoundManager : Singleton<USoundManager>
 
 	public static void SetVolume (string groupName = "", float volume = 1.0f) {
 		
-		// Empty name applies to all groups; an unknown name gives a null group and throws.
+		// Empty name applies to all groups; an unknown name sets nothing.
 		if(groupName.Length == 0)
 		{
 			// if group name is empty, we fill set the volume for all groups
@@ -176,15 +176,17 @@ public class USoundManager : Singleton<USoundManager>
 			
 			USoundGroup group = GetGroup(groupName);
 
-			group.Volume = volume;
+			// may not have a group
+			if (group != null)
+				group.Volume = volume;
 		} 
 	}
 
 	/// get the volume of a group
 	public static float GetVolume (string groupName) {
-		// Unknown or empty group name throws here as well.
+		// Unknown or empty group name reads the volume a group starts with.
 		USoundGroup group = GetGroup(groupName);
-		return group.Volume;		
+		return group != null ? group.Volume : 1.0f;		
 	}
 
     #region 播放 声音

@@ -20,11 +20,11 @@ class UUILogCollect : MonoBehaviour {
 	}
 
 	void Start () {
-		// The handler is an anonymous lambda, so it can never be removed and will outlive this
-		// component.
-		Application.logMessageReceived += (condition, stackTrace, type) => {
-			ParseLog (condition, stackTrace, type);
-		};
+		// Removed again when this component is destroyed.
+		Application.logMessageReceived += ParseLog;
+	}
+	void OnDestroy () {
+		Application.logMessageReceived -= ParseLog;
 	}
 	void ParseLog (string condition, string stackTrace, LogType type){
 		if(NeedSendToServer && ULogPageManager.isNewSDK){

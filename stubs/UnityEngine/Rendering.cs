@@ -91,7 +91,7 @@ namespace UnityEngine
         public bool isVisible => enabledValue && gameObject.activeInHierarchy;
         public Material material { get { if (mats.Length == 0) mats = new[] { new Material { name = name } }; return mats[0]; } set => mats = new[] { value }; }
         public Material sharedMaterial { get => material; set => material = value; }
-        public Material[] materials { get => mats; set => mats = value ?? new Material[0]; }
+        public Material[] materials { get => (Material[])mats.Clone(); set => mats = value ?? new Material[0]; }
         public Material[] sharedMaterials { get => mats; set => mats = value ?? new Material[0]; }
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
         public int sortingOrder { get; set; }

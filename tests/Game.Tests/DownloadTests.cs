@@ -42,6 +42,13 @@ public class DownloadTests
         saved.Clear();
         Assert.True(Download(saved));
         Assert.Empty(saved);
+
+        // a bundle that an earlier update left out of date is fetched again
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "1.0_$items"), "an older bundle");
+        Assert.True(Download(saved));
+        Assert.Contains(saved, s => s.EndsWith("1.0_$items"));
+        Assert.DoesNotContain(saved, s => s.EndsWith("1.0_$shared"));
+        Assert.Equal("金币包\n", UAssetBundleManager.GetAsset<TextAsset>("$items/readme").text);
     }
 
     [Fact]

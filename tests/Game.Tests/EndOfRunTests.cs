@@ -213,5 +213,12 @@ public class EndOfRunTests
         EngineHost.Execute("key Escape");
         Assert.DoesNotContain("[LevelMapUI]", Screen());
         Assert.True(UPanelBase<MainUI>.Instance.gameObject.activeInHierarchy);
+
+        // the map opens on the page of the next level to play
+        UPlayerUtils.Save("KaiJiaCurLevelId", 3);
+        ModelLevelUIController.ModelLevelImpl.EnterModelLevel();
+        EngineHost.Frame();
+        Assert.Contains("[LevelMapUI]\n  text: 3\n  material: LevelLight\n", Screen());
+        EngineHost.Execute("key Escape");
     }
 }

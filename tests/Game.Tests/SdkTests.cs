@@ -31,6 +31,9 @@ public class SdkTests
     [Fact]
     public void RedeemCodesGrantTheirItemsOnceAndUnknownCodesFail()
     {
+        // codes are redeemed at the menu, where no run picks up coins meanwhile
+        EngineHost.LoadScene(2);
+        EngineHost.Wait(1);
         int coins = DataManager.getCount(2);
         var results = new List<bool>();
         UCommon.GetCDKeyData("WELCOME100", (ok, data) => results.Add(ok));
@@ -67,6 +70,22 @@ public class SdkTests
         Assert.Equal(new[] { "Bob", "Alice", "PC", "Carol" }, rank.rankUsers.ConvertAll(u => u.nickName));
         Assert.Equal(3, rank.mSelf.rank);
         Assert.Equal("1天0时0分", rank.overTime);
+
+        // with the server down the answer is empty, and the caller still hears of it
+        int port = TestSetup.Server.Port;
+        TestSetup.Server.Dispose();
+        try
+        {
+            rank = null;
+            URank.GetGameRank(data => rank = data);
+            for (int i = 0; i < 30 && rank == null; i++) EngineHost.Frame();
+            Assert.NotNull(rank);
+            Assert.Null(rank.rankUsers);
+        }
+        finally
+        {
+            TestSetup.Server = new GameServer(port, Path.Combine(System.AppContext.BaseDirectory, "data"));
+        }
     }
 
     [Fact]
