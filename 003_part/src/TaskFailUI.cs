@@ -699,7 +699,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         levelData = DataManagerLevel.getDataByID((UGameDataManager.getVali(GameData.GameLevel_Id) - 1) + DataManagerLevel.getIDStart());
         for (int i = 0; i < starObjLst.Count; i++)
         {
-            if (i >= starNum||starNum==0)
+            if (i >= starNum)
             {
                 starObjLst[i].SetActive(false);
 

@@ -181,32 +181,9 @@ public class SkillPushLogic : SkillLogicBase
                     Self.rotation = skill.GetQuaternionLerp(this.trackInfo);
                 }
             }
-            else if (trackId == -1)
-            {
-                //目前在右路
-                if (trackInfo[1] == null)
-                {
-                    //中路为空，往直线前进
-                    this.trackInfo = null;
-                    Self.position += Self.forward * distance;
-                }
-                else
-                {
-                    for (int i = 1; i <= 2; i++)
-                    {
-                        if (trackInfo[i] != null)
-                        {
-                            this.trackInfo = trackInfo[i];
-                            Self.position += skill.MoveForward(this.trackInfo, distance, false);
-                            Self.rotation = skill.GetQuaternionLerp(this.trackInfo);
-                            break;
-                        }
-                    }
-                }
-            }
             else
             {
-                //目前在左路
+                //目前在右路或左路
                 if (trackInfo[1] == null)
                 {
                     //中路为空，往直线前进
@@ -215,16 +192,10 @@ public class SkillPushLogic : SkillLogicBase
                 }
                 else
                 {
-                    for (int i = 1; i >= 0; i--)
-                    {
-                        if (trackInfo[i] != null)
-                        {
-                            this.trackInfo = trackInfo[i];
-                            Self.position += skill.MoveForward(this.trackInfo, distance, false);
-                            Self.rotation = skill.GetQuaternionLerp(this.trackInfo);
-                            break;
-                        }
-                    }
+                    //进入中路
+                    this.trackInfo = trackInfo[1];
+                    Self.position += skill.MoveForward(this.trackInfo, distance, false);
+                    Self.rotation = skill.GetQuaternionLerp(this.trackInfo);
                 }
             }
         }

@@ -348,9 +348,9 @@ public class UAssetBundleManager : MonoBehaviour
                 for (int i = 0; i < LocalInfoData.Count; i++)
                 {
                     ABInfoVO abVO = LocalInfoData[i];
+                    string path = GetFilePath(abVO.name);
                     HowinLog.Log();
-                    if (!IsInRootPath(GetFilePath(abVO.name)) || !File.Exists(GetFilePath(abVO.name)) ||
-                        !VerifyBytesAB(File.ReadAllBytes(GetFilePath(abVO.name)), abVO.crc))
+                    if (!IsInRootPath(path) || !File.Exists(path) || !VerifyBytesAB(File.ReadAllBytes(path), abVO.crc))
                     {
                         loadList.Add(abVO.id);
                         break;

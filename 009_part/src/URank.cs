@@ -10,14 +10,21 @@ internal static class URank {
     private static URankData mData;
     private static Action<URankData> OnGotRankDataCB;
 
+    //当天的日期，如20261218
+    private static int Today {
+        get {
+            return int.Parse(DateTime.Now.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture));
+        }
+    }
+
     internal static void Initialize() {
         Read();
     }
 
     private static void Read() {
         //每天排行榜最高分 每天0点重置分数
-        if (UPlayerUtils.GetInt("highestScoreDay", -1) != int.Parse(DateTime.Now.ToString("yyyyMMdd"))) {
-            UPlayerUtils.Save("highestScoreDay", int.Parse(DateTime.Now.ToString("yyyyMMdd")));
+        if (UPlayerUtils.GetInt("highestScoreDay", -1) != Today) {
+            UPlayerUtils.Save("highestScoreDay", Today);
             UPlayerUtils.Save("highestScore", MD5Code.Encode("0"));
             UPlayerUtils.Save("highestDistance", MD5Code.Encode("0"));
         }
@@ -34,7 +41,7 @@ internal static class URank {
         if (score > s) {
             HowinLog.Log("New Record: " + score);
             //每天排行榜最高分
-            UPlayerUtils.Save("highestScoreDay", int.Parse(DateTime.Now.ToString("yyyyMMdd")));
+            UPlayerUtils.Save("highestScoreDay", Today);
             UPlayerUtils.Save("highestScore", MD5Code.Encode(score.ToString()));
             highestScore = score;
             return true;

@@ -54,16 +54,6 @@ public class DownloadTests
     [Fact]
     public void WithTheServerDownTheDownloadFailsAfterItsRetries()
     {
-        int port = TestSetup.Server.Port;
-        TestSetup.Server.Dispose();
-        try
-        {
-            var saved = new List<string>();
-            Assert.False(Download(saved));
-        }
-        finally
-        {
-            TestSetup.Server = new GameServer(port, Path.Combine(System.AppContext.BaseDirectory, "data"));
-        }
+        TestSetup.WithServerDown(() => Assert.False(Download(new List<string>())));
     }
 }

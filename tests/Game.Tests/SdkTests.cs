@@ -72,20 +72,14 @@ public class SdkTests
         Assert.Equal("1天0时0分", rank.overTime);
 
         // with the server down the answer is empty, and the caller still hears of it
-        int port = TestSetup.Server.Port;
-        TestSetup.Server.Dispose();
-        try
+        TestSetup.WithServerDown(() =>
         {
             rank = null;
             URank.GetGameRank(data => rank = data);
             for (int i = 0; i < 30 && rank == null; i++) EngineHost.Frame();
             Assert.NotNull(rank);
             Assert.Null(rank.rankUsers);
-        }
-        finally
-        {
-            TestSetup.Server = new GameServer(port, Path.Combine(System.AppContext.BaseDirectory, "data"));
-        }
+        });
     }
 
     [Fact]

@@ -49,6 +49,21 @@ static class TestSetup
         EngineHost.Wait(0.5f);
     }
 
+    /// <summary>Runs the body with the server stand-in stopped, then starts it again on its port.</summary>
+    public static void WithServerDown(Action body)
+    {
+        int port = Server.Port;
+        Server.Dispose();
+        try
+        {
+            body();
+        }
+        finally
+        {
+            Server = new GameServer(port, Path.Combine(AppContext.BaseDirectory, "data"));
+        }
+    }
+
     /// <summary>A save folder of its own, for a start from nothing.</summary>
     public static string NewSaveDir()
     {
