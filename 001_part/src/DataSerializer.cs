@@ -71,7 +71,7 @@ public class DataSerializer
         return array;
     }
 
-    private static float N(JsonNode node, int i)
+    private static float NumberAt(JsonNode node, int i)
     {
         return (float)node[i];
     }
@@ -80,23 +80,23 @@ public class DataSerializer
     public void Serialize(string key, ref float value) { Value(key, ref value, v => v, n => (float)n); }
     public void Serialize(string key, ref bool value) { Value(key, ref value, v => v, n => (bool)n); }
     public void Serialize(string key, ref string value) { Value(key, ref value, v => v, n => n == null ? null : (string)n); }
-    public void Serialize(string key, ref Vector3 value) { Value(key, ref value, v => Numbers(v.x, v.y, v.z), n => new Vector3(N(n, 0), N(n, 1), N(n, 2))); }
-    public void Serialize(string key, ref Quaternion value) { Value(key, ref value, v => Numbers(v.x, v.y, v.z, v.w), n => new Quaternion(N(n, 0), N(n, 1), N(n, 2), N(n, 3))); }
-    public void Serialize(string key, ref Color value) { Value(key, ref value, v => Numbers(v.r, v.g, v.b, v.a), n => new Color(N(n, 0), N(n, 1), N(n, 2), N(n, 3))); }
-    public void Serialize(string key, ref Color32 value) { Value(key, ref value, v => Numbers(v.r, v.g, v.b, v.a), n => new Color32((byte)N(n, 0), (byte)N(n, 1), (byte)N(n, 2), (byte)N(n, 3))); }
+    public void Serialize(string key, ref Vector3 value) { Value(key, ref value, v => Numbers(v.x, v.y, v.z), n => new Vector3(NumberAt(n, 0), NumberAt(n, 1), NumberAt(n, 2))); }
+    public void Serialize(string key, ref Quaternion value) { Value(key, ref value, v => Numbers(v.x, v.y, v.z, v.w), n => new Quaternion(NumberAt(n, 0), NumberAt(n, 1), NumberAt(n, 2), NumberAt(n, 3))); }
+    public void Serialize(string key, ref Color value) { Value(key, ref value, v => Numbers(v.r, v.g, v.b, v.a), n => new Color(NumberAt(n, 0), NumberAt(n, 1), NumberAt(n, 2), NumberAt(n, 3))); }
+    public void Serialize(string key, ref Color32 value) { Value(key, ref value, v => Numbers(v.r, v.g, v.b, v.a), n => new Color32((byte)NumberAt(n, 0), (byte)NumberAt(n, 1), (byte)NumberAt(n, 2), (byte)NumberAt(n, 3))); }
     public void Serialize(string key, ref int[] value) { Value(key, ref value, v => v == null ? null : new JsonArray(Array.ConvertAll(v, x => (JsonNode)x)), n => n == null ? null : n.AsArray().Select(x => (int)x).ToArray()); }
     public void Serialize(string key, ref float[] value) { Value(key, ref value, v => v == null ? null : Numbers(v), n => n == null ? null : n.AsArray().Select(x => (float)x).ToArray()); }
 
     public void Serialize(string key, ref Vector3[] value)
     {
         Value(key, ref value, v => v == null ? null : new JsonArray(Array.ConvertAll(v, x => (JsonNode)Numbers(x.x, x.y, x.z))),
-            n => n == null ? null : n.AsArray().Select(x => new Vector3(N(x, 0), N(x, 1), N(x, 2))).ToArray());
+            n => n == null ? null : n.AsArray().Select(x => new Vector3(NumberAt(x, 0), NumberAt(x, 1), NumberAt(x, 2))).ToArray());
     }
 
     public void Serialize(string key, ref Quaternion[] value)
     {
         Value(key, ref value, v => v == null ? null : new JsonArray(Array.ConvertAll(v, x => (JsonNode)Numbers(x.x, x.y, x.z, x.w))),
-            n => n == null ? null : n.AsArray().Select(x => new Quaternion(N(x, 0), N(x, 1), N(x, 2), N(x, 3))).ToArray());
+            n => n == null ? null : n.AsArray().Select(x => new Quaternion(NumberAt(x, 0), NumberAt(x, 1), NumberAt(x, 2), NumberAt(x, 3))).ToArray());
     }
 
     public void Serialize<T>(string key, ref T value, IDataSerializableFactory factory) where T : IDataSerializable

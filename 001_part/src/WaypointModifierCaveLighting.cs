@@ -5,9 +5,9 @@ public class WaypointModifierCaveLighting : WaypointModifier
     [DataSerializable]
     public float lightsDistance = 20;
     [DataSerializable]
-    public Color32 lightColor = (Color32)(Color.white);
+    public Color32 lightColor = Color.white;
     [DataSerializable]
-    public Color32 noLightColor = (Color32)Color.gray;
+    public Color32 noLightColor = Color.gray;
 
     public WaypointModifierCaveLighting() : base(WaypointModifierType.CaveLighting)
     {

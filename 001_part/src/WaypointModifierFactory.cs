@@ -11,7 +11,7 @@ public class WaypointModifierFactory : IDataSerializableFactory
     {
         get { return factory; }
     }
-    public WaypointModifier GetGenerator(WaypointModifierType type)
+    public WaypointModifier GetModifier(WaypointModifierType type)
     {
         switch(type)
         {
@@ -26,18 +26,17 @@ public class WaypointModifierFactory : IDataSerializableFactory
 
     public int GetSerializableType(IDataSerializable data)
     {
-        WaypointModifier config = (WaypointModifier)data;
-        return (int)config.type;
+        return (int)((WaypointModifier)data).type;
     }
 
     public IDataSerializable GetInstance(int type)
     {
-        return GetGenerator((WaypointModifierType)type);
+        return GetModifier((WaypointModifierType)type);
     }
 
     /// <summary>
     /// Display names keyed by type number; a new modifier type needs an entry here and a case in
-    /// GetGenerator.
+    /// GetModifier.
     /// </summary>
     public Dictionary<int, string> GetTypes()
     {
