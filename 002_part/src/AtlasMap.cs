@@ -17,7 +17,7 @@ public class AtlasMap : MonoBehaviour
     {
         // Exact, case-sensitive name match. The first sprite with that name wins, and the result
         // is null when none matches.
-        return spriteList.Find(sp => ((UnityEngine.Object)sp).name == name);
+        return spriteList.Find(sp => sp.name == name);
     }
 
     public string mAtalsName;

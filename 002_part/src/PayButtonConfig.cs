@@ -72,7 +72,7 @@ public class PayButtonConfig : MonoBehaviour
 		{
 			if ( _itemCoin == null )
 			{
-				_itemCoin = DataManagerItem.getDataByID(2);
+				_itemCoin = DataManagerItem.getDataByID((int)EItemID.Coin);
 			}
 			return _itemCoin;
 		}
@@ -83,7 +83,7 @@ public class PayButtonConfig : MonoBehaviour
 		{
 			if ( _itemDiamond == null )
 			{
-				_itemDiamond = DataManagerItem.getDataByID(1);
+				_itemDiamond = DataManagerItem.getDataByID((int)EItemID.Diamond);
 			}
 			return _itemDiamond;
 		}

@@ -22,7 +22,7 @@ public class StoreManager
 		}
 	}
 
-	private List<StoreItemModel> m_listShoreItem;
+	private List<StoreItemModel> m_listStoreItem;
 	private void init()
 	{
 		LoadConfig();
@@ -31,7 +31,7 @@ public class StoreManager
 	private void LoadConfig()
 	{
 		// Each load starts a new list, so a reload drops every earlier entry.
-		m_listShoreItem = new List<StoreItemModel>();
+		m_listStoreItem = new List<StoreItemModel>();
 		UnityEngine.TextAsset text = UnityEngine.Resources.Load<UnityEngine.TextAsset>(m_stringFileName);
 		List<object> items = text == null ? null : MiniJSON.Json.Deserialize(text.text) as List<object>;
 		if (items == null) return;
@@ -46,7 +46,7 @@ public class StoreManager
 			model.itemId = System.Convert.ToInt32(item["itemId"]);
 			model.fish = (bool)item["fish"];
 			model.isConfirm = (bool)item["isConfirm"];
-			m_listShoreItem.Add(model);
+			m_listStoreItem.Add(model);
 		}
 	}
 
@@ -60,18 +60,18 @@ public class StoreManager
 
 	public int getCount()
 	{
-		return m_listShoreItem.Count;
+		return m_listStoreItem.Count;
 	}
 
 	public StoreItemModel getStoreItemByIndex(int index)
 	{
 		// index must be within 0..getCount()-1, or List throws ArgumentOutOfRangeException.
-		return m_listShoreItem[index];
+		return m_listStoreItem[index];
 	}
 
 	public StoreItemModel getStoreItemByFish()
 	{
-		foreach (StoreItemModel model in m_listShoreItem)
+		foreach (StoreItemModel model in m_listStoreItem)
 		{
 			if (model.fish) return model;
 		}
@@ -80,7 +80,7 @@ public class StoreManager
 
 	public StoreItemModel getStoreItemByItemIDCount(int itemID, int count)
 	{
-		foreach (StoreItemModel model in m_listShoreItem)
+		foreach (StoreItemModel model in m_listStoreItem)
 		{
 			if (model.itemId == itemID && model.count == count)
 			{
@@ -95,7 +95,7 @@ public class StoreManager
 	/// </summary>
 	public string getStoreConfirmByItemID(int itemID)
 	{
-		foreach (StoreItemModel model in m_listShoreItem)
+		foreach (StoreItemModel model in m_listStoreItem)
 		{
 			if (model.isConfirm && model.itemId == itemID)
 			{

@@ -63,7 +63,7 @@ public class UITimer : MonoBehaviour
 			{
 				// A zero span, so a past target shows 00:00:00 and reports 0 instead of a negative
 				// count.
-				d_span = m_timeFinish - m_timeFinish;
+				d_span = System.TimeSpan.Zero;
 			}
 			else
 			{

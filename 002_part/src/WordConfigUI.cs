@@ -58,8 +58,7 @@ public class WordConfigUI
 
     public static string GiveAward(string awardStr)
         {
-        string str = "";
-        return str;
+        return "";
         }
 
     #endregion
