@@ -5,13 +5,11 @@ public static class Extensions
 {
     public static void DeleteAllChild(this Transform t)
     {
-        GameObject tempChild;
         // childCount does not drop inside this loop because Destroy is deferred to the end of the
         // frame, so every child is visited once.
         for (int i = 0; i < t.childCount; i++)
         {
-            tempChild = t.GetChild(i).gameObject;
-            GameObject.Destroy(tempChild);
+            GameObject.Destroy(t.GetChild(i).gameObject);
         }
     }
 
@@ -33,7 +31,7 @@ public static class Extensions
         GameObject tempObj;
         foreach (Item item in items)
         {
-            tempObj = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+            tempObj = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.identity);
             tempObj.transform.parent = t;
             // A zero scale hides each new entry so that it can be scaled up later.
             tempObj.transform.localScale = isZero ? Vector3.zero : Vector3.one;
@@ -46,7 +44,7 @@ public static class Extensions
         GameObject tempObj;
         foreach (string item in items)
         {
-            tempObj = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+            tempObj = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.identity);
             // Find returns null when the prefab has no child called "Number", and the next call
             // would then throw.
             tempObj.transform.Find("Number").gameObject.SetActive(false);

@@ -34,6 +34,6 @@ public class ModelLevelSimpleMessage
         Full_Message = message;
         // A level counts as open when its id is at or below the next challenge level, so that next
         // level itself is open.
-        isOpen = ModelLevelCompleteManager.instance.NextChallengeLevel() >= id ? true : false;
+        isOpen = ModelLevelCompleteManager.instance.NextChallengeLevel() >= id;
     }
 }

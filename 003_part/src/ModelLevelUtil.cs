@@ -10,8 +10,7 @@ public class ModelLevelUtil
     /// </summary>
     public static List<Item> ChangeStringToItems(string str)
     {
-        List<Item> list = new List<Item>();
-        return list;
+        return new List<Item>();
     }
 
     /// <summary>
@@ -67,8 +66,7 @@ public class ModelLevelUtil
         DateTime dt = DateTime.Now;
         // Rebuilds the local time from its parts so milliseconds and sub-second ticks are dropped.
         // Two calls in the same second therefore compare equal.
-        DateTime nowTime = new DateTime(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
-        return nowTime;
+        return new DateTime(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
     }
     /// <summary>
     /// Rough width of s for a font of the given size. ASCII letters count 0.7, digits 0.5, and
@@ -78,15 +76,13 @@ public class ModelLevelUtil
     public static int countStringLength(string s, int size)
     {
         float len = 0;
-        char tmpString;
         foreach (char item in s)
         {
-            tmpString = item;
-            if (isLetter(tmpString))
+            if (isLetter(item))
             {
                 len += 0.7f;
             }
-            else if (Char.IsDigit(tmpString))
+            else if (Char.IsDigit(item))
             {
                 // Char.IsDigit also accepts non-ASCII decimal digits, such as full-width ones, and
                 // these get the narrow width too.
@@ -123,8 +119,7 @@ public interface ModelLevelInterface
     /// <summary>
     /// 充值成功购买道具
     /// </summary>
-    void
-        PurchaseDiamond();
+    void PurchaseDiamond();
 
     /// <summary>
     /// 金币不足购买金币
@@ -146,7 +141,7 @@ public interface ModelLevelInterface
     /// <summary>
     /// 关卡挑战结束，根据结果做处理
     /// </summary>
-    void OnGameOver(int OnGameOver);
+    void OnGameOver(int code);
 
     /// <summary>
     /// 无论关卡挑战成功还是失败，刷新角色,角色不换出战，更换角色时刷新

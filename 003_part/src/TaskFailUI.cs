@@ -102,7 +102,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         InitPush();
         RefeshStar();
         gradeText.text = ((int)DynamicData.RunScore).ToString();
-        dimonCountText.text = DataManager.getCount(DataManagerItem.getDataByID(1)).ToString();
+        dimonCountText.text = DataManager.getCount(DataManagerItem.getDataByID((int)EItemID.Diamond)).ToString();
 
     }
     /// <summary>
@@ -113,7 +113,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
     {
         
         base._OnEnable();
-        if (isNeedPush) RefeshBtnState(menuBtnObj); else RefeshBtnState(menuBtnObj);
+        RefeshBtnState(menuBtnObj);
         RefeshPushItem();
         RefeshModel();
         RefeshPushText();
@@ -655,9 +655,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         {
             return;
         }
-        int parLayer = parent.gameObject.layer;
-
-        HowinMonoUtil.SetLayer(model, parLayer);
+        HowinMonoUtil.SetLayer(model, parent.gameObject.layer);
         model.transform.parent = parent;
         model.transform.localPosition = Vector3.zero;
         model.transform.localEulerAngles = Vector3.zero;
@@ -694,9 +692,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
     public void RefeshStar()
     {
         starNum = UPlayerUtils.GetInt("KaiJiaCurStar", 0);
-        // Level ids are offset by the table's start id. The game level id is 1-based, so level 1
-        // maps to getIDStart().
-        levelData = DataManagerLevel.getDataByID((UGameDataManager.getVali(GameData.GameLevel_Id) - 1) + DataManagerLevel.getIDStart());
+        levelData = DataManagerLevel.getDataByLevel(UGameDataManager.getVali(GameData.GameLevel_Id));
         for (int i = 0; i < starObjLst.Count; i++)
         {
             if (i >= starNum)

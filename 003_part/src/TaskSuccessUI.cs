@@ -191,9 +191,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
     public void RefeshStar()
     {
         starNum = UPlayerUtils.GetInt("KaiJiaCurStar", 0);
-        // The level id is the stored level number minus one plus the id start, so level 1 maps to
-        // the first id.
-        levelData = DataManagerLevel.getDataByID(UGameDataManager.getVali(GameData.GameLevel_Id)-1 + DataManagerLevel.getIDStart());
+        levelData = DataManagerLevel.getDataByLevel(UGameDataManager.getVali(GameData.GameLevel_Id));
         // Expects exactly three star conditions and three target texts.
         for (int i = 0; i < 3; i++)
         {
