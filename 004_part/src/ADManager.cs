@@ -183,7 +183,7 @@ public class ADManager : MonoBehaviour
     {
         if (GMGSDK.HasBannerShow())
         {
-            GMGSDK. DestroyBanner();
+            GMGSDK.DestroyBanner();
             
             if (call != null)
             {

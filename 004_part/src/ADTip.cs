@@ -23,11 +23,11 @@ public class ADTip : UPanelBase<ADTip>{
 
         switch (data.id)
         {
-            case 2:
+            case (int)EItemID.Coin:
                 Instance.tipText.text = coinADText;
                 break;
             // Id 4 keeps the text already in tipText.
-            case 4:
+            case (int)ItemIDCustom.Revive:
 
                 break;
             default:
@@ -42,7 +42,7 @@ public class ADTip : UPanelBase<ADTip>{
     public void OnClose() {
         HidePanelSelf(true);
 
-        if (id == 4)//复活
+        if (id == (int)ItemIDCustom.Revive)//复活
         {
             // Lets the revive button be pressed again after the prompt is dismissed.
             ReviveUI.Instance.isClickRevive = false;
@@ -52,11 +52,8 @@ public class ADTip : UPanelBase<ADTip>{
     public void OnClickADBtn() {
         // The panel closes right away. Coins are added later, and only when the ad callback
         // reports success.
-        if (id == 2) {//加钱
-    
-            int AdId = (int)ADData.AD_AddCoin;
-
-            ADManager.ShowGPAD(AdId, (bool result) => {
+        if (id == (int)EItemID.Coin) {//加钱
+            ADManager.ShowGPAD((int)ADData.AD_AddCoin, (bool result) => {
                 if (result)
                 {
                     DataController.AddCoin(adBonus);

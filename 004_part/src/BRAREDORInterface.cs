@@ -60,16 +60,16 @@ public class BRAREDORInterface :MonoBehaviour
         // Attack is the sum of role, current equip, wing and mount attack; each bonus is added
         // only when its data is found. For example, role 50 plus equip 20 with no wing or mount
         // gives 70.
-        UDataRole persionData = DataManagerRole.getDataByID(UGameDataManager.getVali(GameData.Role_Id));
+        UDataRole roleData = DataManagerRole.getDataByID(UGameDataManager.getVali(GameData.Role_Id));
         // The float attack values are cast to int, which truncates each part before the sum, so
         // 12.9 adds 12.
-        att =  ((int)DataManagerRole.getAttackByLevel(persionData, DataManager.getLevel(persionData)));
-        UDataEquip uDataEquip = DataManagerRole.getEquipCurrent(persionData);
+        att =  ((int)DataManagerRole.getAttackByLevel(roleData, DataManager.getLevel(roleData)));
+        UDataEquip uDataEquip = DataManagerRole.getEquipCurrent(roleData);
         if (uDataEquip != null)
         {
             att += ((int)DataManagerEquip.getAttackByLevel(uDataEquip, DataManager.getLevel(uDataEquip)));
         }
-        UDataWingsConfig uDataWingsConfig = DataManagerRole.getWing(persionData);
+        UDataWingsConfig uDataWingsConfig = DataManagerRole.getWing(roleData);
         if (uDataWingsConfig != null)
         {
             att += DataManagerWing.getAttack(uDataWingsConfig);
@@ -91,7 +91,7 @@ public class BRAREDORInterface :MonoBehaviour
 	//叛人奔跑距离和获得的双倍 分数,目前外部没有使用
 	public int GetPlayerRunScoreAdd(){return GetPlayerRunScoreWithAdd() - GetPlayerRunScore();}
 	//叛人奔跑距离和获得的双倍 总分数
-	public int GetPlayerRunScoreWithAdd(){float x = GetPlayerRunScore(); float temp = x; return Mathf.FloorToInt(temp);}
+	public int GetPlayerRunScoreWithAdd(){return Mathf.FloorToInt(GetPlayerRunScore());}
 	
 	//小熊 id 为 小熊类型，从 0-4
 	public void UnlockRole(int roleId , bool sendLog = false ) {

@@ -33,7 +33,7 @@ public class ReviveUI : UPanelBase<ReviveUI>
         // Back is disabled here so the countdown can only end by revive or timeout.
         specialBackFunction = () => { };
         ADManager.PlayOnlineAD(UPanelBase<GameUI>.Instance.startTime, new System.TimeSpan(0, 0, 15, 0), 3);
-        SetRevieNum();
+        SetReviveNum();
         // The argument is 5.5, so 0.5 s passes after the count reaches zero before game over
         // shows.
         StartCoroutine(WaitToGameOver(5.5f));
@@ -72,7 +72,7 @@ public class ReviveUI : UPanelBase<ReviveUI>
                 break;
             yield return 0;
         }
-        ImageUtil.SetSprite(timeIma, "UI_daojishi_" + (0));
+        ImageUtil.SetSprite(timeIma, "UI_daojishi_0");
         timeIma.transform.localScale *= 2;
         timeIma.transform.DOScale(Vector3.one, .2f);
         // After the loop the coroutine waits t - 5 more seconds, so game over still fires even
@@ -80,21 +80,20 @@ public class ReviveUI : UPanelBase<ReviveUI>
         yield return new WaitForSeconds(t - 5);
         UPanelBase<GameUI>.Instance.ShowGameOverUI();
     }
-    public void SetRevieNum()
+    public void SetReviveNum()
     {
-        var str = UPanelBase<GameUI>.Instance.dieTime;
-        numText.text = DataManager.getCount(DataManagerItem.getDataByID(4)).ToString();
+        numText.text = DataManager.getCount(DataManagerItem.getDataByID((int)ItemIDCustom.Revive)).ToString();
     }
 
     public void OnClickReviveBtn()
     {
         isClickRevive = true;
 
-        // An owned item 4 is spent first, and a video ad is offered only when the count is zero.
-        if (DataManager.getCount(4) > 0)
+        // An owned revive item is spent first, and a video ad is offered only when the count is zero.
+        if (DataManager.getCount((int)ItemIDCustom.Revive) > 0)
         {
             GMGSDK.SendConsumeLog(true, 1, 1, 100, 2);
-            DataManager.addCount(4, -1);
+            DataManager.addCount((int)ItemIDCustom.Revive, -1);
             HidePanelSelf(true);
             BRAREDORInterface.instance.PlayerResurrection();
         }

@@ -19,7 +19,7 @@ public class RoleManager : MonoBehaviour
         {
             if (_curRoleId == -1)
             {
-                _curRoleId = UPlayerUtils.GetInt("CUR_ROLE_ID", 100);
+                _curRoleId = UPlayerUtils.GetInt("CUR_ROLE_ID", (int)ItemIDCustom.Role1);
             }
             return _curRoleId;
         }

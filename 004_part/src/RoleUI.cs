@@ -139,10 +139,9 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
             UnityEngine.Debug.LogError("HasBanner :" + hasBanner);
             if (!hasBanner)
             {
-                int id = (int)BannerADPosition.选人界面;
                 if (callback == null)
                     callback = ShowBannerCallBack;
-                GMGSDK.ShowBanner(id, callback);
+                GMGSDK.ShowBanner((int)BannerADPosition.选人界面, callback);
                 yield return new WaitForSeconds(3);
             }
             else
@@ -158,7 +157,7 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
 
     public void RefreshCoin()
     {
-        coinText.text = DataManager.getCount(DataManagerItem.getDataByID(2)).ToString();
+        coinText.text = DataManager.getCount(DataManagerItem.getDataByID((int)EItemID.Coin)).ToString();
     }
 
     public static void Show(bool active = true)
@@ -212,8 +211,8 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
 
         curRoleData = roleData;
 
-        // Role ids start at 100, so role 103 uses the key "RoleName3".
-        nameText.text = ULanguageManager.GetString("RoleName" + (curRoleId - 100).ToString());
+        // Role ids start at Role1 (100), so role 103 uses the key "RoleName3".
+        nameText.text = ULanguageManager.GetString("RoleName" + (curRoleId - (int)ItemIDCustom.Role1).ToString());
 
         RefreshToggles();
 
@@ -262,15 +261,15 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
         {
 
             curRoleId += index;
-            // Ids wrap within 100 to 100 + Count - 1; with 3 roles, 99 becomes 102 and 103 becomes
-            // 100.
-            if (curRoleId < 100)
+            // Ids wrap within Role1 to Role1 + Count - 1; with 3 roles, 99 becomes 102 and 103
+            // becomes 100.
+            if (curRoleId < (int)ItemIDCustom.Role1)
             {
-                curRoleId = 100 + RoleManager.instance.Count - 1;
+                curRoleId = (int)ItemIDCustom.Role1 + RoleManager.instance.Count - 1;
             }
-            if (curRoleId > 100 + RoleManager.instance.Count - 1)
+            if (curRoleId > (int)ItemIDCustom.Role1 + RoleManager.instance.Count - 1)
             {
-                curRoleId = 100;
+                curRoleId = (int)ItemIDCustom.Role1;
             }
 
 
@@ -291,7 +290,7 @@ public class RoleUI : UPanelBase<RoleUI>, IDragHandler, IBeginDragHandler, IEndD
         {
             if (isConfirm)
             {
-                USingletonMono<UPanelManager>.Instance.ShowTips(ULanguageManager.GetString("TipText1") + " " + ULanguageManager.GetString("RoleName" + (curRoleId - 100).ToString()));
+                USingletonMono<UPanelManager>.Instance.ShowTips(ULanguageManager.GetString("TipText1") + " " + ULanguageManager.GetString("RoleName" + (curRoleId - (int)ItemIDCustom.Role1).ToString()));
                 RefeshShowRole(curRoleData);
                 RefreshCoin();
                 MusicManager.instance.PlayUpgradeMenu();

@@ -55,8 +55,7 @@ public class SDKCallbackImpl : SDKCallback
     public string GetUserData()
     {
         // Each entry reads id_count_flag; this is a fixed string, not read from player data.
-        string s = "100_1_0,101_0_0,2_1000_0,3_0_0,4_1_0,8_1_0,20_0_0";
-        return s;
+        return "100_1_0,101_0_0,2_1000_0,3_0_0,4_1_0,8_1_0,20_0_0";
     }
     public void OnMailCountChanged(int count)
     {

@@ -13,8 +13,7 @@ public static class UI_TransformExtension
     {
         for (int i = 0; i < t.childCount; i++)
         {
-            var g = t.GetChild(i).gameObject;
-            GameObject.Destroy(g);
+            GameObject.Destroy(t.GetChild(i).gameObject);
         }
     }
 
@@ -36,7 +35,7 @@ public static class UI_TransformExtension
     /// </summary>
     public static GameObject AddChild(this Transform t, GameObject prefab, float scale = 1)
     {
-        var g = GameObject.Instantiate(prefab) as GameObject;
+        var g = GameObject.Instantiate(prefab);
         g.transform.SetParent(t);
         g.transform.localPosition = Vector3.zero;
         g.transform.localRotation = Quaternion.identity;
@@ -51,9 +50,9 @@ public static class UI_TransformExtension
     public static void SetParentAndInit(this Transform t, Transform pare)
     {
         t.parent = pare;
-        t.transform.localPosition = Vector3.zero;
-        t.transform.localRotation = Quaternion.identity;
-        t.transform.localScale = Vector3.one;
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
     }
 
     /// <summary>
