@@ -134,7 +134,7 @@ public class AssetManager : MonoBehaviour
                     }
                     else
                     {
-                        HowinLog.Error("Scene" + string.Concat(theme) + "/Road_" + string.Concat(theme) + "_" + string.Concat(subId) + " 不存在！");
+                        HowinLog.Error("Scene" + theme + "/Road_" + theme + "_" + subId + " 不存在！");
                     }
                 }
             }
@@ -237,7 +237,7 @@ public class AssetManager : MonoBehaviour
             return _obj;
 
         GameObject obj;
-        obj = (GameObject)Resources.Load("Scene" + string.Concat(theme) + "/" + _tag, typeof(GameObject));
+        obj = (GameObject)Resources.Load("Scene" + theme + "/" + _tag, typeof(GameObject));
         if (obj != null)
         {
             _obj = Instantiate(obj);
@@ -249,7 +249,7 @@ public class AssetManager : MonoBehaviour
         }
         else
         {
-            HowinLog.Log("Scene" + string.Concat(theme) + "/" + _tag + " 不存在!");
+            HowinLog.Log("Scene" + theme + "/" + _tag + " 不存在!");
         }
         return null;
     }
@@ -262,11 +262,8 @@ public class AssetManager : MonoBehaviour
     {
         print("GetNextMapId:" + theme);
 
-        int id = 0;
         //在最大值上+1是为了不产生死图
-        id = UnityEngine.Random.Range(1, GetMaxSubID(theme)+1);
-        
-        return id;
+        return UnityEngine.Random.Range(1, GetMaxSubID(theme)+1);
     }
 
     private int GetMaxSubID(int themeId)
@@ -277,7 +274,7 @@ public class AssetManager : MonoBehaviour
     public GameObject GetRoad(int themeId, int id = 1)
     {
         HowinLog.Log("GetRoad:" + themeId + " " + id);
-        return getObject("Road_" + string.Concat(themeId) + "_" + string.Concat(id));
+        return getObject("Road_" + themeId + "_" + id);
     }
 
     /// <summary>
@@ -287,7 +284,7 @@ public class AssetManager : MonoBehaviour
     /// </summary>
     private GameObject GetRoadSystemObj(string segmentName)
     {
-        Segment segment = LoadRoadSystemSegment(segmentName);;
+        Segment segment = LoadRoadSystemSegment(segmentName);
         if (segment == null)
             return null;
 

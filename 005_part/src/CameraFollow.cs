@@ -301,7 +301,7 @@ public class CameraFollow : MonoBehaviour
         GameObject JiaSuPrefabObj = Resources.Load<GameObject>("Prefab/" + accParticleName);
         if (JiaSuPrefabObj)
         {
-            AccParticle = Instantiate(JiaSuPrefabObj) as GameObject;
+            AccParticle = Instantiate(JiaSuPrefabObj);
             // Parented to the camera with an identity local transform, so the particle moves and
             // turns with the view.
             AccParticle.transform.parent = cam.transform;

@@ -128,9 +128,9 @@ public abstract class CharacterState : MonoBehaviour
 	/// Scratch fields shared by CheckGroundPath and GetTurnChangePathState; each call overwrites
 	/// them.
 	/// </summary>
-	Vector3 temptarget;
+	Vector3 rayOrigin;
 	int pathId;
-	float theight;
+	float groundHeight;
 	/// <summary>
 	/// Acts only when the current ground has more than one track node and the character is not
 	/// bouncing, falling or flying; during a lane shift it returns early unless ignoreShift is
@@ -143,10 +143,10 @@ public abstract class CharacterState : MonoBehaviour
 		{
 			if (!ignoreShift && character.isShiftMove) return;
 
-			temptarget = Self.position + Self.up;
+			rayOrigin = Self.position + Self.up;
 			RaycastHit hit;
 			//由于Raycast射线长度为10，射线起始坐标在Player抬起1个单位，所以最大y值在Player下面9个单位
-			if (Physics.Raycast(temptarget, -Self.up, out hit, 10, 1 << groundLayer))
+			if (Physics.Raycast(rayOrigin, -Self.up, out hit, 10, 1 << groundLayer))
 			{
 				// A hit on the cached collider means the path is already known; GetPathId stores
 				// each newly examined collider as curCollider.
@@ -161,7 +161,7 @@ public abstract class CharacterState : MonoBehaviour
 						// Order matters: the road is reset first, then the track id from the probe
 						// point, then the state change using the waypoint index of the hit point.
 						GroundManager.instance.curGround.Reset(pathId);
-						ResetTrackId(temptarget);
+						ResetTrackId(rayOrigin);
 						GroundManager.instance.ChangeCharaterState(GroundManager.instance.curGround.GetWaypointIndex(hit.point));
 					}
 				}
@@ -247,24 +247,24 @@ public abstract class CharacterState : MonoBehaviour
 		if (playerCtrl is PlayerControl)
 		{
 			//缓慢转弯的时候，检测点需要高于地面
-			theight = 0;
+			groundHeight = 0;
 			if (!character.isFall && !character.isFly && !character.isJump)
 			{
 				RaycastHit hit;
 				if (Physics.Raycast(Self.position + Self.up, -Self.up, out hit, 10, 1 << groundLayer))
 				{
-					// theight is how far the ground lies below the character along its up axis.
-					// The side probe then starts 1 - theight above the character, which is one
-					// unit above that ground: a character 0.5 above the ground gets theight 0.5
+					// groundHeight is how far the ground lies below the character along its up axis.
+					// The side probe then starts 1 - groundHeight above the character, which is one
+					// unit above that ground: a character 0.5 above the ground gets groundHeight 0.5
 					// and a start point 0.5 above itself.
-					theight = Vector3.Dot(-Self.up, hit.point - Self.position);
+					groundHeight = Vector3.Dot(-Self.up, hit.point - Self.position);
 				}
 			}
 
 			// The probe moves one roadWidth to the right, or to the left when isLeft is true.
-			temptarget = Self.position + Self.right * playerCtrl.roadWidth * (isLeft ? -1 : 1) + Self.up * (1 - theight);
+			rayOrigin = Self.position + Self.right * playerCtrl.roadWidth * (isLeft ? -1 : 1) + Self.up * (1 - groundHeight);
 			RaycastHit hit1;
-			if (Physics.Raycast(temptarget, -Self.up, out hit1, 3, 1 << groundLayer))
+			if (Physics.Raycast(rayOrigin, -Self.up, out hit1, 3, 1 << groundLayer))
 			{
 				//存在检测到前一条路
 				if (playerCtrl.curCollider == hit1.collider) return 1;
@@ -280,7 +280,7 @@ public abstract class CharacterState : MonoBehaviour
 					if (GroundManager.instance.curGround.curRoadID != pathId)
 					{
 						GroundManager.instance.curGround.Reset(pathId);
-						ResetTrackId(temptarget);
+						ResetTrackId(rayOrigin);
 						return 0;
 					}
 					else return 1;

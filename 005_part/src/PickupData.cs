@@ -12,7 +12,6 @@ public class PickupData
     }
     public PickupData(PlebDataPickupVO pickupVO)
     {
-        type = PickUpType.积分;
         type = pickupVO.type;
         num = pickupVO.num;
 

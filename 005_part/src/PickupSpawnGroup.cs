@@ -81,7 +81,6 @@ public class PickupSpawnGroup : MonoBehaviour
 
     public void ShowPickup()
     {
-        pickupArr = null;
         pickupArr = new GameObject[position.Length];
         boxPosId = -1;
         isDropBinggan = isDropBox = false;
@@ -122,7 +121,7 @@ public class PickupSpawnGroup : MonoBehaviour
             }
             else
             {
-                HowinLog.Log(new object[] { "Init Pickup == null 2" });
+                HowinLog.Log("Init Pickup == null 2");
             }
 
             PickupSpawn ps = obj != null ? obj.GetComponent<PickupSpawn>() : null;
@@ -205,7 +204,7 @@ public class PickupSpawnGroup : MonoBehaviour
             return;
         if (this.transform.GetChild(0).name.StartsWith("point"))
         {
-            HowinLog.Log(new object[] { "CreatePickUp" });
+            HowinLog.Log("CreatePickUp");
             this.gameObject.SendMessage("CreateGolds");
             this.gameObject.SendMessage("HideSplineController");
             childCount = this.transform.childCount;
@@ -245,7 +244,7 @@ public class PickupSpawnGroup : MonoBehaviour
         for (int i = 0; i < position.Length; i++)
         {
             prefab = itemArr.FindByKey(this.spawnID.ToString()).prefab;
-            obj = Instantiate(prefab) as GameObject;
+            obj = Instantiate(prefab);
             obj.transform.parent = this.transform;
             obj.transform.localPosition = position[i];
             obj.transform.rotation = Quaternion.identity;

@@ -299,7 +299,7 @@ public class PlayerControl : CharacterControl
         GameObject go = Resources.Load<GameObject>("Prefab/" + pipeEffectName);
         if (go)
         {
-            pipeEffect = Object.Instantiate(go) as GameObject;
+            pipeEffect = Object.Instantiate(go);
             pipeEffect.transform.parent = transform;
             pipeEffect.transform.localPosition = Vector3.zero;
             pipeEffect.transform.localRotation = Quaternion.identity;
@@ -310,7 +310,7 @@ public class PlayerControl : CharacterControl
         go = Resources.Load<GameObject>("Prefab/" + shipsContrl.shadowObjName);
         if (go)
         {
-            shipsContrl.shadowObj = Object.Instantiate(go) as GameObject;
+            shipsContrl.shadowObj = Object.Instantiate(go);
             shipsContrl.shadowObj.transform.parent = transform;
             shipsContrl.shadowObj.transform.localPosition = Vector3.zero;
             shipsContrl.shadowObj.transform.localRotation = Quaternion.identity;
@@ -342,7 +342,7 @@ public class PlayerControl : CharacterControl
         else
         {
             characterModelCtrl.aniControl.SetInteger("runType", (int)info.runType);
-            character.isJumpLock = (int)info.runType == -1 ? true : false;
+            character.isJumpLock = (int)info.runType == -1;
         }
         
         if (shipsContrl.isHaveDriver && !character.isBounce && !character.isClimp&&!character.isAcc)
@@ -381,8 +381,8 @@ public class PlayerControl : CharacterControl
         // 12 stays 12.
         shipsContrl.petId = UGameDataManager.getVali(GameData.Pet_Id);
 
-        if (shipsContrl.petId >= 50)
-            shipsContrl.petId -= 50;
+        if (shipsContrl.petId >= (int)ItemIDCustom.Pet)
+            shipsContrl.petId -= (int)ItemIDCustom.Pet;
 
         shipsContrl.createPet();
         shipsContrl.InitSkillPrefab();
@@ -393,8 +393,8 @@ public class PlayerControl : CharacterControl
         // Ids of 8001 or more are shifted down by 8001, so 8003 becomes 2; the mount UI is shown
         // only if createDriver actually produced a mount.
         shipsContrl.driverId = UGameDataManager.getVali(GameData.Driver_Id);
-        if (shipsContrl.driverId >= 8001)
-            shipsContrl.driverId -= 8001;
+        if (shipsContrl.driverId >= (int)ItemIDCustom.Mount)
+            shipsContrl.driverId -= (int)ItemIDCustom.Mount;
         shipsContrl.createDriver();
         shipsContrl.InitSkillPrefab();
         if (Instance.shipsContrl.isHaveDriver)
@@ -498,7 +498,7 @@ public class PlayerControl : CharacterControl
         yield return 1;
         OnAnimatorPlay(this, AnimatorEventType.Resurrection, 0);
 
-        GameObject go = Instantiate(deathGoonEffectPrefab) as GameObject;
+        GameObject go = Instantiate(deathGoonEffectPrefab);
         go.transform.parent = trans;
         go.transform.localPosition = Vector3.zero;
         go.transform.localEulerAngles = new Vector3(90, -180, 0);
@@ -1023,7 +1023,7 @@ public class PlayerControl : CharacterControl
         //召唤特效
         if (deathGoonEffectPrefab != null)
         {
-            GameObject go = Instantiate(deathGoonEffectPrefab) as GameObject;
+            GameObject go = Instantiate(deathGoonEffectPrefab);
             go.transform.parent = trans;
             go.transform.localPosition = Vector3.zero;
             go.transform.localEulerAngles = new Vector3(90, -180, 0);
@@ -1098,13 +1098,12 @@ public class PlayerControl : CharacterControl
                 direction = preTrackInfo.direct.normalized;
             }
 
-            Vector3 dir = direction;
             Vector3 currPosition = trans.position;
             Vector3 startPosition = preTrackInfo.start;
             // Projects the player onto the track line: with start (0,0,0), direction (0,0,1) and
             // position (2,5,7), v is (0,0,7) and firstPos is (0,0,7). This point is kept if the
             // raycast below misses.
-            Vector3 v = Vector3.Dot((currPosition - startPosition), dir) * dir;
+            Vector3 v = Vector3.Dot((currPosition - startPosition), direction) * direction;
             Vector3 firstPos = startPosition + v;
 
             Vector3 targetPos = firstPos;
@@ -1402,7 +1401,7 @@ public class PlayerControl : CharacterControl
         //休闲是毁坏障碍物的特效显示
         if (destroyObsEffectPrefab != null && isEffect)
         {
-            GameObject go = Instantiate(destroyObsEffectPrefab) as GameObject;
+            GameObject go = Instantiate(destroyObsEffectPrefab);
             go.transform.parent = CameraFollow.Instance.cam.transform;
             // The effect is placed in camera space and moved 0.5 units sideways per lane, so lane
             // -1 sits at about x -0.476 and lane 1 at about 0.524; it is removed after 0.7 s.

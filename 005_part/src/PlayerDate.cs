@@ -43,8 +43,8 @@ public class PlayerDate
         }
         debuffInfo.Update(UnityEngine.Time.deltaTime);
     }
-    private int ls1 = 0;
-    private int ls2 = 0;
+    private int prevComboScore = 0;
+    private int lastComboScore = 0;
     /// <summary>
     /// Each hit inside the window scores the sum of the previous two steps, seeded 0 and 100. Hits
     /// 1 to 5 score 100, 200, 300, 500 and 800. Hit 6 would be 1300, so it is capped to 1000, and
@@ -56,14 +56,14 @@ public class PlayerDate
         comboCount++;
         if (comboCount == 1)
         {
-            ls1 = 0;
-            ls2 = 100;
+            prevComboScore = 0;
+            lastComboScore = 100;
         }
-        int value = ls1 + ls2;
-        ls1 = ls2;
+        int value = prevComboScore + lastComboScore;
+        prevComboScore = lastComboScore;
         if (value > 1000)
             value= 1000;
-        ls2 = value;
+        lastComboScore = value;
 
         DynamicData.RunScore+= value * PlayerControl.Instance.GetRunScoreMultiple();
     }

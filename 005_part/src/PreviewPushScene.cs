@@ -48,7 +48,7 @@ public class PreviewPushScene : MonoBehaviour
         if (instance == null)
         {
             // Only one instance is created; later calls reuse it and replace its models.
-            instance = Instantiate(Resources.Load<PreviewPushScene>("Preview/PreviewPushScene")) as PreviewPushScene;
+            instance = Instantiate(Resources.Load<PreviewPushScene>("Preview/PreviewPushScene"));
         }
 
         instance.gameObject.SetActive(true);
@@ -83,7 +83,7 @@ public class PreviewPushScene : MonoBehaviour
             driverModel.SetActive(true);
             driverModelController = driverModel.GetComponent<DriverModelController>();
             // The driver's UI index is its item ID minus 8001; item 8003 gives index 2.
-            driverModelController.InitFromUI(driverItemID - 8001);
+            driverModelController.InitFromUI(driverItemID - (int)ItemIDCustom.VEHICLE_DRIVER);
             ParticleSystem[] particles = driverModel.GetComponentsInChildren<ParticleSystem>();
             for (int i = 0; i < particles.Length; i++)
             {
@@ -123,7 +123,7 @@ public class PreviewPushScene : MonoBehaviour
             playerModelController = playerModel.GetComponent<PlayerModelController>();
             // The player's UI index is item ID minus 100. The animator controller below uses
             // index+1, so item 100 loads "Player1Game".
-            int index = playerItemID - 100;
+            int index = playerItemID - (int)ItemIDCustom.PLAYER;
             playerModelController.InitFromUI(index);
             // Negative weapon IDs are clamped to 0; runType becomes equipId+1, at least 1.
             equipId = Mathf.Max(0,UGameDataManager.getVali(GameData.Weapon_Id));   //玩家选择的极光之力，大于0表示需要播放极光动作
@@ -160,7 +160,7 @@ public class PreviewPushScene : MonoBehaviour
             petModelController = petModel.GetComponent<PetModelController>();
             // Pet IDs encode a kind and a level: index/3 is the kind and index%3 the level. Item
             // 56 gives kind 2, level 0.
-            int index = petItemID - 50;
+            int index = petItemID - (int)ItemIDCustom.PET;
             petModelController.petLevel = index % 3;
             petModelController.InitFromUI(index / 3);
 

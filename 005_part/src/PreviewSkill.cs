@@ -207,7 +207,7 @@ public class PreviewSkill : MonoBehaviour {
 			// 检测金币铺设
 			if(skillType == SkillType.铺金币 && skillList[i].curDistance >= curRow * rowDistance) {
 				for(int j=0;j<column;j++) {
-					GameObject obj = GameObject.Instantiate (pickupPrefab) as GameObject;
+					GameObject obj = GameObject.Instantiate (pickupPrefab);
 					obj.transform.parent = transform.parent;
 					// Centres the row on the player: with column=3, (1-3)/2+j gives offsets -1, 0,
 					// 1 times columnDistance.

@@ -44,7 +44,7 @@ public class PreviewSkillScene : MonoBehaviour {
 	public static void Show(GameObject objVideo, int itemID) {
 		if(instance == null) {
 			// The scene is made once from Resources and reused by later calls.
-			instance = GameObject.Instantiate (Resources.Load<PreviewSkillScene> ("Preview/PreviewSkillScene")) as PreviewSkillScene;
+			instance = GameObject.Instantiate (Resources.Load<PreviewSkillScene> ("Preview/PreviewSkillScene"));
 		}
 		if(instance != null) {
 			instance.ShowModel(objVideo, itemID);
@@ -83,7 +83,7 @@ public class PreviewSkillScene : MonoBehaviour {
 	}
 	
 	private void ShowPlayerModel(int itemID) {
-		var rM = GameModelHelper.getGameModelHelperByItemIDStart((ItemIDCustom.model));//100
+		var rM = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.model);
 		if (rM == null) return;
 		var m = rM.loadModle(itemID);
 		if (m.modelObj == null) return;
@@ -91,7 +91,7 @@ public class PreviewSkillScene : MonoBehaviour {
 		playerModelController = model.GetComponent<PlayerModelController>();
 		
 		// Role item IDs start at 100, so 100 becomes player 0.
-		playerId = itemID - 100;
+		playerId = itemID - (int)ItemIDCustom.model;
 		weaponId = UGameDataManager.getVali(GameData.Weapon_Id);
 		playerModelController.InitFromUI (playerId);
 		playerModelController.PutOnEquipInGame(weaponId);
@@ -100,25 +100,25 @@ public class PreviewSkillScene : MonoBehaviour {
 		
 		// The skill prefab is picked by player and weapon, e.g. player 0 with weapon 2 loads
 		// PreviewSkill1_2.
-		GameObject preview = GameObject.Instantiate(Resources.Load<GameObject>("PreviewSkill/PreviewSkill" + (playerId+1) + "_" + weaponId)) as GameObject;
+		GameObject preview = GameObject.Instantiate(Resources.Load<GameObject>("PreviewSkill/PreviewSkill" + (playerId+1) + "_" + weaponId));
 		preview.SetActive(false);
 		curPreviewSkill = preview.GetComponent<PreviewSkill>();
 	}
 	
 	private void ShowPetModel(int itemID) {
-		var rM = GameModelHelper.getGameModelHelperByItemIDStart((ItemIDCustom.item));
+		var rM = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.item);
 		if (rM == null) return;
 		var m = rM.loadModle(itemID, false, "pet");
 		if (m.modelObj == null) return;
 		model = m.modelObj;
 		petModelController = model.GetComponent<PetModelController>();
 		// Pet IDs start at 50 with three levels per pet: ID 55 gives pet 1 at level 2.
-		petId = (itemID - 50) / 3;
-		petModelController.petLevel = (itemID - 50) % 3;
+		petId = (itemID - (int)ItemIDCustom.item) / 3;
+		petModelController.petLevel = (itemID - (int)ItemIDCustom.item) % 3;
 		petModelController.InitFromUI(petId);
 		aniControl = petModelController.aniControl;
 		
-		GameObject preview = GameObject.Instantiate(Resources.Load<GameObject>("PreviewSkill/petPreviewSkill" + (petId+1))) as GameObject;
+		GameObject preview = GameObject.Instantiate(Resources.Load<GameObject>("PreviewSkill/petPreviewSkill" + (petId+1)));
 		preview.SetActive(false);
 		curPreviewSkill = preview.GetComponent<PreviewSkill>();
 		curPreviewSkill.transform.parent = transform;

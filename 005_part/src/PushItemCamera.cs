@@ -96,7 +96,6 @@ public class PushItemCamera : MonoBehaviour
         {
 			if (UPanelBase<GameRunUI>.Instance)
             {
-				int lastId = PlayerControl.Instance.equipId + 1 > 2 ? 2 : PlayerControl.Instance.equipId + 1;
 			}
 
         }

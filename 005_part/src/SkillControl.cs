@@ -161,7 +161,7 @@ public class SkillControl : MonoBehaviour
         {
             if (magnetEffectObj != null)
                 Destroy(magnetEffectObj);
-            magnetEffectObj = Instantiate(MagnetEffectPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            magnetEffectObj = Instantiate(MagnetEffectPrefab, Vector3.zero, Quaternion.identity);
             // Without a pet model the effect is not parented, so the local position and rotation
             // below are applied in world space.
             if (characterCtrl.shipsContrl.petModelCtrl != null)
@@ -194,9 +194,9 @@ public class SkillControl : MonoBehaviour
         // it follows it.
         if (shieldParticle != null)//已装备护盾
             Destroy(shieldParticle);
-        shieldParticle = Instantiate(ShieldPrefab) as GameObject;
+        shieldParticle = Instantiate(ShieldPrefab);
         shieldParticle.transform.parent = trans;
-        shieldParticle.transform.localPosition = new Vector3(-1.175018e-07f, 1.344064f, 1.175018e-07f); ;
+        shieldParticle.transform.localPosition = new Vector3(-1.175018e-07f, 1.344064f, 1.175018e-07f);
         shieldParticle.transform.localRotation = Quaternion.identity;
         shieldParticle.SetActive(true);
     }

@@ -67,9 +67,7 @@ public class SplineRun : CharacterState
         {
             playerCtrl.shipsContrl.driverModelCtrl.transform.localRotation = Quaternion.identity;
         }
-		HowinLog.Log(new object[]{"height:" + height +
-			" jumpTime:" + character.jumpTime
-		});
+		HowinLog.Log("height:" + height + " jumpTime:" + character.jumpTime);
     }
 
     /// <summary>

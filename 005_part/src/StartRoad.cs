@@ -119,7 +119,7 @@ public class StartRoad : MonoBehaviour
         return list.ToArray();
     }
 
-    public void InitAllRoles(int defauleRoleId)
+    public void InitAllRoles(int defaultRoleId)
     {
         // One slot is made per path, so the number of paths sets the number of roles.
         roles = new GameObject[playerBezierPaths.Length];
@@ -132,8 +132,8 @@ public class StartRoad : MonoBehaviour
     public void InitDefaultRole()
     {
         int playerId = RoleManager.instance.cur_RoleId;
-        if (playerId >= 100) //查看之前保持进入子弹大厅，id带与100的偏移量
-            playerId -= 100;
+        if (playerId >= (int)ItemIDCustom.Role1) //查看之前保持进入子弹大厅，id带与100的偏移量
+            playerId -= (int)ItemIDCustom.Role1;
         // For example, a stored id of 102 becomes 2 and picks startViewPoints[2] and
         // playerShadows[2].
         curPlayerId = playerId;
@@ -210,29 +210,29 @@ public class StartRoad : MonoBehaviour
         }
 
 
-        // The yield comes before each Lerp, and temp is clamped, so the last frame uses t = 1
-        // exactly. With startCameraTime 0.5 and frames of 0.2, temp runs 0.2, 0.4, then 0.6
+        // The yield comes before each Lerp, and elapsed is clamped, so the last frame uses t = 1
+        // exactly. With startCameraTime 0.5 and frames of 0.2, elapsed runs 0.2, 0.4, then 0.6
         // clamped to 0.5. If startCameraTime is 0, the loop never runs and the camera keeps its
         // first pose.
-        float temp = 0;
-        while (temp < startCameraTime)
+        float elapsed = 0;
+        while (elapsed < startCameraTime)
         {
-            temp += Time.deltaTime;
-            if (temp > startCameraTime)
+            elapsed += Time.deltaTime;
+            if (elapsed > startCameraTime)
             {
-                temp = startCameraTime;
+                elapsed = startCameraTime;
             }
             yield return 0;
 
             if(reverse)
             {
-                startCamera.transform.position = Vector3.Lerp(viewPoints[curPlayerId].position, startViewPoints[curPlayerId].position, temp / startCameraTime);
-                startCamera.transform.rotation = Quaternion.Lerp(viewPoints[curPlayerId].rotation, startViewPoints[curPlayerId].rotation, temp / startCameraTime);
+                startCamera.transform.position = Vector3.Lerp(viewPoints[curPlayerId].position, startViewPoints[curPlayerId].position, elapsed / startCameraTime);
+                startCamera.transform.rotation = Quaternion.Lerp(viewPoints[curPlayerId].rotation, startViewPoints[curPlayerId].rotation, elapsed / startCameraTime);
             }
             else
             {
-                startCamera.transform.position = Vector3.Lerp(startViewPoints[curPlayerId].position, viewPoints[curPlayerId].position, temp / startCameraTime);
-                startCamera.transform.rotation = Quaternion.Lerp(startViewPoints[curPlayerId].rotation, viewPoints[curPlayerId].rotation, temp / startCameraTime);
+                startCamera.transform.position = Vector3.Lerp(startViewPoints[curPlayerId].position, viewPoints[curPlayerId].position, elapsed / startCameraTime);
+                startCamera.transform.rotation = Quaternion.Lerp(startViewPoints[curPlayerId].rotation, viewPoints[curPlayerId].rotation, elapsed / startCameraTime);
             }
         }
 
@@ -259,8 +259,8 @@ public class StartRoad : MonoBehaviour
     public void SwitchRole(int playerId, System.Action handleFinish)
     {
         // 处理角色ID的偏移
-        if (playerId >= 100)
-            playerId -= 100;
+        if (playerId >= (int)ItemIDCustom.Role1)
+            playerId -= (int)ItemIDCustom.Role1;
 
 
         // playerId is captured by the delegate after the offset is removed. curPlayerId inside it
@@ -443,7 +443,7 @@ public class StartRoad : MonoBehaviour
         if (GameHelper.isGame)
         {
             // If the helper is missing or isGame is false, the role is built from the shared
-            // prefab plus the numbered model. Otherwise the helper loads it with id + 100.
+            // prefab plus the numbered model. Otherwise the helper loads it with id + Role1.
             tempGameModelHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.主角);
         }
         if (tempGameModelHelper == null) {
@@ -452,7 +452,7 @@ public class StartRoad : MonoBehaviour
             GameObject obj = Instantiate (Resources.Load ("Players/Model/Player_" + (playerId + 1), typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
             obj.transform.parent = roles [playerId].transform;
         } else {
-            ModelInfoItem tempModelInfoItem = tempGameModelHelper.loadModle (playerId + 100);
+            ModelInfoItem tempModelInfoItem = tempGameModelHelper.loadModle (playerId + (int)ItemIDCustom.Role1);
             if (tempModelInfoItem.modelObj == null) {
                 HowinLog.Error ("主角" + playerId + "加载失败！！！");
                 // On a failed load the slot stays empty, and nothing after this point runs for
