@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Local ranking: the scores grow as DataManagerRank.RandomSocre says, then each row, the player's
+/// Local ranking: the scores grow as DataManagerRank.RandomScore says, then each row, the player's
 /// included, is listed in ranking order through a RankListItem copied from the template.
 /// </summary>
 public class RankUI : UPanelBase<RankUI> {
@@ -32,7 +32,7 @@ public class RankUI : UPanelBase<RankUI> {
 
     IEnumerator Refresh()
     {
-        yield return StartCoroutine(DataManagerRank.instance.RandomSocre());
+        yield return StartCoroutine(DataManagerRank.instance.RandomScore());
         foreach (RankListItem item in items)
         {
             Destroy(item.gameObject);

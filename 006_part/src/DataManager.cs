@@ -700,7 +700,6 @@ public class DataManagerRank{
 		if (name == null)
 			return false;
 		init ();
-        int count = list.Count;
 		UDataRank data = list.Find (x => x.name == name);
 		//已有同名
 		if (data != null) {
@@ -762,8 +761,7 @@ public class DataManagerRank{
 			}
 			else
 			{
-				int retval = x.score.CompareTo(y.score);
-				return retval;
+				return x.score.CompareTo(y.score);
 			}
 		}
 	}
@@ -815,8 +813,7 @@ public class DataManagerRank{
 	}
 	public static int setScoreByData(UDataRank dataRank, int score)
 	{
-		int id = dataRank.id;
-        return setScoreByID(id, score);
+        return setScoreByID(dataRank.id, score);
 	}
     public static void setAmplitudeByID(int id, int amplitude)
     {
@@ -830,7 +827,7 @@ public class DataManagerRank{
 	/// loads as 0 unless one was saved. progress reports completion from 0 to 1 for a loading
 	/// display.
 	/// </summary>
-	public IEnumerator RandomSocre()
+	public IEnumerator RandomScore()
 	{
 		init ();
 		// Yields one frame before the updates start.
@@ -1267,7 +1264,7 @@ public static class DataManager
         {
             case UDataType.Role:
             case UDataType.ROLE:
-                int roleId = UPlayerUtils.GetInt("CUR_ROLE_ID", 100);
+                int roleId = UPlayerUtils.GetInt("CUR_ROLE_ID", (int)ItemIDCustom.Role1);
                 return isGet(DataManagerRole.getDataByID(roleId)) ? roleId : -1;
             case UDataType.Pet:
             case UDataType.pet:

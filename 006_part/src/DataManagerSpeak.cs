@@ -47,22 +47,15 @@ public static class DataManagerSpeak
     /// </summary>
     public static SpeakContentAttribute[] GetSpeakContents(this UDataSpeakConfig speak)
     {
-        string chatContent = speak.messeage;
-        string[] contents = chatContent.Split('_');
-        string appearWay = speak.appearWay;
-        string[] appearWays = appearWay.Split(',');
-        string chatSound = speak.sound;
-        string[] sounds = chatSound.Split(',');
-
-
-        string headTeamIDStr = speak.headItemID;
-        string[] headItems = headTeamIDStr.Split('|');
+        string[] contents = speak.messeage.Split('_');
+        string[] appearWays = speak.appearWay.Split(',');
+        string[] sounds = speak.sound.Split(',');
+        string[] headItems = speak.headItemID.Split('|');
 
         SpeakContentAttribute[] attris = new SpeakContentAttribute[contents.Length];
         for(int i = 0; i < contents.Length; i++){
             attris [i] = new SpeakContentAttribute();
-            string re = contents [i];
-            string[] iconAndString = re.Split ('|');
+            string[] iconAndString = contents [i].Split ('|');
             // A segment with more than one '|' matches neither branch and is left with empty icon
             // and content.
             if (iconAndString.Length == 1)

@@ -68,9 +68,9 @@ public static class DataManagerWing
     /// <summary>
     /// Read-modify-write, so a level type throws in setProperty after being read.
     /// </summary>
-    public static void addProperty(this UDataWingsConfig data, TypeProperty type,int addVaule) 
+    public static void addProperty(this UDataWingsConfig data, TypeProperty type,int addValue) 
     {
-        data.setProperty(type, data.getProperty(type) + addVaule);
+        data.setProperty(type, data.getProperty(type) + addValue);
     }
 
     public static void setAttack(this UDataWingsConfig data,int attack)
@@ -104,9 +104,9 @@ public static class DataManagerWing
     /// <summary>
     /// The parameter is added to attack despite its name.
     /// </summary>
-    public static void addAttack(this UDataWingsConfig data, int hp)
+    public static void addAttack(this UDataWingsConfig data, int attack)
     {
-        data.addProperty(TypeProperty.Attack, hp);
+        data.addProperty(TypeProperty.Attack, attack);
     }
     public static void addDefense(this UDataWingsConfig data, int defense)
     {

@@ -14,7 +14,7 @@ public class SDKSupport : MonoBehaviour {
         instance = this;
 	}
     [ContextMenu("ddd")]
-    public void ddd() 
+    public void LogEquipNext() 
     {
         Debug.LogError(DataManagerEquip.getEquipNext(DataManagerEquip.getDataByID(4001)).id);
     }
