@@ -531,8 +531,7 @@ public class SkillManager:MonoBehaviour
         isYiJiBiSha = true;
         Master.GameState = GameState.YiJiBiSha;
 
-        int roleID = m_player.equipId;
-        m_player.characterModelCtrl.aniControl.playSelectRoleAni(roleID);
+        m_player.characterModelCtrl.aniControl.playSelectRoleAni(m_player.equipId);
         // The camera move does not start until the animator is in a state tagged WeaponSelect.
         while (!m_player.characterModelCtrl.aniControl.animator.GetCurrentAnimatorStateInfo(0).IsTag("WeaponSelect"))
         {

@@ -364,7 +364,7 @@ public class SkillPushLogic : SkillLogicBase
         trackInfo.Clone(m_player.playerTrackInfo);
         // The start point is where the player currently stands: the segment start plus the
         // distance already covered along it.
-        Self.position = trackInfo.start + (Vector3)trackInfo.moveDir * trackInfo.trackPoint.deltaDistance;
+        Self.position = trackInfo.start + trackInfo.moveDir * trackInfo.trackPoint.deltaDistance;
         if (isSkillPush)
         {
             Vector3 camForward = CameraFollow.Instance.tr.forward;
@@ -413,7 +413,7 @@ public class SkillPushLogic : SkillLogicBase
                 RaycastHit hit;
                 // Water within 3 units ahead, in the travel direction, ends the push at once. The
                 // runner is restored and true is returned before the full distance is covered.
-                if (Physics.Raycast(Self.transform.position, 
+                if (Physics.Raycast(Self.position, 
                     isRunAfterLevel ? -Self.forward : Self.forward, out hit, 3, 1 << LayerMask.NameToLayer("Water")))
                 {
                     EnemyManager.instance.ClearEnemy();
@@ -574,7 +574,7 @@ public class SkillPushLogic : SkillLogicBase
         if (col.CompareTag("Obstacle"))//障碍
         {
             ObstacleComponent obstacle = col.GetComponentInParent<ObstacleComponent>();
-            if (obstacle != null && obstacle != null && obstacle.CanUseSkill())
+            if (obstacle != null && obstacle.CanUseSkill())
             {
                 // Obstacles fly along the push direction, which is reversed when running after the
                 // level.
