@@ -38,11 +38,11 @@ abstract class IUDataParser
         string json = data.text;
         if (!string.IsNullOrEmpty(json))
         {
-            var v3 = Json.Deserialize(json) as List<object>;
+            var rows = Json.Deserialize(json) as List<object>;
 
-            for (int i = 0; i < v3.Count; i++)
+            for (int i = 0; i < rows.Count; i++)
             {
-                Dictionary<string, object> item = v3[i] as Dictionary<string, object>;
+                Dictionary<string, object> item = rows[i] as Dictionary<string, object>;
                 Add(Parse(item));
             }
         }

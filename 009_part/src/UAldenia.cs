@@ -115,12 +115,12 @@ public class UAldenia : MonoBehaviour
 
     void SetParamJson()
     {
-        int distance = URank.highestScore;
+        int score = URank.highestScore;
         int dayCharge = (int)UPayment.Instance.TodayPay;
         int totalPrice = (int)UPayment.Instance.TotalPay;
         int level = GetGameLevel(true);
         string dropCount = UInnerDataManager.PakcageData;
-        CallMethod("setPlayerScore", distance);
+        CallMethod("setPlayerScore", score);
         CallMethod("setPlayerDayCharge", dayCharge);
         CallMethod("setPlayerTotalPrice", totalPrice);
         CallMethod("setPlayerLevel", level);

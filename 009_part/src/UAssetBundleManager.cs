@@ -236,7 +236,7 @@ public class UAssetBundleManager : MonoBehaviour
         if (errorCount-- <= 0)
         {
             isError = true;
-            loadLabel = loadLabel = LOAD_ERROR_WWW_ERROR;
+            loadLabel = LOAD_ERROR_WWW_ERROR;
         }
         return isError;
     }

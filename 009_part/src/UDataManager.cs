@@ -36,7 +36,7 @@ public class UDataManager : Singleton<UDataManager>
     /// 不指定查找对象类。适用于有唯一 ID 的对象
     /// eg:Sample sample = UDataManager.GetValueById(sampleId );
     /// </summary>
-    public static UDataBase GetValueById(int __id)
+    public static UDataBase GetValueById(int id)
     {
         UDataBase r = null;
         List<UDataBase> d = null;
@@ -49,7 +49,7 @@ public class UDataManager : Singleton<UDataManager>
             for (int i = 0; i < d.Count; i++)
             {
                 r = d[i];
-                if (r.id == __id)
+                if (r.id == id)
                 {
                     return r;
                 }
@@ -64,7 +64,7 @@ public class UDataManager : Singleton<UDataManager>
     /// </summary>
     /// <typeparam name="T"></typeparam>
     /// <returns></returns>
-    public static T GetValueById<T>(int __id) where T : UDataBase, new()
+    public static T GetValueById<T>(int id) where T : UDataBase, new()
     {
         String type = typeof(T).Name;
         List<UDataBase> d = Datas.ContainsKey(type) ? Datas[type] : null;
@@ -101,7 +101,7 @@ public class UDataManager : Singleton<UDataManager>
         for (int i = 0; i < d.Count; i++)
         {
             o = d[i];
-            if (o.id == __id)
+            if (o.id == id)
             {
                 return o as T;
             }
@@ -114,7 +114,7 @@ public class UDataManager : Singleton<UDataManager>
     /// 使用示例：
     /// List<Hero> heros = UDataManager.Find<Hero>("name", "dianwei");
     /// </summary>
-    public static List<T> Find<T>(string __fieldName = "", string __value = "") where T : UDataBase, new()
+    public static List<T> Find<T>(string fieldName = "", string value = "") where T : UDataBase, new()
     {
         String type = typeof(T).Name;
         List<T> results = new List<T>();
@@ -122,7 +122,7 @@ public class UDataManager : Singleton<UDataManager>
         if (d == null)
             return results;
 
-        if (string.IsNullOrEmpty(__fieldName))
+        if (string.IsNullOrEmpty(fieldName))
         {
             d.ForEach(delegate (UDataBase item)
             {
@@ -137,7 +137,7 @@ public class UDataManager : Singleton<UDataManager>
             temp = d[i];
             if (temp == null)
                 continue;
-            if (temp.CheckProperty(__fieldName, __value))
+            if (temp.CheckProperty(fieldName, value))
                 results.Add(temp as T);
         }
         return results;
@@ -151,10 +151,8 @@ public class UDataManager : Singleton<UDataManager>
         Assembly[] assemblys = AppDomain.CurrentDomain.GetAssemblies();
         Type[] types = null;
         List<object> items = null;
-        string names = "";
         for (int i = 0; i < assemblys.Length; i++)
         {
-            names += assemblys[i].GetName().Name + "\n";
             if (ignoreAssemblyList.Contains(assemblys[i].GetName().Name))
                 continue;
             types = assemblys[i].GetTypes();

@@ -36,7 +36,7 @@ public class ULanguageManager : Singleton<ULanguageManager> {
         // Cleared first so a failed load leaves an empty table rather than the previous language.
         lanDic.Clear();
 
-        data = (TextAsset)Resources.Load<TextAsset>(configPath + languageCode);
+        data = Resources.Load<TextAsset>(configPath + languageCode);
         if (data == null || data.text == null)
         {
             HowinLog.Error("Resources/Language/" + languageCode + "配置文件加载失败！");

@@ -209,8 +209,7 @@ internal class ULogManager {
         if(data == null) {
             return "-1_-1";
         } else {
-            string result = data.type + "_" + data.forItemId;
-            return result;
+            return data.type + "_" + data.forItemId;
         }
     }
 

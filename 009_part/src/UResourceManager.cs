@@ -218,11 +218,11 @@ public class UResourceManager : Singleton<UResourceManager>
     {
         // Renames to "<name> TAG:<group>_<key>" so ReSpawn without arguments can recover the group
         // and key from the name.
-        GameObject builder = (GameObject)GameObject.Instantiate(prefab);
+        GameObject obj = GameObject.Instantiate(prefab);
         stringBuilder.Clear();
-        stringBuilder.AppendFormat("{0} TAG:{1}_{2}", builder.transform.name, groupName, key);
-        builder.transform.name = stringBuilder.ToString();
-        ReSpawn(builder, groupName, key);
+        stringBuilder.AppendFormat("{0} TAG:{1}_{2}", obj.transform.name, groupName, key);
+        obj.transform.name = stringBuilder.ToString();
+        ReSpawn(obj, groupName, key);
     }
 
     /// <summary>
@@ -232,7 +232,7 @@ public class UResourceManager : Singleton<UResourceManager>
     /// <param name="type">>如果物体内没有修改过名字，那么需要自定义type来区分其他的物体</param>
     private static void Instantiate(string resourcesPath, string groupName, string key)
     {
-        GameObject prefab = (GameObject)Resources.Load<GameObject>(resourcesPath);
+        GameObject prefab = Resources.Load<GameObject>(resourcesPath);
         Instantiate(prefab, groupName, key);
     }
 

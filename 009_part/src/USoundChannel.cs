@@ -137,9 +137,7 @@ internal class USoundChannel {
 		this.intro = intro;
 
 
-		if(introFinishedCallback !=null)
-			this.introFinishedCallback = introFinishedCallback;
-		else this.introFinishedCallback = null;
+		this.introFinishedCallback = introFinishedCallback;
 
 		// Reset so UpdatePlaying starts watching for the end of this intro.
 		introPlayed = false;

@@ -24,8 +24,7 @@ public class UTimerTick : MonoBehaviour
     public static UTimerTick Get(string name)
     {
         GameObject obj = new GameObject(name);
-        UTimerTick comp = obj.AddComponent<UTimerTick>();
-        return comp;
+        return obj.AddComponent<UTimerTick>();
     }
     /// <summary>
     /// curTime and loopTimes are not reset here, so calling Begin again on the same timer continues
