@@ -220,12 +220,12 @@ public class CameraFollow : MonoBehaviour
 		}
 	}
 	
-	public void RestoreCameraParam(CameraParam param,bool restoreDemping)
+	public void RestoreCameraParam(CameraParam param,bool restoreDamping)
 	{
-		// Both branches use initParam's values. With restoreDemping set, they take the damping
+		// Both branches use initParam's values. With restoreDamping set, they take the damping
 		// rates from param. Either way the call goes through replaceCameraParam, which first
 		// snapshots the current state into tempParam.
-		if(restoreDemping)
+		if(restoreDamping)
 		{
 			CameraParam useParam = new CameraParam();
 			useParam.Clone(initParam);

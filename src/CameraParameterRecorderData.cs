@@ -47,7 +47,7 @@ public class CameraParameterRecorderData : IDataSerializable
     [DataSerializable]
     public float colliderRadius;
     [DataSerializable]
-    public float fileOfView;
+    public float fieldOfView;
     [DataSerializable]
     public float farClipPlane;
     [DataSerializable]
@@ -66,7 +66,7 @@ public class CameraParameterRecorderData : IDataSerializable
     /// Saved only when useSpline is false, like the other follow parameters.
     /// </summary>
     [DataSerializable]
-    public bool restoreDemping = false;
+    public bool restoreDamping = false;
     [DataSerializable]
     public int moveType = 0;
     [DataSerializable]
@@ -123,9 +123,9 @@ public class CameraParameterRecorderData : IDataSerializable
 			dataSerializer.Serialize("lerpDamping",ref this.lerpDamping);
 			dataSerializer.Serialize("isAutoRotate",ref this.isAutoRotate);
 			dataSerializer.Serialize("restorePreParam",ref this.restorePreParam);
-			// The key is spelled fileOfView to match the field; renaming either drops the stored
-			// value from existing data.
-			dataSerializer.Serialize("fileOfView",ref this.fileOfView);
+			// The stored key is spelled fileOfView; renaming it drops the stored value from existing
+			// data.
+			dataSerializer.Serialize("fileOfView",ref this.fieldOfView);
 			dataSerializer.Serialize("farClipPlane",ref this.farClipPlane);
 			dataSerializer.Serialize("targetPos",ref this.targetPos);
 			dataSerializer.Serialize("targetRot",ref this.targetRot);
@@ -133,7 +133,7 @@ public class CameraParameterRecorderData : IDataSerializable
 			dataSerializer.Serialize("targetRotDamping",ref this.targetRotDamping);
 			dataSerializer.Serialize("fieldOfViewDamping",ref this.fieldOfViewDamping);
 			dataSerializer.Serialize("farDamping",ref this.farDamping);
-			dataSerializer.Serialize("restoreDemping",ref this.restoreDemping);
+			dataSerializer.Serialize("restoreDemping",ref this.restoreDamping);
 		}
 		else
 		{
