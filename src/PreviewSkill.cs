@@ -199,8 +199,10 @@ public class PreviewSkill : MonoBehaviour {
 					skillList[i] = null;
 					skillList.RemoveAt(i--);
 					continue;
-				}else if(GetSkillObjIndex(skillList[i].gameObject) < hitEffect.Length) {
-					hitEffect[GetSkillObjIndex(skillList[i].gameObject)].SetActive(true);
+				}
+				int objIndex = GetSkillObjIndex(skillList[i].gameObject);
+				if(objIndex < hitEffect.Length) {
+					hitEffect[objIndex].SetActive(true);
 				}
 				skillList[i].delay = recycleDelay;
 			}
